@@ -10,7 +10,8 @@ public enum CycleThemes
     SPACE,
     ICE,
     LAVA,
-    JUNGLE
+    JUNGLE,
+    CITY
 }
 
 /// <summary>
@@ -103,5 +104,6 @@ public enum MonsterAnimType
     IDLE,
     HIT,
     THROW,
-    DEFEAT
+    DEFEAT,
+    NONE
 }

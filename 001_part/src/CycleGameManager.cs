@@ -915,7 +915,7 @@ public class CycleGameManager : GmGameManager, ITouchCallback
         {
             for (int i = 0; i < _TrackPieceData.Length; ++i)
             {
-                if (_TrackPieceData[i]._Theme == CycleThemeName.CITY)
+                if (_TrackPieceData[i]._Theme == CycleThemes.CITY)
                 {
                     mCanStartTutorial = true;
                     LoadTrack(_TrackPieceData[i], null);

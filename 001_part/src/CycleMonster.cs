@@ -418,7 +418,7 @@ public class CycleMonster : SplineControl
                     // Taking damage blows off every intact arm.
                     foreach (CycleMonsterArm arm in _Arms)
                     {
-                        if (arm._State == CycleMonsterArmState.INTACT)
+                        if (arm._State == CycleMonsterArmState.IDLE)
                         {
                             arm.BlowOff();
                         }
@@ -692,7 +692,7 @@ public class CycleMonster : SplineControl
             foreach (CycleMonsterArm arm in _Arms)
             {
                 if (rayHit.collider == arm._Collider &&
-                    arm._State == CycleMonsterArmState.INTACT)
+                    arm._State == CycleMonsterArmState.IDLE)
                 {
                     arm.BlowOff();
                     

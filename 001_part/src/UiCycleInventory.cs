@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using Athena.Json;
 
 /// <summary>
 /// Inventory screen for rides and characters. Store lists, lock flags, icons and list items are all

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
-using Athena.Json;
 
 /// <summary>
 /// Weapon scroll menu. mInventoryIDs[i] holds the item ID of mItems[i], and the two stay aligned

@@ -1,0 +1,4 @@
+public enum AvAvatarState
+{
+	NONE
+}

@@ -1,0 +1,10 @@
+/// <summary>
+/// Makes the UI items that stand for bundle items while their resources load.
+/// </summary>
+public static class CoBundleLoader
+{
+	public static UiItem GetLoadingItemStatic(CoBundleItemData inItemData)
+	{
+		throw new System.NotImplementedException();
+	}
+}

@@ -1,0 +1,11 @@
+public enum FlickDirections
+{
+	eFlickDirectionUp,
+	eFlickDirectionDown,
+	eFlickDirectionLeft,
+	eFlickDirectionRight,
+	eFlickDirectionUpperLeft,
+	eFlickDirectionUpperRight,
+	eFlickDirectionLowerLeft,
+	eFlickDirectionLowerRight
+}

@@ -1,0 +1,1 @@
+public delegate void PairDataEventHandler(PairData inData, object inUserData);

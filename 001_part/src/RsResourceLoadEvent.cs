@@ -1,0 +1,5 @@
+public enum RsResourceLoadEvent
+{
+	COMPLETE,
+	ERROR
+}

@@ -1,0 +1,8 @@
+public enum StoreItemType
+{
+	CHAR,
+	RIDE,
+	WEAPON,
+	ITEM_TYPE_CHAR,
+	ITEM_TYPE_LESSON
+}

@@ -1,0 +1,9 @@
+using System;
+
+/// <summary>
+/// A race theme of the store.
+/// </summary>
+[Serializable]
+public class ThemeData : SlideStoreData
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// The parent authorization screen.
+/// </summary>
+public class UiAuthorize : UiInterface
+{
+}

@@ -1,0 +1,146 @@
+using UnityEngine;
+
+/// <summary>
+/// The in-game HUD: score, timer, health, lives, question, count-down and game-over items.
+/// _EventObject (the game manager's object) gets the HUD's messages, such as PauseGame.
+/// </summary>
+public class UiGameHUD : UiInterface
+{
+	public GameObject	_EventObject;
+	public float		_SlideDuration;
+
+	[System.NonSerialized]
+	protected int		mScore				= 0;
+	[System.NonSerialized]
+	protected float		mTimer				= 0;
+	[System.NonSerialized]
+	protected bool		mTimerOn			= false;
+	[System.NonSerialized]
+	protected bool		mTimerPaused		= false;
+	[System.NonSerialized]
+	protected int		mHealthCount		= 0;
+	[System.NonSerialized]
+	protected int		mMaxHealthCount		= 0;
+
+	[System.NonSerialized]
+	protected UiItem	mBackBtn;
+	[System.NonSerialized]
+	protected UiItem	mHelpBtn;
+	[System.NonSerialized]
+	protected UiAnim2D	mCountDown;
+	[System.NonSerialized]
+	protected UiItem	mGameOver;
+	[System.NonSerialized]
+	protected UiItem	mScoreGroup;
+	[System.NonSerialized]
+	protected UiItem	mTimerGroup;
+	[System.NonSerialized]
+	protected UiItem	mLivesGroup;
+	[System.NonSerialized]
+	protected UiItem	mHealthGroup;
+	[System.NonSerialized]
+	protected UiItem	mHealthItem;
+	[System.NonSerialized]
+	protected UiItem	mQuestionGroup;
+	[System.NonSerialized]
+	protected UiItem	mQuestionText;
+
+	/// <summary>
+	/// Creates the HUD's items and finds its groups.
+	/// </summary>
+	public override void Initialize()
+	{
+		throw new System.NotImplementedException();
+	}
+
+	public override void Update()
+	{
+		throw new System.NotImplementedException();
+	}
+
+	public override void ProcessClicked( UiItem item)
+	{
+		throw new System.NotImplementedException();
+	}
+
+	// score
+
+	public int GetScore()
+	{
+		return mScore;
+	}
+
+	public void AddScore( int inPoints)
+	{
+		throw new System.NotImplementedException();
+	}
+
+	// timer
+
+	public int GetTimer()
+	{
+		return ( int)mTimer;
+	}
+
+	public void SetTimer( float inSeconds)
+	{
+		throw new System.NotImplementedException();
+	}
+
+	public void StartTimer()
+	{
+		mTimerOn = true;
+		mTimerPaused = false;
+	}
+
+	public virtual void PauseTimer( bool t)
+	{
+		mTimerPaused = t;
+	}
+
+	// health, lives
+
+	public void UpdateHealth( int inChange)
+	{
+		throw new System.NotImplementedException();
+	}
+
+	public void SetLives( int inLives)
+	{
+		throw new System.NotImplementedException();
+	}
+
+	// question, count-down, game over
+
+	public virtual void SetQuestion( string inQuestion)
+	{
+		throw new System.NotImplementedException();
+	}
+
+	public virtual void StartCountDown()
+	{
+		throw new System.NotImplementedException();
+	}
+
+	public void ShowGameOver()
+	{
+		throw new System.NotImplementedException();
+	}
+
+	// called (by message) when an item's tween or animation ends
+
+	public virtual void EndMoveTo( UiItem item)
+	{
+		throw new System.NotImplementedException();
+	}
+
+	public virtual void EndScaleTo( UiItem item)
+	{
+		throw new System.NotImplementedException();
+	}
+
+	public virtual void OnAnimEnd( UiAnim2D item, int inAnimIdx)
+	{
+		throw new System.NotImplementedException();
+	}
+}

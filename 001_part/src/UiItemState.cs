@@ -1,0 +1,5 @@
+public enum UiItemState
+{
+	NORMAL,
+	ACTIVE
+}

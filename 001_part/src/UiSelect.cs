@@ -1,0 +1,6 @@
+/// <summary>
+/// An interface that holds a UiSelectMenu.
+/// </summary>
+public class UiSelect : UiInterface
+{
+}

@@ -1,0 +1,27 @@
+using UnityEngine;
+
+/// <summary>
+/// A button that stays up or down.
+/// </summary>
+public class UiToggleButton : UiButton
+{
+	public bool		mIsUp		= true;
+
+	public UiToggleButton( UiItemInfo info) : base( info)
+	{
+	}
+
+	public UiToggleButton( Texture t, float px, float py, int priority) : base( t, px, py, priority)
+	{
+	}
+
+	public bool IsUp()
+	{
+		return mIsUp;
+	}
+
+	public void SetStateUp( bool t)
+	{
+		mIsUp = t;
+	}
+}

@@ -1,0 +1,4 @@
+public enum UiUserEventsPriority
+{
+	UI_EVENTS_PRIORITY_MENU
+}

@@ -1,0 +1,53 @@
+using System.Text.RegularExpressions;
+using UnityEngine;
+
+/// <summary>
+/// Small helpers: alerts, locale and device id, e-mail check, shuffling, self-lit objects.
+/// </summary>
+public static class UtUtilities
+{
+	private static Regex mEmailRegex = new Regex(@"^[A-Za-z0-9._%+\-]+@[A-Za-z0-9.\-]+\.[A-Za-z]{2,}$");
+
+	// Shows a native alert box with a title and a message.
+	public static void Alert(string inTitle, string inMessage)
+	{
+		throw new System.NotImplementedException();
+	}
+
+	// The device's language as a locale name such as "en-US".
+	public static string GetLocaleLanguageV2()
+	{
+		throw new System.NotImplementedException();
+	}
+
+	public static string GetUniqueID()
+	{
+		throw new System.NotImplementedException();
+	}
+
+	public static bool IsValidEmail(string inEmail)
+	{
+		if (string.IsNullOrEmpty(inEmail))
+		{
+			return false;
+		}
+		return mEmailRegex.IsMatch(inEmail);
+	}
+
+	public static void Shuffle<T>(T[] inArray)
+	{
+		for (int i = inArray.Length - 1; i > 0; i--)
+		{
+			int j = Random.Range(0, i + 1);
+			T temp = inArray[i];
+			inArray[i] = inArray[j];
+			inArray[j] = temp;
+		}
+	}
+
+	// Makes the object and its children self-lit (lit without scene lights).
+	public static void SetObjectSelfLite(Transform inObject, bool inSelfLit)
+	{
+		throw new System.NotImplementedException();
+	}
+}

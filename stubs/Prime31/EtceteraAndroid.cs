@@ -1,0 +1,8 @@
+// Stand-in for the Etcetera (Prime31, Android) plugin: native dialogs such as the review prompt.
+public static class EtceteraAndroid
+{
+	public static void askForReview(int inLaunchesUntilPrompt, int inHoursUntilFirstPrompt, int inHoursBetweenPrompts, string inTitle, string inMessage, string inPackageName)
+	{
+		throw new System.NotImplementedException();
+	}
+}

@@ -1,0 +1,74 @@
+// Stand-in for the engine's AnimationState: the play state of one clip in an Animation (time,
+// speed, wrap mode, whether it plays).
+namespace UnityEngine
+{
+	public sealed class AnimationState : TrackedReference
+	{
+		internal Animation mAnimation;
+		internal AnimationClip mClip;
+		internal string mName;
+
+		public bool enabled;
+		public float time;
+		public float speed = 1f;
+		public float weight = 1f;
+		public int layer;
+		public WrapMode wrapMode = WrapMode.Default;
+
+		internal AnimationState(Animation animation, AnimationClip clip, string name)
+		{
+			mAnimation = animation;
+			mClip = clip;
+			mName = name;
+			if (clip != null)
+			{
+				wrapMode = clip.wrapMode;
+			}
+		}
+
+		public string name { get { return mName; } }
+
+		public AnimationClip clip { get { return mClip; } }
+
+		public float length { get { return mClip != null ? mClip.length : 0f; } }
+
+		public float normalizedTime
+		{
+			get { return length > 0f ? time / length : 0f; }
+			set { time = value * length; }
+		}
+
+		internal AnimationState CloneFor(Animation animation)
+		{
+			AnimationState s = new AnimationState(animation, mClip, mName);
+			s.enabled = enabled;
+			s.time = time;
+			s.speed = speed;
+			s.weight = weight;
+			s.layer = layer;
+			s.wrapMode = wrapMode;
+			return s;
+		}
+
+		// Once (and Default) stops at the end and rewinds; Loop, PingPong and ClampForever run on,
+		// so normalizedTime passes 1 as in the engine.
+		internal void Advance(float deltaTime)
+		{
+			if (!enabled)
+			{
+				return;
+			}
+			time += deltaTime * speed;
+			WrapMode mode = wrapMode;
+			if (mode == WrapMode.Default)
+			{
+				mode = mAnimation != null ? mAnimation.wrapMode : WrapMode.Once;
+			}
+			if ((mode == WrapMode.Default || mode == WrapMode.Once) && time >= length)
+			{
+				enabled = false;
+				time = 0f;
+			}
+		}
+	}
+}

@@ -1,0 +1,59 @@
+// Stand-in for the engine's Collider: a simple shape in world space that rays hit and that reports
+// trigger overlaps.
+using System;
+
+namespace UnityEngine
+{
+	public class Collider : Component
+	{
+		internal bool mEnabled = true;
+
+		public bool isTrigger;
+
+		public bool enabled
+		{
+			get { return mEnabled; }
+			set { mEnabled = value; }
+		}
+
+		public Rigidbody attachedRigidbody { get { return GetComponent<Rigidbody>(); } }
+
+		// The world-space box around the shape.
+		public virtual Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
+
+		public bool Raycast(Ray ray, out RaycastHit hitInfo, float distance)
+		{
+			hitInfo = new RaycastHit();
+			float d;
+			Vector3 normal;
+			if (IntersectRay(ray, out d, out normal) && d <= distance)
+			{
+				hitInfo.mCollider = this;
+				hitInfo.mDistance = d;
+				hitInfo.mPoint = ray.GetPoint(d);
+				hitInfo.mNormal = normal;
+				return true;
+			}
+			return false;
+		}
+
+		// Whether the collider takes part in raycasts and triggers now.
+		internal bool IsLive()
+		{
+			return mEnabled && !mDestroyed && mGameObject != null && mGameObject.mActive && !mGameObject.mIsAsset;
+		}
+
+		internal virtual bool IntersectRay(Ray ray, out float distance, out Vector3 normal)
+		{
+			distance = 0f;
+			normal = Vector3.zero;
+			return false;
+		}
+
+		// The point of the shape nearest to a world point.
+		internal virtual Vector3 ClosestPoint(Vector3 point)
+		{
+			return transform.position;
+		}
+	}
+}

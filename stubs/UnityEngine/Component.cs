@@ -1,0 +1,150 @@
+// Stand-in for the engine's Component: something attached to a GameObject.
+using System;
+
+namespace UnityEngine
+{
+	public class Component : Object
+	{
+		internal GameObject mGameObject;
+
+		public GameObject gameObject { get { return mGameObject; } }
+
+		public Transform transform { get { return mGameObject != null ? mGameObject.transform : null; } }
+
+		public string tag
+		{
+			get { return mGameObject != null ? mGameObject.tag : null; }
+			set { if (mGameObject != null) mGameObject.tag = value; }
+		}
+
+		public Renderer renderer { get { return GetComponent<Renderer>(); } }
+		public Animation animation { get { return GetComponent<Animation>(); } }
+		public Camera camera { get { return GetComponent<Camera>(); } }
+		public Collider collider { get { return GetComponent<Collider>(); } }
+		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
+		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
+
+		internal override string GetName()
+		{
+			return mGameObject != null ? mGameObject.name : mName;
+		}
+
+		internal override void SetName(string value)
+		{
+			if (mGameObject != null)
+			{
+				mGameObject.name = value;
+			}
+			else
+			{
+				mName = value;
+			}
+		}
+
+		// After Instantiate copied an engine component's fields from src.
+		internal virtual void AfterClone(Component src)
+		{
+		}
+
+		public bool CompareTag(string tag)
+		{
+			return mGameObject != null && mGameObject.CompareTag(tag);
+		}
+
+		public Component GetComponent(Type type)
+		{
+			return mGameObject != null ? mGameObject.GetComponent(type) : null;
+		}
+
+		public T GetComponent<T>() where T : Component
+		{
+			return mGameObject != null ? mGameObject.GetComponent<T>() : null;
+		}
+
+		public Component GetComponent(string type)
+		{
+			return mGameObject != null ? mGameObject.GetComponent(type) : null;
+		}
+
+		public Component[] GetComponents(Type type)
+		{
+			return mGameObject != null ? mGameObject.GetComponents(type) : new Component[0];
+		}
+
+		public T[] GetComponents<T>() where T : Component
+		{
+			return mGameObject != null ? mGameObject.GetComponents<T>() : new T[0];
+		}
+
+		public Component GetComponentInChildren(Type type)
+		{
+			return mGameObject != null ? mGameObject.GetComponentInChildren(type) : null;
+		}
+
+		public T GetComponentInChildren<T>() where T : Component
+		{
+			return mGameObject != null ? mGameObject.GetComponentInChildren<T>() : null;
+		}
+
+		public Component[] GetComponentsInChildren(Type type)
+		{
+			return GetComponentsInChildren(type, false);
+		}
+
+		public Component[] GetComponentsInChildren(Type type, bool includeInactive)
+		{
+			return mGameObject != null ? mGameObject.GetComponentsInChildren(type, includeInactive) : new Component[0];
+		}
+
+		public T[] GetComponentsInChildren<T>() where T : Component
+		{
+			return GetComponentsInChildren<T>(false);
+		}
+
+		public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component
+		{
+			return mGameObject != null ? mGameObject.GetComponentsInChildren<T>(includeInactive) : new T[0];
+		}
+
+		public void SendMessage(string methodName)
+		{
+			SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
+		}
+
+		public void SendMessage(string methodName, object value)
+		{
+			SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
+		}
+
+		public void SendMessage(string methodName, SendMessageOptions options)
+		{
+			SendMessage(methodName, null, options);
+		}
+
+		public void SendMessage(string methodName, object value, SendMessageOptions options)
+		{
+			if (mGameObject != null)
+			{
+				mGameObject.SendMessage(methodName, value, options);
+			}
+		}
+
+		public void BroadcastMessage(string methodName)
+		{
+			BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver);
+		}
+
+		public void BroadcastMessage(string methodName, object parameter)
+		{
+			BroadcastMessage(methodName, parameter, SendMessageOptions.RequireReceiver);
+		}
+
+		public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
+		{
+			if (mGameObject != null)
+			{
+				mGameObject.BroadcastMessage(methodName, parameter, options);
+			}
+		}
+	}
+}

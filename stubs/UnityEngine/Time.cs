@@ -1,0 +1,36 @@
+// Stand-in for the engine's Time: simulated, deterministic time that PlayerLoop advances by a fixed
+// frame time each frame.
+namespace UnityEngine
+{
+	public sealed class Time
+	{
+		internal static float sFrameTime = 1f / 30f;
+		internal static float sTime;
+		internal static float sRealtime;
+		internal static int sFrameCount;
+		internal static float sTimeScale = 1f;
+		internal static float sLevelLoadTime;
+
+		public static float deltaTime { get { return sFrameTime * sTimeScale; } }
+		public static float time { get { return sTime; } }
+		public static float timeSinceLevelLoad { get { return sTime - sLevelLoadTime; } }
+		public static float realtimeSinceStartup { get { return sRealtime; } }
+		public static int frameCount { get { return sFrameCount; } }
+
+		public static float timeScale
+		{
+			get { return sTimeScale; }
+			set { sTimeScale = value < 0f ? 0f : value; }
+		}
+
+		internal static void Reset()
+		{
+			sFrameTime = 1f / 30f;
+			sTime = 0f;
+			sRealtime = 0f;
+			sFrameCount = 0;
+			sTimeScale = 1f;
+			sLevelLoadTime = 0f;
+		}
+	}
+}

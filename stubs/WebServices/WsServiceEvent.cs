@@ -1,0 +1,6 @@
+// Stand-in for the studio's web services: how a call ended.
+public enum WsServiceEvent
+{
+	COMPLETE,
+	ERROR
+}
