@@ -1,5 +1,6 @@
 /// <summary>
-/// The lesson the player picked (or the default one): its content, table and levels.
+/// The lesson the player picked (or the default one): its content, table and levels. The lesson
+/// table (one row per lesson; pContentLevel is the row) is read from Data/Content on first use.
 /// </summary>
 public static class CmLessonData
 {
@@ -84,7 +85,14 @@ public static class CmLessonData
 
 	public static UtTable pLessonTable
 	{
-		get { return mLessonTable; }
+		get
+		{
+			if (mLessonTable == null)
+			{
+				mLessonTable = CmInterface.ReadTable("TbLessons.xml", "tnLessons");
+			}
+			return mLessonTable;
+		}
 		set { mLessonTable = value; }
 	}
 }
