@@ -1,14 +1,39 @@
 // Stand-in for the Amazon in-app purchasing plugin: the requests; their answers come back through
-// AmazonIAPEventListener. Billing answers unpaid.
+// AmazonIAPEventListener on a later frame. It answers unpaid: the item data request fails and a
+// purchase fails.
 public static class AmazonIAP
 {
+	// Only a test sets this: purchases are then paid and succeed.
+	public static bool pTestPurchasesPaid;
+
 	public static void initiateItemDataRequest(string[] inSkus)
 	{
-		throw new System.NotImplementedException();
+		Send("OnProductListRequestFailed", "no item data");
 	}
 
 	public static void initiatePurchaseRequest(string inSku)
 	{
-		throw new System.NotImplementedException();
+		if (pTestPurchasesPaid)
+		{
+			AmazonReceipt receipt = new AmazonReceipt();
+			receipt.sku = inSku;
+			Send("OnAmazonPurchaseSuccessful", receipt);
+		}
+		else
+		{
+			Send("OnAmazonPurchaseFailed", null);
+		}
+	}
+
+	// The plugin's event, on a later frame, to the listener if there is one.
+	internal static void Send(string inMessage, object inArg)
+	{
+		WsServiceRunner.Post(delegate
+		{
+			if (AmazonIAPEventListener.pInstance != null)
+			{
+				AmazonIAPEventListener.pInstance.Relay(inMessage, inArg);
+			}
+		});
 	}
 }

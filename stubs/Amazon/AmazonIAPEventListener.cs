@@ -1,12 +1,8 @@
-using System.Collections.Generic;
-using UnityEngine;
-
 // Stand-in for the listener that relays the Amazon in-app purchasing plugin's events to the
 // objects in its message list.
-public class AmazonIAPEventListener : MonoBehaviour
+public class AmazonIAPEventListener : PluginEventListener
 {
 	private static AmazonIAPEventListener mInstance;
-	private List<GameObject> mMsgList = new List<GameObject>();
 
 	public static AmazonIAPEventListener pInstance
 	{
@@ -16,18 +12,7 @@ public class AmazonIAPEventListener : MonoBehaviour
 	public void Awake()
 	{
 		mInstance = this;
-	}
-
-	public void AddToMsglist(GameObject inObject)
-	{
-		if (!mMsgList.Contains(inObject))
-		{
-			mMsgList.Add(inObject);
-		}
-	}
-
-	public void RemoveFromMsglist(GameObject inObject)
-	{
-		mMsgList.Remove(inObject);
+		// The plugin starts with its listener and reports its SDK available (not in test mode).
+		AmazonIAP.Send("OnAmazonSdkAvailable", false);
 	}
 }

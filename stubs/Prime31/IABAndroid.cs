@@ -1,24 +1,47 @@
 // Stand-in for the In-App Billing (Prime31, Android) plugin: the requests; their answers come back
-// through IABAndroidEventListener. Billing answers unpaid.
+// through IABAndroidEventListener on a later frame. Billing is supported but answers unpaid: a
+// purchase fails and a restore restores nothing.
 public static class IABAndroid
 {
+	// Only a test sets this: purchases are then paid and succeed.
+	public static bool pTestPurchasesPaid;
+
 	public static void init(string inPublicKey)
 	{
-		throw new System.NotImplementedException();
+		Send("OnIsBillingSupported", true);
 	}
 
 	public static void startCheckBillingAvailableRequest()
 	{
-		throw new System.NotImplementedException();
+		Send("OnIsBillingSupported", true);
 	}
 
 	public static void purchaseProduct(string inProductID)
 	{
-		throw new System.NotImplementedException();
+		if (pTestPurchasesPaid)
+		{
+			Send("OnPurchaseSuccessful", inProductID);
+		}
+		else
+		{
+			Send("OnPurchaseFailed", "no payment can be made: " + inProductID);
+		}
 	}
 
 	public static void restoreTransactions()
 	{
-		throw new System.NotImplementedException();
+		Send("OnRestoreTransactionsSuccess", null);
+	}
+
+	// The plugin's event, on a later frame, to the listener if there is one.
+	private static void Send(string inMessage, object inArg)
+	{
+		WsServiceRunner.Post(delegate
+		{
+			if (IABAndroidEventListener.pInstance != null)
+			{
+				IABAndroidEventListener.pInstance.Relay(inMessage, inArg);
+			}
+		});
 	}
 }

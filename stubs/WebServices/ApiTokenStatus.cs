@@ -1,5 +1,7 @@
 // Stand-in for the studio's web services: the status of a session token.
 public enum ApiTokenStatus
 {
-	ACTIVE
+	ACTIVE,
+	// A token the service does not hold (never given, or replaced by a newer login or a log-off).
+	INVALID
 }

@@ -5,5 +5,6 @@ public enum MembershipUserStatus
 	WrongPassword,
 	Locked,
 	Unknown,
-	MEMSTATUS_ACTIVE
+	// The re-login code's name for an accepted login.
+	MEMSTATUS_ACTIVE = Success
 }

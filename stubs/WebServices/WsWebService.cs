@@ -1,5 +1,22 @@
-// Stand-in for the studio's web services: accounts, children, tokens and currency, kept in a
-// local file. Every call answers through its WsServiceEventHandler.
+using System;
+using System.IO;
+using System.Xml;
+using UnityEngine;
+
+// Stand-in for the studio's web services. Accounts live in Application.persistentDataPath/
+// WebServices.xml, which a tester may write by hand (Email, Password and UserID are enough):
+//   <WebServices>
+//     <Parent Email="ann@example.com" Password="secret" Status="Locked" Token="...">
+//       <Child UserID="sam1" Name="Sam" DisplayName="Rider7" Currency="0" Token="...">
+//         <Score Game="Cycle" GameID="1" Multiplayer="false" Difficulty="1" Level="1" Key="highscore" Value="120" Date="2014-05-01" />
+//         <Achievement ID="3" Value="0" Data="" Date="2014-05-01" />
+//       </Child>
+//     </Parent>
+//   </WebServices>
+// Status is omitted for an active account. Logins write a new Token (the older one is no longer
+// valid), SetGameCurrency adds to Currency, HighScores adds Score and UserAchievementTask adds
+// Achievement. Values are compared without regard to case. Every call answers through its handler
+// on a later frame, from this data; when the device is offline it answers ERROR.
 public static class WsWebService
 {
 	private static string mToken;
@@ -11,36 +28,221 @@ public static class WsWebService
 
 	public static void LoginParent(string inUserName, string inPassword, string inMacAddress, string inLocale, WsServiceEventHandler inCallback, object inUserData)
 	{
-		throw new System.NotImplementedException();
+		if (!IsReachable(WsServiceType.LOGIN_PARENT, inCallback, inUserData))
+		{
+			return;
+		}
+		XmlDocument doc = LoadData();
+		XmlElement parent = Find(doc, "Parent", "Email", inUserName);
+		ParentLoginInfo info = new ParentLoginInfo();
+		info.childList = new UserInfo[0];
+		// An unknown email fails as a wrong password does.
+		info.Status = MembershipUserStatus.WrongPassword;
+		if (parent != null && parent.GetAttribute("Password") == inPassword)
+		{
+			info.Status = MembershipUserStatus.Success;
+			if (parent.HasAttribute("Status"))
+			{
+				info.Status = (MembershipUserStatus)Enum.Parse(typeof(MembershipUserStatus), parent.GetAttribute("Status"), true);
+			}
+		}
+		if (info.Status == MembershipUserStatus.Success)
+		{
+			info.ApiToken = NewToken(doc, parent);
+			XmlNodeList children = parent.GetElementsByTagName("Child");
+			info.childList = new UserInfo[children.Count];
+			for (int i = 0; i < children.Count; i++)
+			{
+				info.childList[i] = new UserInfo();
+				info.childList[i].UserID = ((XmlElement)children[i]).GetAttribute("UserID");
+			}
+		}
+		Answer(WsServiceType.LOGIN_PARENT, info, inCallback, inUserData);
 	}
 
+	// Ends the session of the parent whose token (or whose child's token) is set; answers whether
+	// there was one.
 	public static void LogOffParent(WsServiceEventHandler inCallback, object inUserData)
 	{
-		throw new System.NotImplementedException();
+		if (!IsReachable(WsServiceType.LOGOFF_PARENT, inCallback, inUserData))
+		{
+			return;
+		}
+		XmlDocument doc = LoadData();
+		XmlElement parent = Find(doc, "Parent", "Token", mToken);
+		XmlElement child = Find(doc, "Child", "Token", mToken);
+		if (parent == null && child != null)
+		{
+			parent = (XmlElement)child.ParentNode;
+		}
+		if (parent != null)
+		{
+			parent.RemoveAttribute("Token");
+			SaveData(doc);
+		}
+		Answer(WsServiceType.LOGOFF_PARENT, parent != null, inCallback, inUserData);
 	}
 
+	// Answers the child's new token, or an empty one when the parent token or the child is unknown.
 	public static void LoginChild(string inParentToken, string inChildUserID, string inLocale, WsServiceEventHandler inCallback, object inUserData)
 	{
-		throw new System.NotImplementedException();
+		if (!IsReachable(WsServiceType.LOGIN_CHILD, inCallback, inUserData))
+		{
+			return;
+		}
+		XmlDocument doc = LoadData();
+		XmlElement parent = Find(doc, "Parent", "Token", inParentToken);
+		XmlElement child = parent == null ? null : Find(parent, "Child", "UserID", inChildUserID);
+		Answer(WsServiceType.LOGIN_CHILD, child == null ? string.Empty : NewToken(doc, child), inCallback, inUserData);
 	}
 
+	// Answers the ApiTokenStatus of the token set, as an int.
 	public static void IsValidApiToken_V2(WsServiceEventHandler inCallback, object inUserData)
 	{
-		throw new System.NotImplementedException();
+		if (!IsReachable(WsServiceType.VALIDATE_TOKEN, inCallback, inUserData))
+		{
+			return;
+		}
+		XmlDocument doc = LoadData();
+		bool held = Find(doc, "Parent", "Token", mToken) != null || Find(doc, "Child", "Token", mToken) != null;
+		Answer(WsServiceType.VALIDATE_TOKEN, (int)(held ? ApiTokenStatus.ACTIVE : ApiTokenStatus.INVALID), inCallback, inUserData);
 	}
 
+	// Answers the UserInfo of the child whose token is set, or null.
 	public static void GetUserInfoByApiToken(WsServiceEventHandler inCallback, object inUserData)
 	{
-		throw new System.NotImplementedException();
+		if (!IsReachable(WsServiceType.GET_USER_INFO, inCallback, inUserData))
+		{
+			return;
+		}
+		XmlElement child = FindCurrentChild(LoadData());
+		UserInfo info = null;
+		if (child != null)
+		{
+			info = new UserInfo();
+			info.UserID = child.GetAttribute("UserID");
+		}
+		Answer(WsServiceType.GET_USER_INFO, info, inCallback, inUserData);
 	}
 
+	// Answers Success when the email belongs to an account (whose password is then sent to it),
+	// otherwise Unknown, as an int.
 	public static void RecoverPassword(string inEmail, WsServiceEventHandler inCallback, object inUserData)
 	{
-		throw new System.NotImplementedException();
+		if (!IsReachable(WsServiceType.RECOVER_PASSWORD, inCallback, inUserData))
+		{
+			return;
+		}
+		MembershipUserStatus status = MembershipUserStatus.Unknown;
+		if (Find(LoadData(), "Parent", "Email", inEmail) != null)
+		{
+			status = MembershipUserStatus.Success;
+			Debug.Log("WsWebService: password sent to " + inEmail);
+		}
+		Answer(WsServiceType.RECOVER_PASSWORD, (int)status, inCallback, inUserData);
 	}
 
+	// Adds the amount to the currency of the child whose token is set and answers the new total;
+	// ERROR when no child is logged in.
 	public static void SetGameCurrency(int inAmount, WsServiceEventHandler inCallback, object inUserData)
 	{
-		throw new System.NotImplementedException();
+		if (!IsReachable(WsServiceType.SET_GAME_CURRENCY, inCallback, inUserData))
+		{
+			return;
+		}
+		XmlDocument doc = LoadData();
+		XmlElement child = FindCurrentChild(doc);
+		if (child == null)
+		{
+			Post(WsServiceType.SET_GAME_CURRENCY, WsServiceEvent.ERROR, null, inCallback, inUserData);
+			return;
+		}
+		int total = (child.HasAttribute("Currency") ? int.Parse(child.GetAttribute("Currency")) : 0) + inAmount;
+		child.SetAttribute("Currency", total.ToString());
+		SaveData(doc);
+		Answer(WsServiceType.SET_GAME_CURRENCY, total, inCallback, inUserData);
+	}
+
+	internal static bool pIsOffline
+	{
+		get { return Application.internetReachability == NetworkReachability.NotReachable; }
+	}
+
+	internal static XmlDocument LoadData()
+	{
+		XmlDocument doc = new XmlDocument();
+		if (File.Exists(DataPath()))
+		{
+			doc.Load(DataPath());
+		}
+		else
+		{
+			doc.AppendChild(doc.CreateElement("WebServices"));
+		}
+		return doc;
+	}
+
+	internal static void SaveData(XmlDocument inDoc)
+	{
+		inDoc.Save(DataPath());
+	}
+
+	// The first element of that kind under the node whose attribute has that (non-empty) value.
+	internal static XmlElement Find(XmlNode inNode, string inKind, string inAttribute, string inValue)
+	{
+		if (string.IsNullOrEmpty(inValue))
+		{
+			return null;
+		}
+		foreach (XmlElement e in inNode.SelectNodes(".//" + inKind))
+		{
+			if (string.Equals(e.GetAttribute(inAttribute), inValue, StringComparison.OrdinalIgnoreCase))
+			{
+				return e;
+			}
+		}
+		return null;
+	}
+
+	// The child whose token is set (the logged-in player), or null for a guest.
+	internal static XmlElement FindCurrentChild(XmlDocument inDoc)
+	{
+		return Find(inDoc, "Child", "Token", mToken);
+	}
+
+	private static string DataPath()
+	{
+		return Path.Combine(Application.persistentDataPath, "WebServices.xml");
+	}
+
+	private static string NewToken(XmlDocument inDoc, XmlElement inAccount)
+	{
+		string token = Guid.NewGuid().ToString("N");
+		inAccount.SetAttribute("Token", token);
+		SaveData(inDoc);
+		return token;
+	}
+
+	// Offline, the call answers ERROR.
+	private static bool IsReachable(WsServiceType inType, WsServiceEventHandler inCallback, object inUserData)
+	{
+		if (pIsOffline)
+		{
+			Post(inType, WsServiceEvent.ERROR, null, inCallback, inUserData);
+		}
+		return !pIsOffline;
+	}
+
+	private static void Answer(WsServiceType inType, object inObject, WsServiceEventHandler inCallback, object inUserData)
+	{
+		Post(inType, WsServiceEvent.COMPLETE, inObject, inCallback, inUserData);
+	}
+
+	private static void Post(WsServiceType inType, WsServiceEvent inEvent, object inObject, WsServiceEventHandler inCallback, object inUserData)
+	{
+		WsServiceRunner.Post(delegate
+		{
+			inCallback(inType, inEvent, inEvent == WsServiceEvent.COMPLETE ? 1f : 0f, inObject, inUserData);
+		});
 	}
 }
