@@ -11,6 +11,8 @@ public class ItemData
 	public string IconName;
 	public string AssetName;
 	public bool Locked;
+	// The inventory category the item is listed under (CommonInventoryDataOffline.FindItemIndex).
+	public int CategoryID;
 	public ItemDataRollover Rollover;
 	public ItemDataTexture[] Texture;
 }

@@ -1,5 +1,6 @@
 /// <summary>
-/// The locale settings of the product (language and localized resources).
+/// The locale settings of the product (language and localized resources); ready once the locale
+/// table has loaded.
 /// </summary>
 public static class LocaleData
 {
@@ -8,5 +9,6 @@ public static class LocaleData
 	public static bool pIsReady
 	{
 		get { return mIsReady; }
+		set { mIsReady = value; }
 	}
 }

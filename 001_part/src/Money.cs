@@ -3,8 +3,16 @@
 /// </summary>
 public static class Money
 {
+	private static int mGameCurrency;
+
+	public static int pGameCurrency
+	{
+		get { return mGameCurrency; }
+	}
+
+	// The balance before any account has answered: none.
 	public static void InitDefault()
 	{
-		throw new System.NotImplementedException();
+		mGameCurrency = 0;
 	}
 }

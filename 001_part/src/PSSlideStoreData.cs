@@ -1,5 +1,9 @@
+using System.IO;
+using System.Xml.Serialization;
+
 /// <summary>
-/// The slide store's data: Init loads it, pIsReady tells when pSlideStoreSettings can be read.
+/// The slide store's data: Init loads it (Data/Store/StoreSettings.xml, a SlideStoreSettings),
+/// pIsReady tells when pSlideStoreSettings can be read.
 /// </summary>
 public class PSSlideStoreData
 {
@@ -18,6 +22,17 @@ public class PSSlideStoreData
 
 	public static void Init()
 	{
-		throw new System.NotImplementedException();
+		RsResourceManager.Load("RS_DATA/Store/StoreSettings.xml", SettingsLoaded);
+	}
+
+	private static void SettingsLoaded(string inURL, RsResourceLoadEvent inEvent, float inProgress, object inObject)
+	{
+		if (inEvent == RsResourceLoadEvent.ERROR)
+		{
+			UtDebug.LogError("Store settings missing: " + inURL);
+			return;
+		}
+		mSlideStoreSettings = (SlideStoreSettings)new XmlSerializer(typeof(SlideStoreSettings)).Deserialize(new StringReader((string)inObject));
+		mIsReady = true;
 	}
 }

@@ -1,6 +1,10 @@
+using System.Collections.Generic;
+using System.Xml;
+
 /// <summary>
 /// The product's configuration: service keys and secret, the session token, and the addresses
-/// of its content and services.
+/// that resource URL prefixes (RS_DATA, RS_CONTENT ...) stand for. Init reads ProductConfig.xml
+/// under Application.dataPath; pIsReady once it is read.
 /// </summary>
 public static class ProductConfig
 {
@@ -8,6 +12,7 @@ public static class ProductConfig
 	private static string mApiKey;
 	private static string mSecret;
 	private static string mToken;
+	private static Dictionary<string, string> mURLs = new Dictionary<string, string>();
 
 	public static bool pIsReady
 	{
@@ -32,6 +37,36 @@ public static class ProductConfig
 
 	public static void Init()
 	{
-		throw new System.NotImplementedException();
+		if (!mIsReady)
+		{
+			RsResourceManager.Load("ProductConfig.xml", ConfigLoaded);
+		}
+	}
+
+	private static void ConfigLoaded(string inURL, RsResourceLoadEvent inEvent, float inProgress, object inObject)
+	{
+		if (inEvent == RsResourceLoadEvent.ERROR)
+		{
+			UtDebug.LogError("Product config missing: " + inURL);
+			return;
+		}
+		XmlDocument doc = new XmlDocument();
+		doc.LoadXml((string)inObject);
+		XmlElement root = doc.DocumentElement;
+		mApiKey = root["ApiKey"].InnerText;
+		mSecret = root["Secret"].InnerText;
+		foreach (XmlElement url in root.GetElementsByTagName("URL"))
+		{
+			mURLs[url.GetAttribute("Prefix")] = url.InnerText;
+		}
+		mIsReady = true;
+	}
+
+	// The address a resource URL prefix stands for, or null when the config has none.
+	public static string GetURL(string inPrefix)
+	{
+		string url;
+		mURLs.TryGetValue(inPrefix, out url);
+		return url;
 	}
 }

@@ -1,20 +1,31 @@
 using System.Collections.Generic;
+using UnityEngine;
 
 /// <summary>
-/// The player's data for this product, such as the tutorials already completed.
+/// The player's data for this product, such as the tutorials already completed, kept per player
+/// in PlayerPrefs ("&lt;user ID&gt;TUTORIALS", names separated by commas).
 /// </summary>
 public static class ProductData
 {
+	private const string TUTORIALS_KEY = "TUTORIALS";
+
 	private static List<string> mTutorials = new List<string>();
 
+	// Reads the current player's data.
 	public static void Init()
 	{
-		throw new System.NotImplementedException();
+		mTutorials.Clear();
+		string saved = PlayerPrefs.GetString(UserInfo.pPrefsPrefix + TUTORIALS_KEY);
+		if (saved.Length > 0)
+		{
+			mTutorials.AddRange(saved.Split(','));
+		}
 	}
 
+	// Reads the data again after the player changed.
 	public static void ReInit()
 	{
-		throw new System.NotImplementedException();
+		Init();
 	}
 
 	public static bool TutorialComplete(string inTutorialName)
@@ -27,6 +38,7 @@ public static class ProductData
 		if (!mTutorials.Contains(inTutorialName))
 		{
 			mTutorials.Add(inTutorialName);
+			PlayerPrefs.SetString(UserInfo.pPrefsPrefix + TUTORIALS_KEY, string.Join(",", mTutorials.ToArray()));
 		}
 	}
 }

@@ -19,6 +19,12 @@ public class UserInfo
 		get { return mIsReady; }
 	}
 
+	// The start of the current player's PlayerPrefs keys: the user ID, or nothing for a guest.
+	public static string pPrefsPrefix
+	{
+		get { return (mInstance != null && mInstance.UserID != null) ? mInstance.UserID : string.Empty; }
+	}
+
 	public static string pDisplayName
 	{
 		get { return mDisplayName; }

@@ -14,15 +14,23 @@ public static class UtUtilities
 		throw new System.NotImplementedException();
 	}
 
-	// The device's language as a locale name such as "en-US".
+	// The device's language as a locale name such as "en-US" ("en-US" when it names no region).
 	public static string GetLocaleLanguageV2()
 	{
-		throw new System.NotImplementedException();
+		string name = System.Globalization.CultureInfo.CurrentUICulture.Name;
+		return name.IndexOf('-') > 0 ? name : "en-US";
 	}
 
+	// The device's id: made on first use and kept in PlayerPrefs ("UNIQUE_ID").
 	public static string GetUniqueID()
 	{
-		throw new System.NotImplementedException();
+		string id = PlayerPrefs.GetString("UNIQUE_ID");
+		if (id.Length == 0)
+		{
+			id = System.Guid.NewGuid().ToString("N");
+			PlayerPrefs.SetString("UNIQUE_ID", id);
+		}
+		return id;
 	}
 
 	public static bool IsValidEmail(string inEmail)
@@ -48,6 +56,9 @@ public static class UtUtilities
 	// Makes the object and its children self-lit (lit without scene lights).
 	public static void SetObjectSelfLite(Transform inObject, bool inSelfLit)
 	{
-		throw new System.NotImplementedException();
+		foreach (Renderer r in inObject.GetComponentsInChildren<Renderer>(true))
+		{
+			r.material.shader = Shader.Find(inSelfLit ? "Self-Illumin/Diffuse" : "Diffuse");
+		}
 	}
 }

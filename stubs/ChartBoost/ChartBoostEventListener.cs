@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -29,5 +30,24 @@ public class ChartBoostEventListener : MonoBehaviour
 	public void RemoveFromMsglist(GameObject inObject)
 	{
 		mMsgList.Remove(inObject);
+	}
+
+	// The plugin's event inEvent (e.g. DidFailToLoadInterstitial) reaches the listed objects on the
+	// next frame, as the plugin's answers do.
+	public void RelayLater(string inEvent)
+	{
+		StartCoroutine(Relay(inEvent));
+	}
+
+	private IEnumerator Relay(string inEvent)
+	{
+		yield return 0;
+		foreach (GameObject obj in mMsgList.ToArray())
+		{
+			if (obj != null)
+			{
+				obj.SendMessage(inEvent, SendMessageOptions.DontRequireReceiver);
+			}
+		}
 	}
 }

@@ -1,13 +1,19 @@
-// Stand-in for the wrapper around the ChartBoost ads plugin. Ads never show.
+using UnityEngine;
+
+// Stand-in for the wrapper around the ChartBoost ads plugin. Ads never show: a requested
+// interstitial fails, which the listener relays to its objects on a later frame.
 public static class ChartBoostWrapper
 {
 	public static void Init(string inAppID, string inAppSignature)
 	{
-		throw new System.NotImplementedException();
+		Debug.Log("ChartBoost: init " + inAppID);
 	}
 
 	public static void LoadInterstitial(string inLocation)
 	{
-		throw new System.NotImplementedException();
+		if (ChartBoostEventListener.pInstance != null)
+		{
+			ChartBoostEventListener.pInstance.RelayLater("DidFailToLoadInterstitial");
+		}
 	}
 }
