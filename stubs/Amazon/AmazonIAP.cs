@@ -28,7 +28,7 @@ public static class AmazonIAP
 	// The plugin's event, on a later frame, to the listener if there is one.
 	internal static void Send(string inMessage, object inArg)
 	{
-		WsServiceRunner.Post(delegate
+		UtWWWAsync.AnswerLater(delegate
 		{
 			if (AmazonIAPEventListener.pInstance != null)
 			{

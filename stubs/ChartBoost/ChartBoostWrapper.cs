@@ -11,9 +11,10 @@ public static class ChartBoostWrapper
 
 	public static void LoadInterstitial(string inLocation)
 	{
-		if (ChartBoostEventListener.pInstance != null)
+		ChartBoostEventListener listener = ChartBoostEventListener.pInstance;
+		if (listener != null)
 		{
-			ChartBoostEventListener.pInstance.RelayLater("DidFailToLoadInterstitial");
+			UtWWWAsync.AnswerLater(delegate { listener.Relay("DidFailToLoadInterstitial", null); });
 		}
 	}
 }

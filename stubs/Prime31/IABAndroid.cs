@@ -36,7 +36,7 @@ public static class IABAndroid
 	// The plugin's event, on a later frame, to the listener if there is one.
 	private static void Send(string inMessage, object inArg)
 	{
-		WsServiceRunner.Post(delegate
+		UtWWWAsync.AnswerLater(delegate
 		{
 			if (IABAndroidEventListener.pInstance != null)
 			{

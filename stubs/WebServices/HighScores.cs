@@ -65,7 +65,7 @@ public static class HighScores
 			}
 			LogBoard(title, scope, inPage == eLaunchPage.SUBJECT_BEST_SCORE);
 		}
-		WsServiceRunner.Post(delegate
+		UtWWWAsync.AnswerLater(delegate
 		{
 			if (inMsgObject != null)
 			{

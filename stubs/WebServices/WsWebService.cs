@@ -240,7 +240,7 @@ public static class WsWebService
 
 	private static void Post(WsServiceType inType, WsServiceEvent inEvent, object inObject, WsServiceEventHandler inCallback, object inUserData)
 	{
-		WsServiceRunner.Post(delegate
+		UtWWWAsync.AnswerLater(delegate
 		{
 			inCallback(inType, inEvent, inEvent == WsServiceEvent.COMPLETE ? 1f : 0f, inObject, inUserData);
 		});
