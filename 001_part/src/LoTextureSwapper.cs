@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Swaps a texture for its version in the current language.
+/// Swaps a texture for its version in the current language: the resource "<name>_<language>"
+/// (such as "Logo_fr-FR"), else the texture itself.
 /// </summary>
 public class LoTextureSwapper : MonoBehaviour
 {
@@ -25,8 +26,15 @@ public class LoTextureSwapper : MonoBehaviour
 		mInstance = this;
 	}
 
+	public void Start()
+	{
+		mIsReady = true;
+	}
+
 	public static Texture GetLocalizedTexture( Texture inTexture)
 	{
-		throw new System.NotImplementedException();
+		if ( inTexture == null)	return inTexture;
+		Texture t = Resources.Load( inTexture.name + "_" + UtUtilities.GetLocaleLanguageV2()) as Texture;
+		return t != null ? t : inTexture;
 	}
 }

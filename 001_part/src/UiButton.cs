@@ -56,4 +56,46 @@ public class UiButton : UiItem
 	{
 		mFlashing = false;
 	}
+
+	public override void Update()
+	{
+		if ( mFlashing && mFlashInterval > 0)
+		{
+			mFlashTime += Time.deltaTime;
+			while ( mFlashing && mFlashTime >= mFlashInterval)
+			{
+				mFlashTime -= mFlashInterval;
+				mFlashOn = !mFlashOn;
+				if ( !mFlashOn && mFlashCount > 0 && --mFlashCount == 0)	mFlashing = false;
+			}
+		}
+		base.Update();
+	}
+
+	/// <summary>
+	/// The skin's background for the button's state (pressed or ACTIVE, mouse over, normal).
+	/// </summary>
+	protected virtual GUIStyleState GetSkinState()
+	{
+		GUIStyle style = mItemInfo._Skin.button;
+		if ( mState == UiItemState.ACTIVE || ( mInterface != null && mInterface.mMouseDownItem == this))	return style.active;
+		if ( mInterface != null && mInterface.mMouseOverItem == this)	return style.hover;
+		return style.normal;
+	}
+
+	protected override Texture GetDrawTexture()
+	{
+		if ( mItemInfo._Bitmap == null && mItemInfo._Skin != null)	return GetSkinState().background;
+		return mItemInfo._Bitmap;
+	}
+
+	/// <summary>
+	/// Drawn as a button (its click is taken in Update, not here); a flashing button blinks.
+	/// </summary>
+	protected override void Draw( Rect r)
+	{
+		if ( mFlashing && !mFlashOn)	return;
+		GUI.SetNextControlName( mName);
+		GUI.Button( r, new GUIContent( mItemInfo._Text, GetDrawTexture()), GUIStyle.none);
+	}
 }

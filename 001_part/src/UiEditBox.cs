@@ -1,5 +1,8 @@
+using UnityEngine;
+
 /// <summary>
-/// A text item the user types into; 0 characters means no limit.
+/// A text item the user types into; 0 characters means no limit. It is drawn as a text field,
+/// which a click focuses and which then takes the typed text ('\b' deletes).
 /// </summary>
 public class UiEditBox : UiText
 {
@@ -23,5 +26,13 @@ public class UiEditBox : UiText
 			inText = inText.Substring( 0, mMaxNumCharacters);
 		}
 		base.SetText( inText);
+	}
+
+	protected override void Draw( Rect r)
+	{
+		DrawTexture( r, GetDrawTexture());
+		GUIStyle style = mItemInfo._Skin != null ? mItemInfo._Skin.textField : GUI.skin.textField;
+		GUI.SetNextControlName( mName);
+		SetText( GUI.TextField( r, GetText(), mMaxNumCharacters > 0 ? mMaxNumCharacters : -1, style));
 	}
 }

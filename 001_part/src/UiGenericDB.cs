@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// A message dialog with yes / no / OK / close buttons; a button sends its message (_OKMessage ...)
-/// to _MessageObject.
+/// A message dialog: its text (item TxtMessage) and the buttons BtnYes, BtnNo, BtnOK and BtnClose;
+/// a button sends its message (_YesMessage ...) to _MessageObject, when both are set.
 /// </summary>
 public class UiGenericDB : UiInterface
 {
@@ -12,13 +12,58 @@ public class UiGenericDB : UiInterface
 	public string		_OKMessage		= string.Empty;
 	public string		_CloseMessage	= string.Empty;
 
-	public void SetButtonVisibility( bool inYes, bool inNo, bool inOK, bool inClose)
+	protected UiItem	mTxtMessage;
+	protected UiItem	mBtnYes;
+	protected UiItem	mBtnNo;
+	protected UiItem	mBtnOK;
+	protected UiItem	mBtnClose;
+
+	public override void Initialize()
 	{
-		throw new System.NotImplementedException();
+		base.Initialize();
+		mTxtMessage = FindItem( "TxtMessage");
+		mBtnYes = FindItem( "BtnYes");
+		mBtnNo = FindItem( "BtnNo");
+		mBtnOK = FindItem( "BtnOK");
+		mBtnClose = FindItem( "BtnClose");
 	}
 
+	public void SetButtonVisibility( bool inYes, bool inNo, bool inOK, bool inClose)
+	{
+		mBtnYes.SetVisibility( inYes);
+		mBtnNo.SetVisibility( inNo);
+		mBtnOK.SetVisibility( inOK);
+		mBtnClose.SetVisibility( inClose);
+	}
+
+	/// <summary>
+	/// inLocalize: inText is a string-table id (kept as the text when the table lacks it).
+	/// </summary>
 	public void SetText( string inText, bool inLocalize)
 	{
-		throw new System.NotImplementedException();
+		int id;
+		if ( inLocalize && int.TryParse( inText, out id))
+		{
+			inText = StringTable.GetStringData( id, inText);
+		}
+		mTxtMessage.SetText( inText);
+	}
+
+	public override void ProcessClicked( UiItem item)
+	{
+		base.ProcessClicked( item);
+		if ( item == mBtnYes)			SendButtonMessage( _YesMessage);
+		else if ( item == mBtnNo)		SendButtonMessage( _NoMessage);
+		else if ( item == mBtnOK)		SendButtonMessage( _OKMessage);
+		else if ( item == mBtnClose)	SendButtonMessage( _CloseMessage);
+		MarkInputProcessed();
+	}
+
+	void SendButtonMessage( string inMessage)
+	{
+		if ( _MessageObject != null && !string.IsNullOrEmpty( inMessage))
+		{
+			_MessageObject.SendMessage( inMessage);
+		}
 	}
 }

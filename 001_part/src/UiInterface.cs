@@ -4,6 +4,12 @@ using System.Collections.Generic;
 /// <summary>
 /// A screen or dialog of items. Its items come from _ItemInfo when it is initialized (in Awake);
 /// menus (UiMenu) attach themselves to it as its sub-interfaces.
+/// Each frame the first interface to update runs the input of all live interfaces, highest
+/// _Priority first (the newer first among equals): an item under the mouse becomes the mouse-over
+/// item, the item under a released button the clicked one (ProcessClicked). Input stops for the
+/// rest of the frame once MarkInputProcessed is called, and goes only to _GlobalExclusiveInt while
+/// one is set. Positions are in the laid-out screen (_ScreenHorRes x _ScreenVerRes, origin top
+/// left), scaled to the device's screen when drawn.
 /// </summary>
 public class UiInterface : MonoBehaviour
 {
@@ -24,7 +30,9 @@ public class UiInterface : MonoBehaviour
 	// Every live interface.
 	protected static List<UiInterface>	mInterfaceList;
 	protected static Texture2D			mExclusiveMask;
-	protected static bool				mInputProcessed		= false;
+	// The frame in which the input was used up, and the frame whose input has been run.
+	protected static int				mInputProcessedFrame	= -1;
+	protected static int				mUpdateFrame			= -1;
 
 	[System.NonSerialized]
 	public List<UiItem>		mItems					= new List<UiItem>();
@@ -41,7 +49,12 @@ public class UiInterface : MonoBehaviour
 	[System.NonSerialized]
 	public UiItem			mMouseOverItem;
 	[System.NonSerialized]
+	public UiItem			mMouseDownItem;
+	[System.NonSerialized]
 	public bool				mHasGameObject			= false;
+	// Its Update has run, so it takes part in the input.
+	[System.NonSerialized]
+	protected bool			mLive					= false;
 
 	public UiInterface()
 	{
@@ -296,36 +309,169 @@ public class UiInterface : MonoBehaviour
 	/// </summary>
 	public static void MarkInputProcessed()
 	{
-		mInputProcessed = true;
+		mInputProcessedFrame = Time.frameCount;
+	}
+
+	/// <summary>
+	/// Drawn enabled: not disabled, and no other interface is exclusive.
+	/// </summary>
+	public bool IsGUIEnabled()
+	{
+		if ( _Disabled)	return false;
+		if ( mParentInterface != null)	return mParentInterface.IsGUIEnabled();
+		return _GlobalExclusiveInt == null || _GlobalExclusiveInt == this;
+	}
+
+	/// <summary>
+	/// Its items may take this frame's input.
+	/// </summary>
+	public bool IsInputActive()
+	{
+		if ( mInputProcessedFrame == Time.frameCount || !_Visible || _NotInteractive || !enabled)	return false;
+		return IsGUIEnabled() && ( mParentInterface == null || mParentInterface.IsInputActive());
+	}
+
+	// screen
+
+	/// <summary>
+	/// The mouse in laid-out pixels, origin top left.
+	/// </summary>
+	public Vector2 GetMousePosition()
+	{
+		Vector3 m = Input.mousePosition;
+		return new Vector2( m.x * _ScreenHorRes / Screen.width, ( Screen.height - m.y) * _ScreenVerRes / Screen.height);
+	}
+
+	/// <summary>
+	/// A laid-out rectangle in the device's screen pixels.
+	/// </summary>
+	public Rect ToScreenRect( Rect r)
+	{
+		float sx = Screen.width / _ScreenHorRes;
+		float sy = Screen.height / _ScreenVerRes;
+		return new Rect( r.x * sx, r.y * sy, r.width * sx, r.height * sy);
 	}
 
 	// events
 
+	/// <summary>
+	/// An item was clicked: plays its click sound (else the interface's). Subclasses act on it.
+	/// </summary>
 	public virtual void ProcessClicked( UiItem item)
 	{
-		throw new System.NotImplementedException();
+		item.PlayClickSound( _ClickSnSound);
 	}
 
+	/// <summary>
+	/// Called every frame while the mouse is held down on an item; subclasses act on it.
+	/// </summary>
 	public virtual void ProcessMouseDown( UiItem item)
 	{
-		throw new System.NotImplementedException();
 	}
 
+	/// <summary>
+	/// The mouse has left the item: it is no longer the mouse-over item.
+	/// </summary>
 	public virtual void ProcessHoverExit( UiItem item)
 	{
-		throw new System.NotImplementedException();
+		if ( mMouseOverItem == item)	mMouseOverItem = null;
 	}
 
 	// per frame
 
 	public virtual void Update()
 	{
-		throw new System.NotImplementedException();
+		mLive = true;
+		if ( mUpdateFrame != Time.frameCount)
+		{
+			mUpdateFrame = Time.frameCount;
+			UpdateAll();
+		}
+	}
+
+	// Runs the items of every live interface, highest priority (then the newest) first.
+	static void UpdateAll()
+	{
+		if ( mInterfaceList == null)	return;
+		mInterfaceList.RemoveAll( IsGone);
+		List<UiInterface> list = new List<UiInterface>();
+		for ( int i = mInterfaceList.Count - 1; i >= 0; i--)
+		{
+			UiInterface ui = mInterfaceList[i];
+			if ( !ui.mLive || ui is UiMenu || !ui.enabled || !ui.gameObject.active)	continue;
+			int at = list.Count;
+			while ( at > 0 && list[at - 1]._Priority < ui._Priority)	at--;
+			list.Insert( at, ui);
+		}
+		foreach ( UiInterface ui in list)
+		{
+			if ( ui != null)	ui.UpdateItems();
+		}
+	}
+
+	static bool IsGone( UiInterface ui)
+	{
+		return ui == null;
+	}
+
+	/// <summary>
+	/// Updates the items and menus (tweens, animation, mouse), then reports what the mouse did.
+	/// </summary>
+	protected void UpdateItems()
+	{
+		UiItem prevOver = mMouseOverItem;
+		mClickedItem = null;
+		mMouseOverItem = null;
+		mMouseDownItem = null;
+		if ( !_Visible)	return;
+
+		for ( int i = 0; i < mItems.Count; i++)
+		{
+			mItems[i].Update();
+		}
+		for ( int i = 0; i < mMenus.Count; i++)
+		{
+			if ( mMenus[i] != null && mMenus[i].enabled)	mMenus[i].MenuUpdate();
+		}
+
+		if ( prevOver != null && prevOver != mMouseOverItem)	ProcessHoverExit( prevOver);
+		if ( mMouseDownItem != null)	ProcessMouseDown( mMouseDownItem);
+		UiItem clicked = mClickedItem;
+		if ( clicked != null)
+		{
+			clicked.OnClick();
+			ProcessClicked( clicked);
+			for ( int i = 0; i < mMenus.Count; i++)
+			{
+				if ( mMenus[i] != null)	mMenus[i].ProcessClicked( clicked);
+			}
+		}
 	}
 
 	public virtual void OnGUI()
 	{
-		throw new System.NotImplementedException();
+		bool exclusive = _GlobalExclusiveInt == this;
+		GUI.depth = exclusive ? -10000 : -_Priority;
+		if ( !_Visible)	return;
+
+		if ( exclusive && mExclusiveMask != null)
+		{
+			GUI.DrawTexture( new Rect( 0, 0, Screen.width, Screen.height), mExclusiveMask);
+		}
+		if ( _Background != null)
+		{
+			GUI.DrawTexture( ToScreenRect( new Rect( mBkRect.x + _Pos.x, mBkRect.y + _Pos.y, mBkRect.width, mBkRect.height)), _Background);
+		}
+		for ( int i = 0; i < mItems.Count; i++)
+		{
+			mItems[i].OnGUI();
+		}
+		for ( int i = 0; i < mMenus.Count; i++)
+		{
+			if ( mMenus[i] != null && mMenus[i].enabled)	mMenus[i].MenuOnGUI();
+		}
+		GUI.enabled = true;
+		GUI.color = Color.white;
 	}
 
 	public virtual void OnDestroy()

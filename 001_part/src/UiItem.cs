@@ -418,18 +418,187 @@ public class UiItem
 		mColor = from;
 	}
 
+	// Advances the tweens by one frame; a finished move or scale is reported to the interface.
+	protected void UpdateTweens()
+	{
+		if ( mMoving)
+		{
+			mMoveTime += Time.deltaTime;
+			float f = mMoveDuration > 0 ? Mathf.Clamp01( mMoveTime / mMoveDuration) : 1f;
+			Vector2 p = Vector2.Lerp( mMoveFrom, mMoveTo, f);
+			SetPosition( p.x, p.y);
+			if ( f >= 1f)
+			{
+				mMoving = false;
+				SendToInterface( "EndMoveTo", this);
+			}
+		}
+		if ( mScaling)
+		{
+			mScaleTime += Time.deltaTime;
+			float f = mScaleDuration > 0 ? Mathf.Clamp01( mScaleTime / mScaleDuration) : 1f;
+			Vector2 s = Vector2.Lerp( mScaleFrom, mScaleTo, f);
+			SetScale( s.x, s.y);
+			if ( f >= 1f)
+			{
+				mScaling = false;
+				SendToInterface( "EndScaleTo", this);
+			}
+		}
+		if ( mColorBlending)
+		{
+			mColorBlendFrame++;
+			float f = mColorBlendFrames > 0 ? Mathf.Clamp01( ( float)mColorBlendFrame / mColorBlendFrames) : 1f;
+			mColor = Color.Lerp( mColorFrom, mColorTo, f);
+			if ( f >= 1f)	mColorBlending = false;
+		}
+	}
+
+	/// <summary>
+	/// Calls the interface's method of that name (as a message: nothing when it has none).
+	/// </summary>
+	protected void SendToInterface( string inMethod, params object[] inArgs)
+	{
+		if ( mInterface == null)	return;
+		System.Type[] types = new System.Type[inArgs.Length];
+		for ( int i = 0; i < inArgs.Length; i++)	types[i] = inArgs[i].GetType();
+		System.Reflection.MethodInfo m = mInterface.GetType().GetMethod( inMethod, types);
+		if ( m != null)	m.Invoke( mInterface, inArgs);
+	}
+
+	// input
+
+	/// <summary>
+	/// Where a click hits the item, in laid-out pixels.
+	/// </summary>
+	public Rect GetClickArea()
+	{
+		if ( !mUseClickRect)	return GetLayoutRect();
+		Vector2 pos = GetScreenPosition();
+		return new Rect( pos.x + mClickRect.x, pos.y + mClickRect.y, mClickRect.width, mClickRect.height);
+	}
+
+	/// <summary>
+	/// Reports the mouse to the interface: the item under it is the mouse-over (and mouse-down)
+	/// item, and the clicked one when the button is released. The later item (a child after its
+	/// parent) wins; a disabled item takes the click away from those below it.
+	/// </summary>
+	protected virtual void UpdateInput()
+	{
+		if ( !mInteractive || mInterface == null || !mInterface.IsInputActive())	return;
+		if ( !GetClickArea().Contains( mInterface.GetMousePosition()))	return;
+		if ( mDisabled)
+		{
+			if ( Input.GetMouseButtonUp( 0))	mInterface.SetClickedItem( null);
+			return;
+		}
+		mInterface.SetMouseOverItem( this);
+		if ( Input.GetMouseButton( 0))		mInterface.mMouseDownItem = this;
+		if ( Input.GetMouseButtonUp( 0))	mInterface.SetClickedItem( this);
+	}
+
+	/// <summary>
+	/// The interface took the item's click (a toggle button flips here).
+	/// </summary>
+	public virtual void OnClick()
+	{
+	}
+
+	public void PlayClickSound( SnSound inDefault)
+	{
+		AudioClip clip = mClickSoundClip;
+		SnSettings settings = mClickSoundSettings;
+		if ( clip == null && inDefault != null)
+		{
+			clip = inDefault._AudioClip;
+			settings = inDefault._Settings;
+		}
+		if ( clip == null)	return;
+		if ( settings == null)	SnChannel.Play( clip, true);
+		else					SnChannel.Play( clip, settings._Pool, settings._Priority, true);
+	}
+
 	// per frame
 
 	/// <summary>
-	/// Input, tweens and animation of this item for one frame.
+	/// Input, tweens and animation of this item and its children for one frame. A hidden item
+	/// (and its children) does nothing, unless mForceUpdate keeps its tweens running.
 	/// </summary>
 	public virtual void Update()
 	{
-		throw new System.NotImplementedException();
+		if ( !mVisible && !mForceUpdate)	return;
+		UpdateTweens();
+		if ( !mVisible)	return;
+		UpdateInput();
+		for ( int i = 0; i < mChildren.Count; i++)
+		{
+			mChildren[i].Update();
+		}
 	}
 
+	/// <summary>
+	/// The item's rectangle in laid-out pixels (its parents' and interface's offsets added).
+	/// </summary>
+	public Rect GetLayoutRect()
+	{
+		UpdateRect();
+		Vector2 pos = GetScreenPosition();
+		return new Rect( mRect.x + pos.x - mPosition.x, mRect.y + pos.y - mPosition.y, mRect.width, mRect.height);
+	}
+
+	protected Rect ToScreenRect( Rect r)
+	{
+		return mInterface != null ? mInterface.ToScreenRect( r) : r;
+	}
+
+	/// <summary>
+	/// Draws the item, then its children; a hidden item hides its children too.
+	/// </summary>
 	public virtual void OnGUI()
 	{
-		throw new System.NotImplementedException();
+		if ( !mVisible)	return;
+		GUI.enabled = !mDisabled && ( mInterface == null || mInterface.IsGUIEnabled());
+		GUI.color = mColor;
+		Draw( ToScreenRect( GetLayoutRect()));
+		for ( int i = 0; i < mChildren.Count; i++)
+		{
+			mChildren[i].OnGUI();
+		}
+	}
+
+	/// <summary>
+	/// Draws the bitmap, then the text, in r (screen pixels). The first thing drawn carries the
+	/// item's name.
+	/// </summary>
+	protected virtual void Draw( Rect r)
+	{
+		bool named = DrawTexture( r, GetDrawTexture());
+		DrawText( r, named);
+	}
+
+	protected virtual Texture GetDrawTexture()
+	{
+		return mItemInfo._Bitmap;
+	}
+
+	protected bool DrawTexture( Rect r, Texture t)
+	{
+		if ( t == null)	return false;
+		GUI.SetNextControlName( mName);
+		GUI.DrawTexture( r, t);
+		return true;
+	}
+
+	protected void DrawText( Rect r, bool named)
+	{
+		if ( string.IsNullOrEmpty( mItemInfo._Text))	return;
+		UiItemInfoC infoC = mItemInfo as UiItemInfoC;
+		if ( infoC != null && infoC._TextRect.width > 0)
+		{
+			Rect tr = ToScreenRect( infoC._TextRect);
+			r = new Rect( r.x + tr.x, r.y + tr.y, tr.width, tr.height);
+		}
+		if ( !named)	GUI.SetNextControlName( mName);
+		GUI.Label( r, mItemInfo._Text, mItemInfo._Skin != null ? mItemInfo._Skin.label : GUI.skin.label);
 	}
 }

@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// An item that shows a 3D object (a transform of the scene) in an interface.
+/// An item that shows a 3D object (a transform of the scene) in an interface; its renderers are
+/// turned on and off with the item.
 /// </summary>
 public class UiItem3D : UiItem
 {
@@ -20,8 +21,18 @@ public class UiItem3D : UiItem
 		UpdateRect();
 	}
 
+	/// <summary>
+	/// Shows the object only while the item is visible, unless inForce.
+	/// </summary>
 	public override void Set3DItemVisibilityRecursive( bool t, bool inForce)
 	{
-		throw new System.NotImplementedException();
+		if ( mObject != null)
+		{
+			foreach ( Renderer r in mObject.GetComponentsInChildren<Renderer>())
+			{
+				r.enabled = t && ( mVisible || inForce);
+			}
+		}
+		base.Set3DItemVisibilityRecursive( t, inForce);
 	}
 }

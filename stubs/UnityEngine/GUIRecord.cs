@@ -6,6 +6,8 @@ namespace UnityEngine
 	{
 		// "Label", "Box", "Button", "Texture", "TextField" or "PasswordField".
 		public string kind;
+		// The control name set by GUI.SetNextControlName before it was drawn, else null.
+		public string name;
 		public string text;
 		// Name of the texture drawn (DrawTexture, or a control's image), else null.
 		public string textureName;
