@@ -73,13 +73,14 @@ public class UiButton : UiItem
 	}
 
 	/// <summary>
-	/// The skin's background for the button's state (pressed or ACTIVE, mouse over, normal).
+	/// The skin's background for the button's state (pressed or ACTIVE, mouse over or flashing,
+	/// normal).
 	/// </summary>
 	protected virtual GUIStyleState GetSkinState()
 	{
 		GUIStyle style = mItemInfo._Skin.button;
 		if ( mState == UiItemState.ACTIVE || ( mInterface != null && mInterface.mMouseDownItem == this))	return style.active;
-		if ( mInterface != null && mInterface.mMouseOverItem == this)	return style.hover;
+		if ( ( mFlashing && mFlashOn) || ( mInterface != null && mInterface.mMouseOverItem == this))	return style.hover;
 		return style.normal;
 	}
 
@@ -90,11 +91,12 @@ public class UiButton : UiItem
 	}
 
 	/// <summary>
-	/// Drawn as a button (its click is taken in Update, not here); a flashing button blinks.
+	/// Drawn as a button (its click is taken in Update, not here); a flashing button lights up
+	/// (its skin's hover look, tinted yellow) every other interval.
 	/// </summary>
 	protected override void Draw( Rect r)
 	{
-		if ( mFlashing && !mFlashOn)	return;
+		if ( mFlashing && mFlashOn)	GUI.color = Color.yellow;
 		GUI.SetNextControlName( mName);
 		GUI.Button( r, new GUIContent( mItemInfo._Text, GetDrawTexture()), GUIStyle.none);
 	}
