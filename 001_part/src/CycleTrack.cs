@@ -28,16 +28,71 @@ public class CycleTrack : MonoBehaviour
 
     public int _WeaponIdToUnlock;
 
+    // The path whose children, in order, are the control points of the piece's spline.
+    public Transform _Path;
+
+    public float _ColorFadeTime = 1.0f;
+
     [System.NonSerialized]
     public Spline mSpline;
 
+    private Color mColor = Color.white;
+
+    private Color mFadeFrom;
+
+    private Color mFadeTo;
+
+    private float mFadeTime = -1;
+
+    /// <summary>
+    /// Builds the spline once; the game calls Start right after Instantiate and the engine calls
+    /// it again later.
+    /// </summary>
     public void Start()
     {
-        throw new System.NotImplementedException();
+        if (mSpline == null)
+        {
+            mSpline = new Spline(_Path);
+        }
     }
 
+    public void Update()
+    {
+        if (mFadeTime >= 0)
+        {
+            mFadeTime += Time.deltaTime;
+            ApplyColor(Color.Lerp(mFadeFrom, mFadeTo, mFadeTime / _ColorFadeTime));
+            if (mFadeTime >= _ColorFadeTime)
+            {
+                mFadeTime = -1;
+            }
+        }
+    }
+
+    /// <summary>
+    /// Tints every renderer of the piece, at once or blending over _ColorFadeTime seconds.
+    /// </summary>
     public void SetColor(Color color, bool fade)
     {
-        throw new System.NotImplementedException();
+        if (fade)
+        {
+            mFadeFrom = mColor;
+            mFadeTo = color;
+            mFadeTime = 0;
+        }
+        else
+        {
+            mFadeTime = -1;
+            ApplyColor(color);
+        }
+    }
+
+    void ApplyColor(Color color)
+    {
+        mColor = color;
+        foreach (Renderer r in GetComponentsInChildren<Renderer>())
+        {
+            r.material.color = color;
+        }
     }
 }

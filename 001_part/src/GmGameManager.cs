@@ -14,38 +14,54 @@ public class GmGameManager : MonoBehaviour
 	public int			_AchievementID;
 	public bool			_Paused = false;
 
+	// The lives a game starts with: _Lives as set before the first reset.
+	private int			mStartLives = -1;
+
+	/// <summary>
+	/// Gives back the starting lives and full health, shows them on the HUD and ends any pause.
+	/// </summary>
 	public virtual void ResetGame()
 	{
-		throw new System.NotImplementedException();
+		if (mStartLives < 0)
+		{
+			mStartLives = _Lives;
+		}
+		_Lives = mStartLives;
+		_Paused = false;
+
+		_HUDObject.SendMessage("SetLives", _Lives);
+		_HUDObject.SendMessage("UpdateHealth", _InitHealthNum);
 	}
+
+	// The hooks below are the game's own; the base has nothing to do for them.
 
 	public virtual void OnLevelReady()
 	{
-		throw new System.NotImplementedException();
 	}
 
 	public virtual void OnStartGame()
 	{
-		throw new System.NotImplementedException();
+		_Paused = false;
 	}
 
 	public virtual void OnHealthUpdate(int inHealth)
 	{
-		throw new System.NotImplementedException();
 	}
 
 	public virtual void OnTimeUp()
 	{
-		throw new System.NotImplementedException();
 	}
 
 	public virtual void OnExit()
 	{
-		throw new System.NotImplementedException();
 	}
 
+	/// <summary>
+	/// The HUD's timer stops while the game is paused.
+	/// </summary>
 	public virtual void PauseGame(bool t)
 	{
 		_Paused = t;
+		_HUDObject.SendMessage("PauseTimer", t, SendMessageOptions.DontRequireReceiver);
 	}
 }

@@ -6,10 +6,12 @@ using UnityEngine;
 public class PrProjectileManager
 {
 	/// <summary>
-	/// Fires inProjectile from inShooter, offset by inOffset, and returns the new projectile.
+	/// Makes a copy of inProjectile at inShooter, offset by inOffset in the shooter's space and
+	/// turned as the shooter is, and returns it.
 	/// </summary>
 	public static GameObject FireAProjectile(GameObject inShooter, Vector3 inOffset, GameObject inProjectile)
 	{
-		throw new System.NotImplementedException();
+		Transform shooter = inShooter.transform;
+		return (GameObject)Object.Instantiate(inProjectile, shooter.position + shooter.rotation * inOffset, shooter.rotation);
 	}
 }
