@@ -20,6 +20,7 @@ public class GameHost
 		Application.persistentDataPath = Path.GetFullPath(string.IsNullOrEmpty(dataDir) ? ".data" : dataDir);
 		PlayerLoop.BeginLoad();
 		MainScene.Build();
+		Prefabs.Register();
 		PlayerLoop.EndLoad();
 		return new GameHost();
 	}
@@ -147,11 +148,16 @@ public class GameHost
 		PlayerLoop.Frames(3);
 	}
 
+	// Records wholly off the screen (such as HUD items waiting to slide in) are left out.
 	static string Screenshot()
 	{
 		StringBuilder sb = new StringBuilder();
 		foreach (GUIRecord r in GUI.lastFrame)
 		{
+			if (r.rect.xMax <= 0 || r.rect.yMax <= 0 || r.rect.x >= Screen.width || r.rect.y >= Screen.height)
+			{
+				continue;
+			}
 			sb.Append(r.kind);
 			if (r.name != null)
 			{

@@ -16,7 +16,7 @@ public class HostTests
 		try
 		{
 			GameHost host = GameHost.Start();
-			host.Run("frames 1");
+			host.Run("wait 1");
 			Assert.Equal("", host.Run("click Update"));
 			string screen = host.Run("screen");
 			Assert.Contains("Obj " + Count(typeof(GameObject)), screen);

@@ -50,12 +50,19 @@ public class UiGameHUD : UiInterface
 	/// </summary>
 	public override void Initialize()
 	{
-		throw new System.NotImplementedException();
-	}
-
-	public override void Update()
-	{
-		throw new System.NotImplementedException();
+		base.Initialize();
+		mBackBtn = FindItem( "BtnScBack");
+		mHelpBtn = FindItem( "BtnScHelp");
+		mCountDown = ( UiAnim2D)FindItem( "AniScCountDown");
+		mGameOver = FindItem( "AniScGameOver");
+		mScoreGroup = FindItem( "AniScScoreBkg");
+		mTimerGroup = FindItem( "AniScTimerBkg");
+		mLivesGroup = FindItem( "AniScLivesBkg");
+		mHealthGroup = FindItem( "AniScHealthBkg");
+		mHealthItem = mHealthGroup.FindChildItem( "AniScHealthBar");
+		mQuestionGroup = FindItem( "AniScQuestionBkg");
+		mQuestionText = mQuestionGroup.FindChildItem( "TxtQuestion");
+		mMaxHealthCount = _EventObject.GetComponent<GmGameManager>()._InitHealthNum;
 	}
 
 	public override void ProcessClicked( UiItem item)
@@ -100,14 +107,20 @@ public class UiGameHUD : UiInterface
 
 	// health, lives
 
+	/// <summary>
+	/// Adds inChange to the health (kept within 0 and the full health), shows it as the bar's
+	/// width and tells the game manager (OnHealthUpdate).
+	/// </summary>
 	public void UpdateHealth( int inChange)
 	{
-		throw new System.NotImplementedException();
+		mHealthCount = Mathf.Clamp( mHealthCount + inChange, 0, mMaxHealthCount);
+		mHealthItem.SetScale( mMaxHealthCount > 0 ? ( float)mHealthCount / mMaxHealthCount : 0, 1);
+		_EventObject.SendMessage( "OnHealthUpdate", mHealthCount);
 	}
 
 	public void SetLives( int inLives)
 	{
-		throw new System.NotImplementedException();
+		mLivesGroup.FindChildItem( "TxtLives").SetText( inLives.ToString());
 	}
 
 	// question, count-down, game over

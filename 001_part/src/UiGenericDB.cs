@@ -59,6 +59,12 @@ public class UiGenericDB : UiInterface
 		MarkInputProcessed();
 	}
 
+	// Closes the dialog (ending its exclusive hold).
+	public void Close()
+	{
+		Destroy( gameObject);
+	}
+
 	void SendButtonMessage( string inMessage)
 	{
 		if ( _MessageObject != null && !string.IsNullOrEmpty( inMessage))

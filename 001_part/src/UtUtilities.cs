@@ -8,10 +8,17 @@ public static class UtUtilities
 {
 	private static Regex mEmailRegex = new Regex(@"^[A-Za-z0-9._%+\-]+@[A-Za-z0-9.\-]+\.[A-Za-z]{2,}$");
 
-	// Shows a native alert box with a title and a message.
+	// Shows an alert box with a title and a message (the generic dialog, over all else); OK closes it.
 	public static void Alert(string inTitle, string inMessage)
 	{
-		throw new System.NotImplementedException();
+		GameObject db = (GameObject)Object.Instantiate(Resources.Load("PfUiGenericDB"));
+		UiGenericDB ui = db.GetComponent<UiGenericDB>();
+		UiInterface.SetExclusive(ui, null);
+		ui.SetButtonVisibility(false, false, true, false);
+		ui.FindItem("TxtTitle").SetText(inTitle);
+		ui.SetText(inMessage, false);
+		ui._MessageObject = db;
+		ui._OKMessage = "Close";
 	}
 
 	// The device's language as a locale name such as "en-US" ("en-US" when it names no region).

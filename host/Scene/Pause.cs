@@ -1,0 +1,10 @@
+// The scene's pause part: the pause dialog over the HUD.
+public static class PauseScene
+{
+	public static void Build(CycleGameManager gm)
+	{
+		UiCycleHUD hud = gm._HUDObject.GetComponent<UiCycleHUD>();
+		hud._UiPauseDB = MainScene.Ui<UiPauseDB>("PfUiPauseDB", "PauseDB");
+		hud._UiPauseDB._UiCycleHUD = hud;
+	}
+}
