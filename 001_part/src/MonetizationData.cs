@@ -12,7 +12,7 @@ public static class MonetizationData
 	/// </summary>
 	public class Messages
 	{
-		public PromptMsg[] Prompts;
+		public PromptMsg Prompt;
 		public RegisterMsg Register;
 	}
 
@@ -35,11 +35,11 @@ public static class MonetizationData
 
 	public static PromptMsg GetMonetizationMessagePrompt()
 	{
-		throw new System.NotImplementedException();
+		return mMessages != null ? mMessages.Prompt : null;
 	}
 
 	public static RegisterMsg GetMonetizationRegisterMessage()
 	{
-		throw new System.NotImplementedException();
+		return mMessages != null ? mMessages.Register : null;
 	}
 }
