@@ -311,6 +311,6 @@ public class UiCycleOptions : UiInterface
 	public void OnDBClose()
 	{
 		UnityEngine.Object.Destroy(mGenericDB);
-		UiInterface.SetExclusive(null, null);
+		UiInterface.SetExclusive(this, CycleGameManager.pInstance._MaskTexture);
 	}
 }

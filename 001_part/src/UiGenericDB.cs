@@ -59,10 +59,23 @@ public class UiGenericDB : UiInterface
 		MarkInputProcessed();
 	}
 
-	// Closes the dialog (ending its exclusive hold).
+	// The interface that was exclusive before an alert, with its mask: given back when it closes.
+	UiInterface	mPrevExclusive;
+	Texture2D	mPrevMask;
+
+	// Takes the input over all else, as an alert does, until Close.
+	public void SetAlertExclusive()
+	{
+		mPrevExclusive = _GlobalExclusiveInt;
+		mPrevMask = mExclusiveMask;
+		SetExclusive( this, null);
+	}
+
+	// Closes the dialog (ending its exclusive hold; an alert gives it back to the one before).
 	public void Close()
 	{
 		Destroy( gameObject);
+		if ( mPrevExclusive != null)	SetExclusive( mPrevExclusive, mPrevMask);
 	}
 
 	void SendButtonMessage( string inMessage)

@@ -8,12 +8,13 @@ public static class UtUtilities
 {
 	private static Regex mEmailRegex = new Regex(@"^[A-Za-z0-9._%+\-]+@[A-Za-z0-9.\-]+\.[A-Za-z]{2,}$");
 
-	// Shows an alert box with a title and a message (the generic dialog, over all else); OK closes it.
+	// Shows an alert box with a title and a message (the generic dialog, over all else); OK closes it
+	// and hands the input back to the screen that had it.
 	public static void Alert(string inTitle, string inMessage)
 	{
 		GameObject db = (GameObject)Object.Instantiate(Resources.Load("PfUiGenericDB"));
 		UiGenericDB ui = db.GetComponent<UiGenericDB>();
-		UiInterface.SetExclusive(ui, null);
+		ui.SetAlertExclusive();
 		ui.SetButtonVisibility(false, false, true, false);
 		ui.FindItem("TxtTitle").SetText(inTitle);
 		ui.SetText(inMessage, false);

@@ -28,7 +28,8 @@ namespace UnityEngine
 			sFrameTime = 1f / 30f;
 			sTime = 0f;
 			sRealtime = 0f;
-			sFrameCount = 0;
+			// frameCount goes on rising: the game's static frame marks (UiInterface) must not meet a
+			// frame number of an earlier run in the same process.
 			sTimeScale = 1f;
 			sLevelLoadTime = 0f;
 		}
