@@ -3,7 +3,7 @@ using UnityEngine;
 
 /// <summary>
 /// A theme the race can be played in: its store IDs, title, icon, the weapon that goes with it and
-/// the track piece that Load makes ready.
+/// the track piece (_TrackURL) that Load makes ready.
 /// </summary>
 [Serializable]
 public class CycleThemeData
@@ -22,6 +22,9 @@ public class CycleThemeData
 
     public GameObject _Track;
 
+    // The track piece: "bundle URL/asset name".
+    public string _TrackURL;
+
     private bool mIsReady;
 
     public bool pIsReady
@@ -29,13 +32,36 @@ public class CycleThemeData
         get { return mIsReady; }
     }
 
+    /// <summary>
+    /// Loads the track piece from its bundle; the callback (when given) gets this theme, or null
+    /// when the load failed.
+    /// </summary>
     public void Load(CycleTrackLoadEventHandler callback)
     {
-        throw new System.NotImplementedException();
+        mIsReady = false;
+        RsResourceManager.LoadAssetFromBundle(GetBundleURL(), _TrackURL.Substring(_TrackURL.LastIndexOf('/') + 1), delegate(string inURL, RsResourceLoadEvent inEvent, float inProgress, object inObject)
+        {
+            if (inEvent == RsResourceLoadEvent.COMPLETE)
+            {
+                _Track = (GameObject)inObject;
+                mIsReady = true;
+            }
+            if (callback != null)
+            {
+                callback(mIsReady ? this : null);
+            }
+        }, typeof(GameObject));
     }
 
     public void UnLoad()
     {
-        throw new System.NotImplementedException();
+        RsResourceManager.Unload(GetBundleURL());
+        _Track = null;
+        mIsReady = false;
+    }
+
+    string GetBundleURL()
+    {
+        return _TrackURL.Substring(0, _TrackURL.LastIndexOf('/'));
     }
 }

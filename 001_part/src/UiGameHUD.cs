@@ -130,9 +130,15 @@ public class UiGameHUD : UiInterface
 		throw new System.NotImplementedException();
 	}
 
+	/// <summary>
+	/// Shows and plays the count-down once and tells the game manager (OnStartCountDown); its end
+	/// (OnAnimEnd) starts the game.
+	/// </summary>
 	public virtual void StartCountDown()
 	{
-		throw new System.NotImplementedException();
+		mCountDown.SetVisibility( true);
+		mCountDown.Play( 0, 1, 1f);
+		_EventObject.SendMessage( "OnStartCountDown");
 	}
 
 	public void ShowGameOver()
@@ -154,6 +160,10 @@ public class UiGameHUD : UiInterface
 
 	public virtual void OnAnimEnd( UiAnim2D item, int inAnimIdx)
 	{
-		throw new System.NotImplementedException();
+		if ( item == mCountDown)
+		{
+			mCountDown.SetVisibility( false);
+			_EventObject.SendMessage( "OnStartGame");
+		}
 	}
 }

@@ -1,5 +1,6 @@
 /// <summary>
-/// The scroll menu of the lesson menu; mMainUI is the lesson menu it belongs to.
+/// The scroll menu of the lesson menu; mMainUI is the lesson menu it belongs to, whose packet menu
+/// it is. Selecting a lesson picks it.
 /// </summary>
 public class UiLessonMBScrollMenu : UiMenu
 {
@@ -10,5 +11,12 @@ public class UiLessonMBScrollMenu : UiMenu
 	{
 		base.Initialize( parentInt);
 		mMainUI = parentInt as UiLessonMB;
+		mMainUI.mPacketMenu = this;
+	}
+
+	public override void ProcessSelected( UiItem item, int idx)
+	{
+		base.ProcessSelected( item, idx);
+		mMainUI.StartCoroutine( mMainUI.PickLesson( idx));
 	}
 }
