@@ -9,6 +9,8 @@ public static class Prefabs
 	public static void Register()
 	{
 		Resources.Register("PfUiGenericDB", delegate { return MainScene.UiPrefab<UiGenericDB>("PfUiGenericDB", "GenericDB").gameObject; });
+		Resources.Register("PfUiChildLogin", delegate { return MainScene.UiPrefab<UiChildLogIn>("PfUiChildLogin", "ChildLogIn").gameObject; });
+		Resources.Register("PfUiPasswordRecover", delegate { return MainScene.UiPrefab<UiPasswordRecover>("PfUiPasswordRecover", "PasswordRecover").gameObject; });
 		string language = UtUtilities.GetLocaleLanguageV2();
 		Resources.Register("Logo_" + language, delegate { return new Texture2D("Logo_" + language, 500, 180); });
 		Resources.Register("GamePage_" + language, delegate { return new Texture2D("GamePage_" + language, 1024, 768); });

@@ -125,19 +125,6 @@ public class UiLogIn : UiInterface
 		this.mTxtEmail = (UiEditBox)base.FindItem("TxtLoginEmail");
 		this.mTxtPassword = (UiEditBox)base.FindItem("TxtLoginPassword");
 		this.mBtnRememberMe = (UiToggleButton)base.FindItem("BtnRememberMe");
-		if (PlayerPrefs.HasKey("REM_USER_NAME"))
-		{
-			try
-			{
-				UiLogIn.mUserName = TripleDES.DecryptUnicode(PlayerPrefs.GetString("REM_USER_NAME"), ProductConfig.pSecret);
-				UiLogIn.mPassword = TripleDES.DecryptUnicode(PlayerPrefs.GetString("REM_PASSWORD"), ProductConfig.pSecret);
-			}
-			catch (Exception)
-			{
-				UiLogIn.mUserName = string.Empty;
-				UiLogIn.mPassword = string.Empty;
-			}
-		}
 		base.StartCoroutine(this.WaitForProductConfigFinish());
 		this.mTxtPassword.SetMaxNumCharacters(this._PasswordMaxCharCount);
 		this.mTxtEmail.SetMaxNumCharacters(this._EmailMaxCharCount);
@@ -155,11 +142,24 @@ public class UiLogIn : UiInterface
 		{
 			yield return 0;
 		}
+		if (PlayerPrefs.HasKey("REM_USER_NAME"))
+		{
+			try
+			{
+				UiLogIn.mUserName = TripleDES.DecryptUnicode(PlayerPrefs.GetString("REM_USER_NAME"), ProductConfig.pSecret);
+				UiLogIn.mPassword = TripleDES.DecryptUnicode(PlayerPrefs.GetString("REM_PASSWORD"), ProductConfig.pSecret);
+			}
+			catch (Exception)
+			{
+				UiLogIn.mUserName = string.Empty;
+				UiLogIn.mPassword = string.Empty;
+			}
+		}
 		yield return new WaitForSeconds(0.2f);
 		bool logout = false;
-		if (PlayerPrefs.HasKey("REM_USER_NAME") && UiLogIn.mUserName != string.Empty && UiLogIn.mParentInfo != null)
+		if (PlayerPrefs.HasKey("REM_USER_NAME") && UiLogIn.mUserName != string.Empty)
 		{
-			if (UiLogIn.mParentInfo.childList.Length > 0)
+			if (UiLogIn.mParentInfo == null || UiLogIn.mParentInfo.childList.Length > 0)
 			{
 				base.SetDisabled(true);
 				UiCursorManager.SetCursor("Loading", true);

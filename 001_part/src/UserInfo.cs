@@ -8,6 +8,9 @@ public class UserInfo
 	private static string mDisplayName = string.Empty;
 
 	public string UserID;
+	// The child's name (the child login screen lists it) and the name shown to other players.
+	public string Name;
+	public string DisplayName;
 
 	public static UserInfo pInstance
 	{
@@ -31,9 +34,14 @@ public class UserInfo
 		set { mDisplayName = value; }
 	}
 
-	// Takes the answer of WsWebService.GetUserInfoByApiToken.
+	// Takes the answer of WsWebService.GetUserInfoByApiToken: the logged-in player and the name.
 	public static void WsGetEventHandler(WsServiceType inType, WsServiceEvent inEvent, float inProgress, object inObject, object inUserData)
 	{
-		throw new System.NotImplementedException();
+		if (inType == WsServiceType.GET_USER_INFO && inEvent == WsServiceEvent.COMPLETE && inObject != null)
+		{
+			mInstance = (UserInfo)inObject;
+			mDisplayName = mInstance.DisplayName;
+			mIsReady = true;
+		}
 	}
 }

@@ -4,7 +4,8 @@ using System.Xml;
 using UnityEngine;
 
 // Stand-in for the studio's web services. Accounts live in Application.persistentDataPath/
-// WebServices.xml, which a tester may write by hand (Email, Password and UserID are enough):
+// WebServices.xml, which a tester may write by hand (Email, Password and UserID are enough; the
+// child login screen lists the children by Name):
 //   <WebServices>
 //     <Parent Email="ann@example.com" Password="secret" Status="Locked" Token="...">
 //       <Child UserID="sam1" Name="Sam" DisplayName="Rider7" Currency="0" Token="...">
@@ -53,8 +54,7 @@ public static class WsWebService
 			info.childList = new UserInfo[children.Count];
 			for (int i = 0; i < children.Count; i++)
 			{
-				info.childList[i] = new UserInfo();
-				info.childList[i].UserID = ((XmlElement)children[i]).GetAttribute("UserID");
+				info.childList[i] = NewUserInfo((XmlElement)children[i]);
 			}
 		}
 		Answer(WsServiceType.LOGIN_PARENT, info, inCallback, inUserData);
@@ -116,13 +116,7 @@ public static class WsWebService
 			return;
 		}
 		XmlElement child = FindCurrentChild(LoadData());
-		UserInfo info = null;
-		if (child != null)
-		{
-			info = new UserInfo();
-			info.UserID = child.GetAttribute("UserID");
-		}
-		Answer(WsServiceType.GET_USER_INFO, info, inCallback, inUserData);
+		Answer(WsServiceType.GET_USER_INFO, child == null ? null : NewUserInfo(child), inCallback, inUserData);
 	}
 
 	// Answers Success when the email belongs to an account (whose password is then sent to it),
@@ -213,6 +207,15 @@ public static class WsWebService
 	private static string DataPath()
 	{
 		return Path.Combine(Application.persistentDataPath, "WebServices.xml");
+	}
+
+	private static UserInfo NewUserInfo(XmlElement inChild)
+	{
+		UserInfo info = new UserInfo();
+		info.UserID = inChild.GetAttribute("UserID");
+		info.Name = inChild.GetAttribute("Name");
+		info.DisplayName = inChild.GetAttribute("DisplayName");
+		return info;
 	}
 
 	private static string NewToken(XmlDocument inDoc, XmlElement inAccount)
