@@ -15,7 +15,7 @@ public static class Prefabs
 		Bundle("PfCycleLevel", null, null);
 		Bundle("PfCharacterMax", "PfCharacterMax", delegate { return GameObject.CreateAsset("PfCharacterMax"); });
 		Bundle("PfCycleStandard", "PfCycleStandard", RaceScene.Cycle);
-		Bundle("StoreIcons", null, null);
+		StoreScene.Icons();
 		Bundle("Content/Assets/LessonsMultiply", null, null);
 	}
 

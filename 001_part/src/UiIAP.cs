@@ -952,7 +952,7 @@ public class UiIAP : UiInterface
         }
         else
         {
-            string msg = StringTable.GetStringData(_TxtMsgUnlocked._ID, _TxtMsgUnlocked._Text);
+            string msg = StringTable.GetStringData(_TxtConfirmUnlock._ID, _TxtConfirmUnlock._Text);
             msg = string.Format(msg, itemName);
 
             if (mSelectedTab == Tabs.CONTENT)

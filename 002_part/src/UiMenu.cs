@@ -829,11 +829,10 @@ public class UiMenu : UiInterface,  ITouchCallback
 				// the menu origin a second time.
 				item.SetPosition( oldWidth, oldHeight);
 				
-				// mClickedItem is cleared at the top of this method, so this match is only taken
-				// if item.Update() reports a click back into this menu during the loop.
-				if ( mClickedItem != null && mClickedItem == item)
+				// A click on the row or on one of its children selects the row's index; the
+				// clicked item itself goes on to ProcessSelected.
+				if ( mClickedItem != null && ( mClickedItem == item || mClickedItem.GetParentItem() == item))
 				{
-					mClickedItem = item;
 					clickedIdx = k;
 				}
 				hasRenderedOnce = true;
