@@ -56,8 +56,6 @@ public class PromotionsTests
 				screen = Return();
 			}
 			Assert.Contains("BtnOK", screen);
-			// UiInterface's input-used frame outlives a restart: click on another frame than before.
-			sHost.Run("frames 1");
 			sHost.Run("log");
 			sHost.Run("click BtnOK");
 			Assert.Contains("OpenURL: http://offers.example/page", sHost.Run("log"));
