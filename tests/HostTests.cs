@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -10,54 +9,41 @@ public class HostTests
 	[Fact]
 	public void LeakOverlayCountsAndDumpsTheLoadedObjects()
 	{
-		string dataDir = Path.Combine(Path.GetTempPath(), "host-test-" + Guid.NewGuid().ToString("N"));
-		string oldDataDir = Environment.GetEnvironmentVariable("GAME_DATA_DIR");
-		Environment.SetEnvironmentVariable("GAME_DATA_DIR", dataDir);
-		try
-		{
-			GameHost host = GameHost.Start();
-			host.Run("wait 1");
-			Assert.Equal("", host.Run("click Update"));
-			string screen = host.Run("screen");
-			Assert.Contains("Obj " + Count(typeof(GameObject)), screen);
-			Assert.Contains("All " + Count(typeof(UnityEngine.Object)), screen);
-			Assert.Contains("Bdl " + Count(typeof(AssetBundle)), screen);
-			Assert.Contains("Tx " + Count(typeof(Texture)), screen);
-			Assert.Contains("Cp " + Count(typeof(AudioClip)), screen);
-			Assert.Contains("Ms " + Count(typeof(Mesh)), screen);
-			Assert.Contains("Mtl " + Count(typeof(Material)), screen);
-			Assert.Contains("Co " + Count(typeof(Component)), screen);
-			Assert.True(Count(typeof(GameObject)) >= 1);
+		string dataDir = TestGame.NewDataDir();
+		GameHost host = TestGame.Start(dataDir);
+		host.Run("wait 1");
+		Assert.Equal("", host.Run("click Update"));
+		string screen = host.Run("screen");
+		Assert.Contains("Obj " + Count(typeof(GameObject)), screen);
+		Assert.Contains("All " + Count(typeof(UnityEngine.Object)), screen);
+		Assert.Contains("Bdl " + Count(typeof(AssetBundle)), screen);
+		Assert.Contains("Tx " + Count(typeof(Texture)), screen);
+		Assert.Contains("Cp " + Count(typeof(AudioClip)), screen);
+		Assert.Contains("Ms " + Count(typeof(Mesh)), screen);
+		Assert.Contains("Mtl " + Count(typeof(Material)), screen);
+		Assert.Contains("Co " + Count(typeof(Component)), screen);
+		Assert.True(Count(typeof(GameObject)) >= 1);
 
-			host.Run("log");
-			host.Run("click Dump");
-			List<string> lines = new List<string>();
-			foreach (string line in host.Run("log").Split('\n'))
-			{
-				if (line.StartsWith("**GameObject : "))
-				{
-					lines.Add(line);
-				}
-			}
-			List<string> expected = new List<string>();
-			foreach (GameObject go in (GameObject[])Resources.FindObjectsOfTypeAll(typeof(GameObject)))
-			{
-				expected.Add("**GameObject : " + go.name);
-			}
-			Assert.Equal(expected, lines);
-			Assert.Contains("**GameObject : WsDetectLeaks", lines);
-
-			Assert.Equal("unknown command: jump 3", host.Run("jump 3"));
-		}
-		finally
+		host.Run("log");
+		host.Run("click Dump");
+		List<string> lines = new List<string>();
+		foreach (string line in host.Run("log").Split('\n'))
 		{
-			Environment.SetEnvironmentVariable("GAME_DATA_DIR", oldDataDir);
-			PlayerLoop.Reset();
-			if (Directory.Exists(dataDir))
+			if (line.StartsWith("**GameObject : "))
 			{
-				Directory.Delete(dataDir, true);
+				lines.Add(line);
 			}
 		}
+		List<string> expected = new List<string>();
+		foreach (GameObject go in (GameObject[])Resources.FindObjectsOfTypeAll(typeof(GameObject)))
+		{
+			expected.Add("**GameObject : " + go.name);
+		}
+		Assert.Equal(expected, lines);
+		Assert.Contains("**GameObject : WsDetectLeaks", lines);
+
+		Assert.Equal("unknown command: jump 3", host.Run("jump 3"));
+		TestGame.End(dataDir);
 	}
 
 	static int Count(Type type)

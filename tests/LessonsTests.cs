@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -9,20 +7,16 @@ public class LessonsTests
 	// Starts the game with the tutorial done and opens the lesson menu from the title.
 	static GameHost OpenLessonMenu(string dataDir)
 	{
-		Environment.SetEnvironmentVariable("GAME_DATA_DIR", dataDir);
-		Application.persistentDataPath = dataDir;
-		PlayerPrefs.SetString("TUTORIALS", "BlasterCycle");
-		GameHost host = GameHost.Start();
-		host.Run("wait 3");
-		host.Run("click BtnClose");
-		host.Run("click BtnPlay");
+		GameHost host = TestGame.Start(dataDir);
+		ProductData.AddTutorial("BlasterCycle");
+		TestGame.Run(host, "wait 3", "click BtnClose", "click BtnPlay");
 		return host;
 	}
 
 	[Fact]
 	public void PickingALessonStartsTheRace()
 	{
-		string dir = Directory.CreateTempSubdirectory().FullName;
+		string dir = TestGame.NewDataDir();
 		GameHost host = OpenLessonMenu(dir);
 		host.Run("click Add to 20");
 		Assert.Equal(201, CmLessonData.pLessonID);
@@ -38,14 +32,13 @@ public class LessonsTests
 		float distance = CycleGameManager.pInstance._TotalDistance;
 		host.Run("wait 1");
 		Assert.True(CycleGameManager.pInstance._TotalDistance > distance + 5);
-		PlayerLoop.Reset();
-		Directory.Delete(dir, true);
+		TestGame.End(dir);
 	}
 
 	[Fact]
 	public void ALockedLessonShowsItsLockMessageAndStartsNothing()
 	{
-		string dir = Directory.CreateTempSubdirectory().FullName;
+		string dir = TestGame.NewDataDir();
 		GameHost host = OpenLessonMenu(dir);
 		host.Run("click Subtract within 20");
 		Assert.Contains("TxtMessage \"This lesson is locked. Get it in the store.\"", host.Run("screen"));
@@ -58,7 +51,6 @@ public class LessonsTests
 
 		host.Run("click Back");
 		Assert.Contains("BtnPlay", host.Run("screen"));
-		PlayerLoop.Reset();
-		Directory.Delete(dir, true);
+		TestGame.End(dir);
 	}
 }

@@ -1,6 +1,4 @@
-using System;
 using System.IO;
-using System.Reflection;
 using System.Xml;
 using UnityEngine;
 using Xunit;
@@ -12,64 +10,32 @@ public class LoginTests
 	static GameHost sHost;
 
 	// Starts the game on that data folder, with one parent of two children when it has no account
-	// file yet, and closes the title's promotion when it shows.
+	// file yet, and closes the title's promotion.
 	static void Start(string dir)
 	{
-		Directory.CreateDirectory(dir);
 		if (!File.Exists(Path.Combine(dir, "WebServices.xml")))
 		{
 			File.WriteAllText(Path.Combine(dir, "WebServices.xml"), "<WebServices><Parent Email=\"ann@example.com\" Password=\"secret\"><Child UserID=\"sam1\" Name=\"Sam\" DisplayName=\"Rider7\"/><Child UserID=\"kim2\" Name=\"Kim\"/></Parent></WebServices>");
 		}
-		Environment.SetEnvironmentVariable("GAME_DATA_DIR", dir);
-		FrameReset.Clear();
-		sHost = GameHost.Start();
+		sHost = TestGame.Start(dir);
 		Run("wait 3", "click BtnClose");
 	}
 
-	// The UI framework keeps the frames of the last update and of the last input used in statics,
-	// which outlive a game in this process while its frame count starts again at 0.
-	class FrameReset : UiInterface
-	{
-		public static void Clear()
-		{
-			mInputProcessedFrame = -1;
-			mUpdateFrame = -1;
-		}
-	}
-
-	// Runs the commands and returns the screen after them.
 	static string Run(params string[] lines)
 	{
-		foreach (string line in lines)
-		{
-			sHost.Run(line);
-		}
-		return sHost.Run("screen");
+		return TestGame.Run(sHost, lines);
 	}
 
-	// From the title: Login, the email and password typed (after deleting what an earlier game in
-	// this process left in the boxes), Login again.
+	// From the title: Login, the email and password typed, Login again.
 	static string LogIn(string email, string password)
 	{
-		string clear = "type " + new string('\b', 40);
-		return Run("click BtnLogin", "click TxtLoginEmail", clear, "type " + email, "click TxtLoginPassword", clear, "type " + password, "click BtnLogin", "wait 0.2");
-	}
-
-	static string NewDataDir()
-	{
-		return Path.Combine(Path.GetTempPath(), "login-test-" + Guid.NewGuid().ToString("N"));
-	}
-
-	static void End(string dir)
-	{
-		PlayerLoop.Reset();
-		Directory.Delete(dir, true);
+		return Run("click BtnLogin", "click TxtLoginEmail", "type " + email, "click TxtLoginPassword", "type " + password, "click BtnLogin", "wait 0.2");
 	}
 
 	[Fact]
 	public void TheParentLogsInAndPicksAChildThenLogsOut()
 	{
-		string dir = NewDataDir();
+		string dir = TestGame.NewDataDir();
 		Start(dir);
 		string screen = LogIn("ann@example.com", "secret");
 		Assert.Contains("BtnChild0 \"Sam\"", screen);
@@ -84,45 +50,41 @@ public class LoginTests
 		screen = Run("click BtnLogout");
 		Assert.Contains("BtnLogin", screen);
 		Assert.Equal("", UserInfo.pPrefsPrefix);
-		End(dir);
+		TestGame.End(dir);
 	}
 
 	[Fact]
 	public void WrongPasswordAndInvalidEmailShowTheirDialogs()
 	{
-		string dir = NewDataDir();
+		string dir = TestGame.NewDataDir();
 		Start(dir);
 		Assert.Contains("\"Please enter a valid email address.\"", LogIn("ann", "secre"));
 		Assert.Contains("\"Login failed: the email or the password is wrong.\"", Run("click BtnOK", "click TxtLoginEmail", "type @example.com", "click BtnLogin", "wait 0.2"));
-		End(dir);
+		TestGame.End(dir);
 	}
 
 	[Fact]
 	public void RememberMeLogsInAgainAtTheNextStartAndOffForgetsIt()
 	{
-		string dir = NewDataDir();
+		string dir = TestGame.NewDataDir();
 		Start(dir);
 		LogIn("ann@example.com", "secret");
 		Run("click Sam", "wait 0.2");
 		Assert.Equal("ann@example.com", TripleDES.DecryptUnicode(PlayerPrefs.GetString("REM_USER_NAME"), ProductConfig.pSecret));
 
-		// As in a new process: no parent known yet, the product config not read yet.
-		UiLogIn.pParentInfo = null;
-		typeof(ProductConfig).GetField("mIsReady", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
-		typeof(ProductConfig).GetField("mSecret", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 		Start(dir);
 		Assert.Contains("BtnLogout", Run("click Sam", "wait 0.2"));
 		Assert.Contains("TxtLoginEmail \"ann@example.com\"", Run("click BtnLogout", "click BtnLogin"));
 		Assert.Contains("BtnChild0", Run("click BtnRememberMe", "click BtnLogin", "wait 0.2"));
 		Assert.False(PlayerPrefs.HasKey("REM_USER_NAME"));
 		Assert.False(PlayerPrefs.HasKey("REM_PASSWORD"));
-		End(dir);
+		TestGame.End(dir);
 	}
 
 	[Fact]
 	public void ForgotPasswordAnswersForKnownAndUnknownEmails()
 	{
-		string dir = NewDataDir();
+		string dir = TestGame.NewDataDir();
 		Start(dir);
 		Run("click BtnLogin", "click TxtForgotPassword", "click TxtEmail", "type ann@example.com", "click BtnSubmit", "wait 0.2");
 		Assert.Contains("\"Your password has been sent to your email.\"", sHost.Run("screen"));
@@ -134,7 +96,7 @@ public class LoginTests
 		Assert.Contains("\"No account was found for that email.\"", sHost.Run("screen"));
 		Assert.Contains("BtnSubmit", Run("click BtnOK"));
 		Assert.Contains("BtnGuest", Run("click BtnClose"));
-		End(dir);
+		TestGame.End(dir);
 	}
 
 	class ReLoginWaiter : MonoBehaviour
@@ -150,7 +112,7 @@ public class LoginTests
 	[Fact]
 	public void ReLoginLogsInAgainWhenTheTokenIsNoLongerActive()
 	{
-		string dir = NewDataDir();
+		string dir = TestGame.NewDataDir();
 		Start(dir);
 		LogIn("ann@example.com", "secret");
 		Run("click Sam", "wait 0.2");
@@ -171,6 +133,6 @@ public class LoginTests
 		Assert.NotEqual("other-device", token);
 		Assert.Equal(ProductConfig.pToken, token);
 		Run("click BtnLogout");
-		End(dir);
+		TestGame.End(dir);
 	}
 }

@@ -1,33 +1,25 @@
-using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
 // The options screen from the title: a toggle is kept and applied on the next start.
 public class OptionsTests
 {
-	// Starts the game with that data folder, closes the promotional dialog (first start)
-	// and opens the options.
+	// Starts the game on that data folder, closes the promotional dialog and opens the options.
 	static GameHost OpenOptions(string dataDir)
 	{
-		Environment.SetEnvironmentVariable("GAME_DATA_DIR", dataDir);
-		GameHost host = GameHost.Start();
-		host.Run("wait 3");
-		host.Run("click BtnClose");
-		host.Run("click BtnSettings");
+		GameHost host = TestGame.Start(dataDir);
+		TestGame.Run(host, "wait 3", "click BtnClose", "click BtnSettings");
 		return host;
 	}
 
 	[Fact]
 	public void TheMusicToggleIsKeptAndAppliedOnTheNextStart()
 	{
-		string dir = Path.Combine(Path.GetTempPath(), "options-test-" + Guid.NewGuid().ToString("N"));
+		string dir = TestGame.NewDataDir();
 		GameHost host = OpenOptions(dir);
-		host.Run("click BtnMusic");
-		Assert.Contains("BtnMusic \"Music\" [BtnMusicOff]", host.Run("screen"));
+		Assert.Contains("BtnMusic \"Music\" [BtnMusicOff]", TestGame.Run(host, "click BtnMusic"));
 		Assert.Equal("False", PlayerPrefs.GetString("MusicOn"));
-		host.Run("click BtnClose");
-		Assert.DoesNotContain("BtnMusic", host.Run("screen"));
+		Assert.DoesNotContain("BtnMusic", TestGame.Run(host, "click BtnClose"));
 		PlayerPrefs.SetInt("Coins", 5);
 
 		host = OpenOptions(dir);
@@ -36,7 +28,6 @@ public class OptionsTests
 		Assert.Contains("BtnMusic \"Music\" [BtnMusicOff]", screen);
 		Assert.Contains("BtnSFX \"Sound\" [BtnSFXOn]", screen);
 		Assert.Contains("TxtCreditsAmount \"5\"", screen);
-		PlayerLoop.Reset();
-		Directory.Delete(dir, true);
+		TestGame.End(dir);
 	}
 }

@@ -1,4 +1,3 @@
-using System;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -6,33 +5,25 @@ using Xunit;
 // The title's promotional message: shown on its frequency, its OK acting on its type.
 public class PromotionsTests
 {
-	static GameHost sHost;
-
-	// A start returns to the title (OnLevelReady) and waits past the message's delay; the title's
-	// counter lives on from start to start. Returns the screen.
-	static string Return()
-	{
-		sHost = GameHost.Start();
-		sHost.Run("wait 3");
-		return sHost.Run("screen");
-	}
-
 	[Fact]
 	public void ThePromptShowsOnItsFrequencyAndItsOKActs()
 	{
-		string dir = Path.Combine(Path.GetTempPath(), "promo-test-" + Guid.NewGuid().ToString("N"));
-		Environment.SetEnvironmentVariable("GAME_DATA_DIR", Path.Combine(dir, "saved"));
-		// A game that quit from the exit dialog (another test) leaves it marked open.
-		UiExitGameDB._IsExitDBOpen = false;
-		// The shipped message (type 2, Frequency 3) shows on one return in three; OK opens the store.
+		string dir = TestGame.NewDataDir();
+		// The shipped message (type 2, Frequency 3) shows on the start and on one return to the
+		// title in three (OnLevelReady; the title's counter lives on); OK opens the store.
+		GameHost host = TestGame.Start(dir);
 		int shown = 0;
 		for (int i = 0; i < 3; i++)
 		{
-			if (Return().Contains("TxtMessage \"New riders and cycles are waiting in the store!\""))
+			if (i > 0)
+			{
+				CycleGameManager.pInstance.OnLevelReady();
+			}
+			if (TestGame.Run(host, "wait 3").Contains("TxtMessage \"New riders and cycles are waiting in the store!\""))
 			{
 				shown++;
-				sHost.Run("click BtnOK");
-				Assert.Contains("BtnTabGems", sHost.Run("screen"));
+				Assert.Contains("BtnTabGems", TestGame.Run(host, "click BtnOK"));
+				host.Run("click BtnClose");
 			}
 		}
 		Assert.Equal(1, shown);
@@ -47,25 +38,11 @@ public class PromotionsTests
 		}
 		string monetization = Path.Combine(content, "Store", "Monetization.xml");
 		File.WriteAllText(monetization, File.ReadAllText(monetization).Replace("<actionType>2</actionType><action />", "<actionType>1</actionType><action>http://offers.example/page</action>"));
-		Environment.SetEnvironmentVariable("GAME_CONTENT_DIR", content);
-		try
-		{
-			string screen = Return();
-			for (int i = 1; i < 3 && !screen.Contains("BtnOK"); i++)
-			{
-				screen = Return();
-			}
-			Assert.Contains("BtnOK", screen);
-			sHost.Run("log");
-			sHost.Run("click BtnOK");
-			Assert.Contains("OpenURL: http://offers.example/page", sHost.Run("log"));
-			Assert.DoesNotContain("TxtMessage", sHost.Run("screen"));
-		}
-		finally
-		{
-			Environment.SetEnvironmentVariable("GAME_CONTENT_DIR", null);
-		}
-		PlayerLoop.Reset();
-		Directory.Delete(dir, true);
+		host = TestGame.Start(dir, content);
+		Assert.Contains("BtnOK", TestGame.Run(host, "wait 3", "log"));
+		host.Run("click BtnOK");
+		Assert.Contains("OpenURL: http://offers.example/page", host.Run("log"));
+		Assert.DoesNotContain("TxtMessage", host.Run("screen"));
+		TestGame.End(dir);
 	}
 }

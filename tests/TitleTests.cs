@@ -1,73 +1,50 @@
-using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
 // The game loads to its title screen; the back key's exit dialog.
 public class TitleTests
 {
-	static GameHost sHost;
-
-	// Starts the game with that data folder and waits until loading ends; returns the screen.
-	static string Start(string dataDir)
-	{
-		Environment.SetEnvironmentVariable("GAME_DATA_DIR", dataDir);
-		sHost = GameHost.Start();
-		sHost.Run("wait 1");
-		return sHost.Run("screen");
-	}
-
-	static string NewDataDir()
-	{
-		return Path.Combine(Path.GetTempPath(), "title-test-" + Guid.NewGuid().ToString("N"));
-	}
-
 	[Fact]
 	public void TheGameLoadsToTheTitleAndKeepsWhatItAwarded()
 	{
-		string dir = NewDataDir();
-		string screen = Start(dir);
+		string dir = TestGame.NewDataDir();
+		GameHost host = TestGame.Start(dir);
+		string screen = TestGame.Run(host, "wait 1");
 		foreach (string item in new string[] { "BtnPlay", "BtnHighScores", "BtnTutorial", "BtnMoreGames", "BtnRegister", "BtnLogin", "BtnSettings", "[Logo_" })
 		{
 			Assert.Contains(item, screen);
 		}
 		Assert.DoesNotContain("AniWaitForLoad", screen);
-		string log = sHost.Run("log");
+		string log = host.Run("log");
 		Assert.Contains("audio: play MenuMusic on Music_Pool (loop)", log);
 		Assert.DoesNotContain("Exception", log);
 
-		sHost.Run("click BtnMoreGames");
-		Assert.Contains("OpenURL: market://", sHost.Run("log"));
-		sHost.Run("net off");
-		sHost.Run("click BtnMoreGames");
-		Assert.Contains("TxtMessage \"No internet connection detected.\"", sHost.Run("screen"));
+		host.Run("click BtnMoreGames");
+		Assert.Contains("OpenURL: market://", host.Run("log"));
+		Assert.Contains("TxtMessage \"No internet connection detected.\"", TestGame.Run(host, "net off", "click BtnMoreGames"));
 		Assert.Equal("3001", PlayerPrefs.GetString("INVENTORY_ITEMS"));
 
-		Start(dir);
+		TestGame.Run(TestGame.Start(dir), "wait 1");
 		Assert.Equal("3001", PlayerPrefs.GetString("INVENTORY_ITEMS"));
 		Assert.Equal(2, PlayerPrefs.GetInt("CHART_BOOST_COUNT"));
-		PlayerLoop.Reset();
-		Directory.Delete(dir, true);
+		TestGame.End(dir);
 	}
 
 	[Fact]
 	public void TheBackKeyOpensTheExitDialog()
 	{
-		string dir = NewDataDir();
-		Start(dir);
-		sHost.Run("key Escape");
-		string screen = sHost.Run("screen");
+		string dir = TestGame.NewDataDir();
+		GameHost host = TestGame.Start(dir);
+		string screen = TestGame.Run(host, "wait 1", "key Escape");
 		Assert.Contains("BtnYes", screen);
 		Assert.DoesNotContain("BtnPlay", screen);
-		sHost.Run("click BtnNo");
-		screen = sHost.Run("screen");
+		screen = TestGame.Run(host, "click BtnNo");
 		Assert.DoesNotContain("BtnYes", screen);
 		Assert.Contains("BtnPlay", screen);
-		Assert.False(sHost.Quit);
-		sHost.Run("key Escape");
-		sHost.Run("click BtnYes");
-		Assert.True(sHost.Quit);
-		PlayerLoop.Reset();
-		Directory.Delete(dir, true);
+		Assert.False(host.Quit);
+		host.Run("key Escape");
+		host.Run("click BtnYes");
+		Assert.True(host.Quit);
+		TestGame.End(dir);
 	}
 }
