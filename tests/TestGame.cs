@@ -57,7 +57,11 @@ public static class TestGame
 			object[] items;
 			if (sContents.TryGetValue(pair.Key, out items))
 			{
-				if (pair.Value is IList)
+				if (pair.Value is Array)
+				{
+					items.CopyTo((Array)pair.Value, 0);
+				}
+				else if (pair.Value is IList)
 				{
 					((IList)pair.Value).Clear();
 					foreach (object item in items)
