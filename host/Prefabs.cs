@@ -15,8 +15,7 @@ public static class Prefabs
 		Resources.Register("Logo_" + language, delegate { return new Texture2D("Logo_" + language, 500, 180); });
 		Resources.Register("GamePage_" + language, delegate { return new Texture2D("GamePage_" + language, 1024, 768); });
 		Bundle("PfCycleLevel", null, null);
-		Bundle("PfCharacterMax", "PfCharacterMax", delegate { return GameObject.CreateAsset("PfCharacterMax"); });
-		Bundle("PfCycleStandard", "PfCycleStandard", RaceScene.Cycle);
+		InventoryScene.Register();
 		StoreScene.Icons();
 		Bundle("Content/Assets/LessonsMultiply", null, null);
 	}

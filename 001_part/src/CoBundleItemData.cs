@@ -12,10 +12,16 @@ public class CoBundleItemData
 
 	protected UiItem mUiItem;
 	protected bool mIsLoaded;
+	private int mPending;
 
 	public UiItem GetItem()
 	{
 		return mUiItem;
+	}
+
+	public void SetItem(UiItem inItem)
+	{
+		mUiItem = inItem;
 	}
 
 	public bool IsNotLoaded()
@@ -23,13 +29,38 @@ public class CoBundleItemData
 		return !mIsLoaded;
 	}
 
+	// Loads each resource that is named; a missing one is given up, not waited for.
 	public void LoadResource()
 	{
-		throw new System.NotImplementedException();
+		mPending = 1;
+		foreach (CoBundleResData res in new CoBundleResData[] { _ItemTextureData, _ItemRVOData })
+		{
+			int slash = res.pResName.LastIndexOf('/');
+			if (slash > 0)
+			{
+				mPending++;
+				RsResourceManager.LoadAssetFromBundle(res.pResName.Substring(0, slash), res.pResName.Substring(slash + 1), ResLoaded, typeof(Object));
+			}
+		}
+		ResLoaded(null, RsResourceLoadEvent.COMPLETE, 1f, null);
 	}
 
+	private void ResLoaded(string inURL, RsResourceLoadEvent inEvent, float inProgress, object inObject)
+	{
+		if (inURL == _ItemTextureData.pResName)
+		{
+			_IconTexture = inObject as Texture;
+		}
+		if (--mPending == 0)
+		{
+			mIsLoaded = true;
+			OnAllDownloaded();
+		}
+	}
+
+	// Shows the icon on the item that stands for it.
 	public virtual void OnAllDownloaded()
 	{
-		throw new System.NotImplementedException();
+		mUiItem.SetTexture(_IconTexture);
 	}
 }

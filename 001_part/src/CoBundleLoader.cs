@@ -5,6 +5,9 @@ public static class CoBundleLoader
 {
 	public static UiItem GetLoadingItemStatic(CoBundleItemData inItemData)
 	{
-		throw new System.NotImplementedException();
+		UiItem item = new UiItem();
+		item.SetUserData(inItemData);
+		inItemData.SetItem(item);
+		return item;
 	}
 }

@@ -60,7 +60,7 @@ public class UiCycleLessonMB : UiLessonMB
 
 	public void OnCycleInventoryClose()
 	{
-		CycleGameManager.pInstance.ShowInventory(false);
+		CycleGameManager.pInstance.ShowInventory(false, null);
 	}
 
 	void OnIAPClosed()
