@@ -10,6 +10,9 @@ public static class Prefabs
 	{
 		Resources.Register("PfUiGenericDB", delegate { return MainScene.UiPrefab<UiGenericDB>("PfUiGenericDB", "GenericDB").gameObject; });
 		Resources.Register("PfUiChildLogin", delegate { return MainScene.UiPrefab<UiChildLogIn>("PfUiChildLogin", "ChildLogIn").gameObject; });
+		Resources.Register("PfUiRegister", RegisterScene.Register);
+		Resources.Register("PfUiAddChild", RegisterScene.AddChild);
+		Resources.Register("PfUiUsername", RegisterScene.Username);
 		Resources.Register("PfUiPasswordRecover", delegate { return MainScene.UiPrefab<UiPasswordRecover>("PfUiPasswordRecover", "PasswordRecover").gameObject; });
 		string language = UtUtilities.GetLocaleLanguageV2();
 		Resources.Register("Logo_" + language, delegate { return new Texture2D("Logo_" + language, 500, 180); });

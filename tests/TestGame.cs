@@ -103,9 +103,11 @@ public static class TestGame
 		return host.Run("screen");
 	}
 
+	// Ends the game and puts the game's statics back, so that no player stays logged in for the next test.
 	public static void End(string dataDir)
 	{
 		PlayerLoop.Reset();
+		RestoreStatics();
 		Environment.SetEnvironmentVariable("GAME_CONTENT_DIR", null);
 		Directory.Delete(dataDir, true);
 	}

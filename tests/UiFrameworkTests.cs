@@ -27,9 +27,9 @@ public class UiFrameworkTests
 		Application.persistentDataPath = dir;
 	}
 
-	static UiItemInfo Info( string name, UiItemInfo.Kind kind, float x, float y)
+	static UiItemInfoC Info( string name, UiItemInfo.Kind kind, float x, float y)
 	{
-		UiItemInfo info = new UiItemInfo();
+		UiItemInfoC info = new UiItemInfoC();
 		info._Name = name;
 		info._Kind = kind;
 		info._Position = new Vector2( x, y);
@@ -38,7 +38,7 @@ public class UiFrameworkTests
 		return info;
 	}
 
-	static TestInterface MakeInterface( string name, params UiItemInfo[] items)
+	static TestInterface MakeInterface( string name, params UiItemInfoC[] items)
 	{
 		TestInterface ui = new GameObject( name).AddComponent<TestInterface>();
 		ui._ItemInfo = items;
@@ -65,9 +65,9 @@ public class UiFrameworkTests
 	public void AClickGoesToTheItemUnderItAndNotToADisabledOrHiddenOne()
 	{
 		Begin();
-		UiItemInfo disabled = Info( "BtnDisabled", UiItemInfo.Kind.BUTTON, 100, 200);
+		UiItemInfoC disabled = Info( "BtnDisabled", UiItemInfo.Kind.BUTTON, 100, 200);
 		disabled._Disabled = true;
-		UiItemInfo hidden = Info( "BtnHidden", UiItemInfo.Kind.BUTTON, 210, 200);
+		UiItemInfoC hidden = Info( "BtnHidden", UiItemInfo.Kind.BUTTON, 210, 200);
 		hidden._Visible = false;
 		TestInterface ui = MakeInterface( "Ui", Info( "BtnA", UiItemInfo.Kind.BUTTON, 100, 100),
 			Info( "BtnB", UiItemInfo.Kind.BUTTON, 210, 100), disabled, hidden);
@@ -113,7 +113,7 @@ public class UiFrameworkTests
 	public void HidingAParentItemHidesItsChildrenFromDrawingAndClicks()
 	{
 		Begin();
-		UiItemInfo group = Info( "Group", UiItemInfo.Kind.ITEM, 100, 100);
+		UiItemInfoC group = Info( "Group", UiItemInfo.Kind.ITEM, 100, 100);
 		group._Interactive = false;
 		group._ChildInfo = new UiItemInfo[] { Info( "BtnChild", UiItemInfo.Kind.BUTTON, 20, 10) };
 		TestInterface ui = MakeInterface( "Ui", group);

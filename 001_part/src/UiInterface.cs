@@ -25,7 +25,8 @@ public class UiInterface : MonoBehaviour
 	// The resolution the interface was laid out for.
 	public float			_ScreenHorRes			= 1024;
 	public float			_ScreenVerRes			= 768;
-	public UiItemInfo[]		_ItemInfo				= new UiItemInfo[0];
+	// Each with a text rectangle, which menus such as the name-part lists set.
+	public UiItemInfoC[]	_ItemInfo				= new UiItemInfoC[0];
 
 	// Every live interface.
 	protected static List<UiInterface>	mInterfaceList;

@@ -75,7 +75,7 @@ public static class RaceScene
 		CycleShooting weapon = new CycleShooting();
 		weapon._WeaponID = 3001;
 		cc._Weapons = new CycleShooting[] { weapon };
-		cc._WeaponModes = new CycleWeaponModeUnlockData[] { new CycleWeaponModeUnlockData() };
+		cc._WeaponModes = new CycleWeaponModeUnlockData[] { new CycleWeaponModeUnlockData { _ShotName = "Single Shot" }, new CycleWeaponModeUnlockData { _ShotName = "Double Shot" }, new CycleWeaponModeUnlockData { _ShotName = "Triple Shot" } };
 		return go;
 	}
 }

@@ -5,6 +5,8 @@ public enum MembershipUserStatus
 	WrongPassword,
 	Locked,
 	Unknown,
+	// A registration's email belongs to an account already.
+	DuplicateEmail,
 	// The re-login code's name for an accepted login.
 	MEMSTATUS_ACTIVE = Success
 }

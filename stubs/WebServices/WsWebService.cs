@@ -5,8 +5,10 @@ using UnityEngine;
 
 // Stand-in for the studio's web services. Accounts live in Application.persistentDataPath/
 // WebServices.xml, which a tester may write by hand (Email, Password and UserID are enough; the
-// child login screen lists the children by Name):
+// child login screen lists the children by Name); until it exists the data is that of the shipped
+// Data/WebServices.xml (the lists of display-name parts):
 //   <WebServices>
+//     <DisplayNames Part="1">Turbo,Hyper</DisplayNames>
 //     <Parent Email="ann@example.com" Password="secret" Status="Locked" Token="...">
 //       <Child UserID="sam1" Name="Sam" DisplayName="Rider7" Currency="0" Token="...">
 //         <Score Game="Cycle" GameID="1" Multiplayer="false" Difficulty="1" Level="1" Key="highscore" Value="120" Date="2014-05-01" />
@@ -14,7 +16,8 @@ using UnityEngine;
 //       </Child>
 //     </Parent>
 //   </WebServices>
-// Status is omitted for an active account. Logins write a new Token (the older one is no longer
+// Status is omitted for an active account. Registering adds a Parent, AddChild a Child (with its
+// BirthMonth), SetDisplayName sets DisplayName. Logins write a new Token (the older one is no longer
 // valid), SetGameCurrency adds to Currency, HighScores adds Score and UserAchievementTask adds
 // Achievement. Values are compared without regard to case. Every call answers through its handler
 // on a later frame, from this data; when the device is offline it answers ERROR.
@@ -157,6 +160,91 @@ public static class WsWebService
 		Answer(WsServiceType.SET_GAME_CURRENCY, total, inCallback, inUserData);
 	}
 
+	// Creates a parent account, logged in (its token in the answer), and answers its
+	// ParentLoginInfo with no children; Status DuplicateEmail when the email has an account.
+	public static void RegisterParent(string inEmail, string inPassword, string inLocale, WsServiceEventHandler inCallback, object inUserData)
+	{
+		if (!IsReachable(WsServiceType.REGISTER_PARENT, inCallback, inUserData))
+		{
+			return;
+		}
+		XmlDocument doc = LoadData();
+		ParentLoginInfo info = new ParentLoginInfo();
+		info.childList = new UserInfo[0];
+		info.Status = MembershipUserStatus.DuplicateEmail;
+		if (Find(doc, "Parent", "Email", inEmail) == null)
+		{
+			XmlElement parent = doc.CreateElement("Parent");
+			parent.SetAttribute("Email", inEmail);
+			parent.SetAttribute("Password", inPassword);
+			doc.DocumentElement.AppendChild(parent);
+			info.Status = MembershipUserStatus.Success;
+			info.ApiToken = NewToken(doc, parent);
+		}
+		Answer(WsServiceType.REGISTER_PARENT, info, inCallback, inUserData);
+	}
+
+	// Adds a child to the parent whose token is given and answers its UserInfo, or null when the
+	// token is unknown.
+	public static void AddChild(string inParentToken, string inName, int inBirthMonth, string inLocale, WsServiceEventHandler inCallback, object inUserData)
+	{
+		if (!IsReachable(WsServiceType.ADD_CHILD, inCallback, inUserData))
+		{
+			return;
+		}
+		XmlDocument doc = LoadData();
+		XmlElement parent = Find(doc, "Parent", "Token", inParentToken);
+		XmlElement child = null;
+		if (parent != null)
+		{
+			child = doc.CreateElement("Child");
+			child.SetAttribute("UserID", Guid.NewGuid().ToString("N").Substring(0, 12));
+			child.SetAttribute("Name", inName);
+			child.SetAttribute("BirthMonth", inBirthMonth.ToString());
+			parent.AppendChild(child);
+			SaveData(doc);
+		}
+		Answer(WsServiceType.ADD_CHILD, child == null ? null : NewUserInfo(child), inCallback, inUserData);
+	}
+
+	// Answers the name parts of list inPart (1 to 3) a display name is made of, as DisplayName[].
+	public static void GetDisplayNames(int inPart, WsServiceEventHandler inCallback, object inUserData)
+	{
+		if (!IsReachable(WsServiceType.GET_DISPLAY_NAMES, inCallback, inUserData))
+		{
+			return;
+		}
+		XmlElement list = Find(LoadData(), "DisplayNames", "Part", inPart.ToString());
+		string[] parts = list == null ? new string[0] : list.InnerText.Split(',');
+		DisplayName[] names = new DisplayName[parts.Length];
+		for (int i = 0; i < parts.Length; i++)
+		{
+			names[i] = new DisplayName();
+			names[i].Name = parts[i].Trim();
+		}
+		Answer(WsServiceType.GET_DISPLAY_NAMES, names, inCallback, inUserData);
+	}
+
+	// Gives the child whose token is set that display name and answers true; ERROR when no child
+	// is logged in.
+	public static void SetDisplayName(string inName, WsServiceEventHandler inCallback, object inUserData)
+	{
+		if (!IsReachable(WsServiceType.SET_DISPLAY_NAME, inCallback, inUserData))
+		{
+			return;
+		}
+		XmlDocument doc = LoadData();
+		XmlElement child = FindCurrentChild(doc);
+		if (child == null)
+		{
+			Post(WsServiceType.SET_DISPLAY_NAME, WsServiceEvent.ERROR, null, inCallback, inUserData);
+			return;
+		}
+		child.SetAttribute("DisplayName", inName);
+		SaveData(doc);
+		Answer(WsServiceType.SET_DISPLAY_NAME, true, inCallback, inUserData);
+	}
+
 	internal static bool pIsOffline
 	{
 		get { return Application.internetReachability == NetworkReachability.NotReachable; }
@@ -165,9 +253,14 @@ public static class WsWebService
 	internal static XmlDocument LoadData()
 	{
 		XmlDocument doc = new XmlDocument();
+		string seed = Path.Combine(Application.dataPath, "WebServices.xml");
 		if (File.Exists(DataPath()))
 		{
 			doc.Load(DataPath());
+		}
+		else if (File.Exists(seed))
+		{
+			doc.Load(seed);
 		}
 		else
 		{
