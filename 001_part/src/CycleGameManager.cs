@@ -1340,6 +1340,7 @@ public class CycleGameManager : GmGameManager, ITouchCallback
 
     public void OnGameOver()
     {
+        AddOfflineHighScores();
         _UiEndGameDB.SetVisibility(true);
     }
 

@@ -1,10 +1,14 @@
+using System.IO;
+using UnityEngine;
+
 /// <summary>
-/// Saves a game event (its type and a comma-separated description) to the player's log.
+/// Saves a game event (its type and a comma-separated description) to the player's log: a line
+/// of EventLog.txt in the device's data folder.
 /// </summary>
 public static class LogEvent
 {
 	public static void SaveLogEvent(LeEventType inType, string inData)
 	{
-		throw new System.NotImplementedException();
+		File.AppendAllText(Path.Combine(Application.persistentDataPath, "EventLog.txt"), inType + "," + inData + "\n");
 	}
 }

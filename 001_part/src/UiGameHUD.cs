@@ -65,9 +65,33 @@ public class UiGameHUD : UiInterface
 		mMaxHealthCount = _EventObject.GetComponent<GmGameManager>()._InitHealthNum;
 	}
 
+	/// <summary>
+	/// The back button leaves the game (OnExit).
+	/// </summary>
 	public override void ProcessClicked( UiItem item)
 	{
-		throw new System.NotImplementedException();
+		base.ProcessClicked( item);
+		if ( item == mBackBtn)
+		{
+			_EventObject.SendMessage( "OnExit");
+		}
+	}
+
+	/// <summary>
+	/// Counts the timer down while it runs and is not paused; reaching zero tells the game manager
+	/// (OnTimeUp) once. A timer set to zero stays still.
+	/// </summary>
+	public override void Update()
+	{
+		base.Update();
+		if ( mTimerOn && !mTimerPaused && mTimer > 0)
+		{
+			SetTimer( Mathf.Max( 0, mTimer - Time.deltaTime));
+			if ( mTimer == 0)
+			{
+				_EventObject.SendMessage( "OnTimeUp");
+			}
+		}
 	}
 
 	// score
@@ -79,7 +103,8 @@ public class UiGameHUD : UiInterface
 
 	public void AddScore( int inPoints)
 	{
-		throw new System.NotImplementedException();
+		mScore += inPoints;
+		mScoreGroup.FindChildItem( "TxtScore").SetText( mScore.ToString());
 	}
 
 	// timer
@@ -91,7 +116,8 @@ public class UiGameHUD : UiInterface
 
 	public void SetTimer( float inSeconds)
 	{
-		throw new System.NotImplementedException();
+		mTimer = inSeconds;
+		mTimerGroup.FindChildItem( "TxtTimer").SetText( GetTimer().ToString());
 	}
 
 	public void StartTimer()
@@ -127,35 +153,45 @@ public class UiGameHUD : UiInterface
 
 	public virtual void SetQuestion( string inQuestion)
 	{
-		throw new System.NotImplementedException();
+		mQuestionText.SetText( inQuestion);
 	}
 
 	/// <summary>
-	/// Shows and plays the count-down once and tells the game manager (OnStartCountDown); its end
-	/// (OnAnimEnd) starts the game.
+	/// A new game: the score starts at zero. Shows and plays the count-down once and tells the game
+	/// manager (OnStartCountDown); its end (OnAnimEnd) starts the game.
 	/// </summary>
 	public virtual void StartCountDown()
 	{
+		mScore = 0;
+		AddScore( 0);
 		mCountDown.SetVisibility( true);
 		mCountDown.Play( 0, 1, 1f);
 		_EventObject.SendMessage( "OnStartCountDown");
 	}
 
+	/// <summary>
+	/// The game-over sign grows in; when it has grown (EndScaleTo) the game manager ends the game.
+	/// </summary>
 	public void ShowGameOver()
 	{
-		throw new System.NotImplementedException();
+		mGameOver.SetVisibility( true);
+		mGameOver.ScaleTo( Vector2.zero, Vector2.one, _SlideDuration);
 	}
 
 	// called (by message) when an item's tween or animation ends
 
+	// The base moves nothing of its own.
 	public virtual void EndMoveTo( UiItem item)
 	{
-		throw new System.NotImplementedException();
 	}
 
 	public virtual void EndScaleTo( UiItem item)
 	{
-		throw new System.NotImplementedException();
+		if ( item == mGameOver)
+		{
+			mGameOver.SetVisibility( false);
+			_EventObject.SendMessage( "OnGameOver");
+		}
 	}
 
 	public virtual void OnAnimEnd( UiAnim2D item, int inAnimIdx)
