@@ -7,7 +7,7 @@ using Xunit;
 public class RaceTests
 {
 	// Starts the game with the tutorial done and a race of the first lesson, past its count-down.
-	static GameHost StartRace(string dir)
+	internal static GameHost StartRace(string dir)
 	{
 		Application.persistentDataPath = dir;
 		PlayerPrefs.SetString("TUTORIALS", "BlasterCycle");

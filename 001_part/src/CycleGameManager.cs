@@ -2557,6 +2557,7 @@ public class CycleGameManager : GmGameManager, ITouchCallback
         }
 
         UnityEngine.GameObject monsterObj = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(dynamicLoadedObj);
+        monsterObj.SetActiveRecursively(true);
 
         mMonster = monsterObj.GetComponent<CycleMonster>();
         mMonster.SetSpline(track.mSpline);

@@ -24,9 +24,7 @@ public static class RaceScene
 			Prefabs.Bundle(name, name, delegate { return Track(name); });
 		}
 
-		GameObject death = GameObject.CreateAsset("PfCycleDeath");
-		death.AddComponent<CycleProjectile>()._LifeTime = 2;
-		gm._CycleDeath = death;
+		gm._CycleDeath = Effect("PfCycleDeath", 2);
 
 		UiEndGameDB end = MainScene.Ui<UiEndGameDB>("PfUiEndGameDB", "EndGameDB");
 		end._UiCycleHUD = gm._HUDObject.GetComponent<UiCycleHUD>();
@@ -37,10 +35,7 @@ public static class RaceScene
 	// difficulty a speed, colours and obstacle sets that come thicker and faster.
 	static Object Track(string name)
 	{
-		GameObject points = GameObject.CreateAsset("PfPoints");
-		points.AddComponent<MeshRenderer>();
-		points.AddComponent<TextMesh>();
-		points.AddComponent<CyclePoints>()._Speed = 2;
+		GameObject points = Points();
 		GameObject[] obstacles =
 		{
 			Obstacle<CycleObstacle>("Rock", 1, 10, points, 2, 0f),
@@ -54,11 +49,7 @@ public static class RaceScene
 		GameObject go = GameObject.CreateAsset(name);
 		CycleTrack track = go.AddComponent<CycleTrack>();
 		track._Path = MainScene.Path(go, 5, 0, 50);
-		GameObject sign = GameObject.CreateAsset("Sign");
-		sign.transform.parent = go.transform;
-		sign.transform.position = new Vector3(8, 3, 0);
-		sign.AddComponent<MeshRenderer>();
-		sign.AddComponent<TextMesh>().text = name.Substring(7);
+		Text(Child(go, "Sign", new Vector3(8, 3, 0)), name.Substring(7));
 		track._TrackMusic = new AudioClip(name + "Music", 60);
 		CycleDifficultySettings[] settings = new CycleDifficultySettings[4];
 		for (int i = 0; i < settings.Length; i++)
@@ -89,6 +80,39 @@ public static class RaceScene
 		return go;
 	}
 
+	// An effect (death spin, explosion): a still projectile that goes after its life time.
+	public static GameObject Effect(string name, float lifeTime)
+	{
+		GameObject go = GameObject.CreateAsset(name);
+		go.AddComponent<CycleProjectile>()._LifeTime = lifeTime;
+		return go;
+	}
+
+	// The label that floats up with the points scored (a 3D text).
+	public static GameObject Points()
+	{
+		GameObject go = Text(GameObject.CreateAsset("PfPoints"), "");
+		go.AddComponent<CyclePoints>()._Speed = 2;
+		return go;
+	}
+
+	// A part of a prefab.
+	public static GameObject Child(GameObject parent, string name, Vector3 localPosition)
+	{
+		GameObject go = GameObject.CreateAsset(name);
+		go.transform.parent = parent.transform;
+		go.transform.localPosition = localPosition;
+		return go;
+	}
+
+	// A 3D text on the object.
+	public static GameObject Text(GameObject go, string text)
+	{
+		go.AddComponent<MeshRenderer>();
+		go.AddComponent<TextMesh>().text = text;
+		return go;
+	}
+
 	// An obstacle (or power-up) of one part per angle, 6 long; each part is a trigger box 4 deep
 	// along the track at z, on the floor at its angle, with a 3D text of its name as its art. The
 	// damage of riding into a part: 50, or 25 once it has been shot.
@@ -101,16 +125,13 @@ public static class RaceScene
 		obstacle._Obstacles = new Transform[angles.Length];
 		for (int i = 0; i < angles.Length; i++)
 		{
-			GameObject part = GameObject.CreateAsset(name);
-			part.transform.parent = go.transform;
 			Quaternion roll = Quaternion.AngleAxis(angles[i], Vector3.forward);
-			part.transform.localPosition = roll * new Vector3(0, 1 - Radius, z);
+			GameObject part = Child(go, name, roll * new Vector3(0, 1 - Radius, z));
 			part.transform.localRotation = roll;
 			BoxCollider box = part.AddComponent<BoxCollider>();
 			box.isTrigger = true;
 			box.size = new Vector3(2, 2, 4);
-			part.AddComponent<MeshRenderer>();
-			part.AddComponent<TextMesh>().text = name.ToUpper();
+			Text(part, name.ToUpper());
 			obstacle._Obstacles[i] = part.transform;
 		}
 		CycleObstacle hit = obstacle as CycleObstacle;
@@ -135,9 +156,7 @@ public static class RaceScene
 	{
 		GameObject go = GameObject.CreateAsset("PfCycleStandard");
 		CycleController cc = go.AddComponent<CycleController>();
-		cc._Cycle = GameObject.CreateAsset("Cycle");
-		cc._Cycle.transform.parent = go.transform;
-		cc._Cycle.transform.localPosition = new Vector3(0, -Radius, 0);
+		cc._Cycle = Child(go, "Cycle", new Vector3(0, -Radius, 0));
 		BoxCollider box = go.AddComponent<BoxCollider>();
 		box.center = new Vector3(0, 0.75f - Radius, 0);
 		box.size = new Vector3(1.5f, 1.5f, 2);
