@@ -1340,6 +1340,7 @@ public class CycleGameManager : GmGameManager, ITouchCallback
 
     public void OnGameOver()
     {
+        AddOfflineHighScores();
         _UiEndGameDB.SetVisibility(true);
     }
 
@@ -2556,6 +2557,7 @@ public class CycleGameManager : GmGameManager, ITouchCallback
         }
 
         UnityEngine.GameObject monsterObj = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(dynamicLoadedObj);
+        monsterObj.SetActiveRecursively(true);
 
         mMonster = monsterObj.GetComponent<CycleMonster>();
         mMonster.SetSpline(track.mSpline);
