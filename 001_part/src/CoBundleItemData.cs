@@ -29,7 +29,8 @@ public class CoBundleItemData
 		return !mIsLoaded;
 	}
 
-	// Loads each resource that is named; a missing one is given up, not waited for.
+	// Loads each resource that is named ("bundle/asset"); once all have answered (a missing one
+	// too), OnAllDownloaded. The count holds one for this call, so none finishes before all start.
 	public void LoadResource()
 	{
 		mPending = 1;
