@@ -8,7 +8,7 @@ public class MonsterTests
 {
 	// Rides at the top of the track (clear of the obstacles) until the monster asks its question;
 	// returns the screen.
-	static string RideToMonster(GameHost host)
+	internal static string RideToMonster(GameHost host)
 	{
 		if (CycleGameManager.pInstance._CycleController.pRotation == 0)
 		{
@@ -24,7 +24,7 @@ public class MonsterTests
 
 	// Taps the right answer of the question on the screen (or a wrong one), once its arm has grown
 	// back; returns the screen.
-	static string Answer(GameHost host, string screen, bool right)
+	internal static string Answer(GameHost host, string screen, bool right)
 	{
 		Match q = Regex.Match(screen, "TxtQuestion \"(\\d+) x (\\d+) =");
 		string answer = (int.Parse(q.Groups[1].Value) * int.Parse(q.Groups[2].Value)).ToString();

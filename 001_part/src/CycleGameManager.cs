@@ -1747,6 +1747,7 @@ public class CycleGameManager : GmGameManager, ITouchCallback
                                 {
                                     _CycleController.UnlockWeapon(curTheme._WeaponIdToUnlock, true);
 
+                                    isAllTracksByedOut = !isAnyTracksTobuy();
                                     if (isAllTracksByedOut)
                                     {
                                         _UiBigBossEndDB.Show(curTheme._WeaponIdToUnlock, isAlreadyUnlocked, isFireShotsAlreadyUnlocked);
@@ -2856,8 +2857,8 @@ public class CycleGameManager : GmGameManager, ITouchCallback
         else if (mPlayMode == CycleGamePlayMode.BIGBOSS)
         {
             // Outside math, a big boss's timer only moves it to the next action when it is not in
-            // rapid fire and not still approaching.
-            if (mState != CycleGameState.CONTENT_APPROACH && mMonster != null && mMonster.getCurrentAction() != CycleMonsterActions.RAPID_FIRE)
+            // rapid fire, not still approaching and not on its way to a later math action.
+            if (mState != CycleGameState.CONTENT_APPROACH && mMonster != null && mMonster.getCurrentAction() != CycleMonsterActions.RAPID_FIRE && !mWaitForMath)
             {
                 ProcessBigBossGameModeChange();
             }

@@ -48,7 +48,7 @@ public static class MonsterScene
 	// A mini monster: its body (a 3D text) and four arms left and right of it, each with its bones
 	// (the answer hangs on the last), a collider round the answer and its animations; the answer
 	// texts and images, explosions, sounds and points label it makes.
-	static Object MiniBoss(string name)
+	public static Object MiniBoss(string name)
 	{
 		GameObject go = GameObject.CreateAsset(name);
 		CycleMonster monster = go.AddComponent<CycleMonster>();

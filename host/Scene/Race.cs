@@ -21,7 +21,7 @@ public static class RaceScene
 		{
 			string name = "PfTrack" + theme._Theme;
 			theme._TrackURL = "RS_DATA/" + name + ".unity3d/" + name;
-			Prefabs.Bundle(name, name, delegate { return Track(name); });
+			Prefabs.Bundle(name, name, delegate { return BigBossScene.Unlocks(Track(name), theme); });
 		}
 
 		gm._CycleDeath = Effect("PfCycleDeath", 2);
