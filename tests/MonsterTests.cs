@@ -8,7 +8,7 @@ public class MonsterTests
 {
 	// Rides at the top of the track (clear of the obstacles) until the monster asks its question;
 	// returns the screen.
-	static string RideToMonster(GameHost host)
+	internal static string RideToMonster(GameHost host)
 	{
 		if (CycleGameManager.pInstance._CycleController.pRotation == 0)
 		{

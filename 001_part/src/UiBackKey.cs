@@ -2,11 +2,12 @@ using UnityEngine;
 
 /// <summary>
 /// The device's back key (Escape): on the title screen, with nothing over it, it opens the exit
-/// dialog.
+/// dialog; otherwise it goes to the race's HUD, then to the pause dialog if the HUD did not use it.
 /// </summary>
 public class UiBackKey : MonoBehaviour
 {
 	public UiExitGameDB _UiExitGameDB;
+	public UiCycleHUD _UiCycleHUD;
 
 	public void Update()
 	{
@@ -14,7 +15,6 @@ public class UiBackKey : MonoBehaviour
 		{
 			return;
 		}
-		// In a race the key goes to the HUD and the pause dialog (their OnBackButtonPressed).
 		UiTitle title = _UiExitGameDB._UiTitle;
 		if (title._Ready && title.enabled && title.IsVisible() && !title._NotInteractive && !_UiExitGameDB.IsVisible()
 			&& UiInterface._GlobalExclusiveInt == null && !title.IsMathBlasterPageVisible() && !title.pIsHighScoresVisible)
@@ -22,6 +22,10 @@ public class UiBackKey : MonoBehaviour
 			title.SetInteractive(false);
 			title.ShowButtons(false);
 			_UiExitGameDB.SetVisibility(true);
+		}
+		else if (!_UiCycleHUD.OnBackButtonPressed())
+		{
+			_UiCycleHUD._UiPauseDB.OnBackButtonPressed();
 		}
 	}
 }

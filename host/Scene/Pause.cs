@@ -1,4 +1,6 @@
-// The scene's pause part: the pause dialog over the HUD.
+// The scene's pause part: the pause dialog over the HUD; the back key reaches both.
+using UnityEngine;
+
 public static class PauseScene
 {
 	public static void Build(CycleGameManager gm)
@@ -6,5 +8,6 @@ public static class PauseScene
 		UiCycleHUD hud = gm._HUDObject.GetComponent<UiCycleHUD>();
 		hud._UiPauseDB = MainScene.Ui<UiPauseDB>("PfUiPauseDB", "PauseDB");
 		hud._UiPauseDB._UiCycleHUD = hud;
+		GameObject.Find("BackKey").GetComponent<UiBackKey>()._UiCycleHUD = hud;
 	}
 }

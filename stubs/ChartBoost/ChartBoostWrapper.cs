@@ -11,6 +11,7 @@ public static class ChartBoostWrapper
 
 	public static void LoadInterstitial(string inLocation)
 	{
+		Debug.Log("ChartBoost: load interstitial");
 		ChartBoostEventListener listener = ChartBoostEventListener.pInstance;
 		if (listener != null)
 		{
