@@ -172,7 +172,7 @@ public class GameHost
 				sb.Append(" [").Append(r.textureName).Append("]");
 			}
 			sb.Append(" ").Append(Fmt(r.rect.x)).Append(",").Append(Fmt(r.rect.y)).Append(" ").Append(Fmt(r.rect.width)).Append("x").Append(Fmt(r.rect.height));
-			sb.Append(r.enabled ? "" : " disabled").Append(r.focused ? " focused" : "").Append("\n");
+			sb.Append(r.enabled ? "" : " disabled").Append(r.focused ? " focused" : "").Append(r.color == Color.white ? "" : " tinted").Append("\n");
 		}
 		Camera cam = Camera.main;
 		if (cam != null)

@@ -36,6 +36,8 @@ public class UiTutorialDB : UiInterface
 		{
 			CycleGameManager.pInstance.StartTutorialStage();
 		}
+		
+		MarkInputProcessed();
 	}
 	
 	/// <summary>

@@ -116,7 +116,7 @@ public static class RaceScene
 	// An obstacle (or power-up) of one part per angle, 6 long; each part is a trigger box 4 deep
 	// along the track at z, on the floor at its angle, with a 3D text of its name as its art. The
 	// damage of riding into a part: 50, or 25 once it has been shot.
-	static GameObject Obstacle<T>(string name, int hitPoints, int points, GameObject pointText, float z, params float[] angles) where T : CycleBaseObstacle
+	public static GameObject Obstacle<T>(string name, int hitPoints, int points, GameObject pointText, float z, params float[] angles) where T : CycleBaseObstacle
 	{
 		GameObject go = GameObject.CreateAsset("Pf" + name);
 		T obstacle = go.AddComponent<T>();
