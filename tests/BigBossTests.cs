@@ -114,9 +114,12 @@ public class BigBossTests
 		Assert.NotNull(CommonInventoryDataOffline.pInstance.FindItem(3002));
 		Assert.Equal("Double Shot", gm._CycleController.GetCurWeaponModeData()._ShotName);
 		gm._ContentSettings._MonstersToLevelUp = 1;
+		gm._TrackPieceData[0]._Track.GetComponent<CycleTrack>()._WeaponIdToUnlock = 3003;
 		AnswerAll(host, MonsterTests.RideToMonster(host));
 		AnswerAll(host, MonsterTests.RideToMonster(host));
 		screen = EndFight(host);
+		Assert.Contains("TxtUnlockedWeapon \"Magma Launcher\"", screen);
+		Assert.Contains("ImgUnlockedWeapon [IcoWeaponMagma]", screen);
 		Assert.Contains("TxtUnlockedFireShots \"Triple Shot\"", screen);
 		Assert.Contains("BtnRegister \"Register now and get:\"", screen);
 		Assert.Contains("TxtRegEmail", TestGame.Run(host, "click BtnRegister"));
