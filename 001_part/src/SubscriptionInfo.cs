@@ -1,13 +1,11 @@
 /// <summary>
-/// The player's membership.
+/// The player's membership. Membership is sold through the billing services, which answer unpaid
+/// here, so no player is a member.
 /// </summary>
 public static class SubscriptionInfo
 {
-	private static bool mIsMember;
-
 	public static bool pIsMember
 	{
-		get { return mIsMember; }
-		set { mIsMember = value; }
+		get { return false; }
 	}
 }
