@@ -180,7 +180,7 @@ public class GameHost
 			foreach (TextMesh tm in (TextMesh[])Resources.FindObjectsOfTypeAll(typeof(TextMesh)))
 			{
 				Vector3 p = cam.WorldToScreenPoint(tm.transform.position);
-				if (tm.visible && p.z > 0f)
+				if (tm.visible && p.z > 0f && p.x >= 0f && p.x <= Screen.width && p.y >= 0f && p.y <= Screen.height)
 				{
 					sb.Append("TextMesh ").Append(tm.gameObject.name).Append(" \"").Append(tm.text).Append("\" ").Append(Fmt(p.x)).Append(",").Append(Fmt(Screen.height - p.y)).Append("\n");
 				}

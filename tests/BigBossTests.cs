@@ -120,7 +120,7 @@ public class BigBossTests
 		Assert.Contains("TxtUnlockedWeapon \"Magma Launcher\"", screen);
 		Assert.Contains("ImgUnlockedWeapon [IcoWeaponMagma]", screen);
 		Assert.Contains("TxtUnlockedFireShots \"Triple Shot\"", screen);
-		Assert.Contains("BtnRegister \"Register now and get:\"", screen);
+		Assert.Contains("BtnRegister \"Register now and get 100 credits and the Double Shot!\"", screen);
 		Assert.Contains("TxtRegEmail", TestGame.Run(host, "click BtnRegister"));
 		TestGame.End(dir);
 	}

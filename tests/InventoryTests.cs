@@ -35,7 +35,6 @@ public class InventoryTests
 		Assert.Contains("BtnScInventory", TestGame.Run(host, "click BtnClose"));
 		string screen = TestGame.Run(host, "click Add to 20", "wait 5");
 		Assert.Contains("BtnShoot", screen);
-		Assert.Contains("TextMesh Label \"Turbo\"", screen);
 		Assert.Equal("PfCycleTurbo(Clone)", CycleGameManager.pInstance._CycleController.name);
 		Assert.True(CycleGameManager.pInstance._CycleController.Speed > 0);
 		TestGame.End(dir);

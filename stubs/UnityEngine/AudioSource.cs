@@ -6,7 +6,7 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public bool loop;
-		public bool mute;
+		[SerializeField] bool mMute;
 		public float volume = 1f;
 		public float pitch = 1f;
 		public bool playOnAwake = true;
@@ -16,6 +16,19 @@ namespace UnityEngine
 		internal float mTime;
 
 		public bool isPlaying { get { return mPlaying; } }
+
+		public bool mute
+		{
+			get { return mMute; }
+			set
+			{
+				if (value != mMute)
+				{
+					Debug.Log("audio: " + (value ? "mute " : "unmute ") + name);
+				}
+				mMute = value;
+			}
+		}
 
 		public float time
 		{
@@ -71,7 +84,7 @@ namespace UnityEngine
 			{
 				s += " loop";
 			}
-			if (mute)
+			if (mMute)
 			{
 				s += " muted";
 			}
