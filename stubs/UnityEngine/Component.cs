@@ -76,16 +76,6 @@ namespace UnityEngine
 			return mGameObject != null ? mGameObject.GetComponents<T>() : new T[0];
 		}
 
-		public Component GetComponentInChildren(Type type)
-		{
-			return mGameObject != null ? mGameObject.GetComponentInChildren(type) : null;
-		}
-
-		public T GetComponentInChildren<T>() where T : Component
-		{
-			return mGameObject != null ? mGameObject.GetComponentInChildren<T>() : null;
-		}
-
 		public Component[] GetComponentsInChildren(Type type)
 		{
 			return GetComponentsInChildren(type, false);
@@ -126,24 +116,6 @@ namespace UnityEngine
 			if (mGameObject != null)
 			{
 				mGameObject.SendMessage(methodName, value, options);
-			}
-		}
-
-		public void BroadcastMessage(string methodName)
-		{
-			BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver);
-		}
-
-		public void BroadcastMessage(string methodName, object parameter)
-		{
-			BroadcastMessage(methodName, parameter, SendMessageOptions.RequireReceiver);
-		}
-
-		public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
-		{
-			if (mGameObject != null)
-			{
-				mGameObject.BroadcastMessage(methodName, parameter, options);
 			}
 		}
 	}

@@ -4,7 +4,7 @@ namespace UnityEngine
 {
 	public sealed class GUIRecord
 	{
-		// "Label", "Box", "Button", "Texture", "TextField" or "PasswordField".
+		// "Label", "Button", "Texture" or "TextField".
 		public string kind;
 		// The control name set by GUI.SetNextControlName before it was drawn, else null.
 		public string name;

@@ -214,32 +214,6 @@ namespace UnityEngine
 			return list.ToArray();
 		}
 
-		public Component GetComponentInChildren(Type type)
-		{
-			if (mActive)
-			{
-				Component c = GetComponent(type);
-				if (c != null)
-				{
-					return c;
-				}
-			}
-			foreach (Transform child in mTransform.mChildren)
-			{
-				Component c = child.gameObject.GetComponentInChildren(type);
-				if (c != null)
-				{
-					return c;
-				}
-			}
-			return null;
-		}
-
-		public T GetComponentInChildren<T>() where T : Component
-		{
-			return (T)GetComponentInChildren(typeof(T));
-		}
-
 		public Component[] GetComponentsInChildren(Type type)
 		{
 			return GetComponentsInChildren(type, false);
@@ -345,35 +319,6 @@ namespace UnityEngine
 				}
 			}
 			return receivers;
-		}
-
-		public void BroadcastMessage(string methodName)
-		{
-			BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver);
-		}
-
-		public void BroadcastMessage(string methodName, object parameter)
-		{
-			BroadcastMessage(methodName, parameter, SendMessageOptions.RequireReceiver);
-		}
-
-		// To this object and its active children.
-		public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
-		{
-			List<GameObject> all = new List<GameObject>();
-			PlayerLoop.CollectHierarchy(this, all);
-			int receivers = 0;
-			foreach (GameObject go in all)
-			{
-				if (go.mActive && !go.mDestroyed)
-				{
-					receivers += go.Deliver(methodName, parameter);
-				}
-			}
-			if (receivers == 0 && options == SendMessageOptions.RequireReceiver)
-			{
-				Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
-			}
 		}
 
 		// Active scene objects only; a name with '/' is a path from a root object.
