@@ -64,7 +64,7 @@ public class LoginTests
 	}
 
 	[Fact]
-	public void RememberMeLogsInAgainAtTheNextStartAndOffForgetsIt()
+	public void RememberMeFillsInTheLoginAtTheNextStartAndOffForgetsIt()
 	{
 		string dir = TestGame.NewDataDir();
 		Start(dir);
@@ -73,8 +73,9 @@ public class LoginTests
 		Assert.Equal("ann@example.com", TripleDES.DecryptUnicode(PlayerPrefs.GetString("REM_USER_NAME"), ProductConfig.pSecret));
 
 		Start(dir);
-		Assert.Contains("BtnLogout", Run("click Sam", "wait 0.2"));
-		Assert.Contains("TxtLoginEmail \"ann@example.com\"", Run("click BtnLogout", "click BtnLogin"));
+		string screen = Run("click BtnLogin");
+		Assert.Contains("TxtLoginEmail \"ann@example.com\"", screen);
+		Assert.Contains("TxtLoginPassword \"secret\"", screen);
 		Assert.Contains("BtnChild0", Run("click BtnRememberMe", "click BtnLogin", "wait 0.2"));
 		Assert.False(PlayerPrefs.HasKey("REM_USER_NAME"));
 		Assert.False(PlayerPrefs.HasKey("REM_PASSWORD"));

@@ -157,9 +157,9 @@ public class UiLogIn : UiInterface
 		}
 		yield return new WaitForSeconds(0.2f);
 		bool logout = false;
-		if (PlayerPrefs.HasKey("REM_USER_NAME") && UiLogIn.mUserName != string.Empty)
+		if (PlayerPrefs.HasKey("REM_USER_NAME") && UiLogIn.mUserName != string.Empty && UiLogIn.mParentInfo != null)
 		{
-			if (UiLogIn.mParentInfo == null || UiLogIn.mParentInfo.childList.Length > 0)
+			if (UiLogIn.mParentInfo.childList.Length > 0)
 			{
 				base.SetDisabled(true);
 				UiCursorManager.SetCursor("Loading", true);
