@@ -52,7 +52,7 @@ public class BigBossTests
 		Assert.True(hud.GetHealth() < 100);
 
 		// Shot back, it is hit.
-		CycleMonster boss = (CycleMonster)Object.FindObjectOfType(typeof(CycleMonster));
+		CycleMonster boss = GameObject.Find("BigBoss").transform.parent.GetComponent<CycleMonster>();
 		host.Run("click BtnShoot");
 		for (int i = 0; i < 30 && boss._State != CycleMonsterState.GET_DAMAGE; i++)
 		{

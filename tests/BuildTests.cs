@@ -14,12 +14,16 @@ public class BuildTests
 		CycleGameManager gm = new GameObject("Game").AddComponent<CycleGameManager>();
 		CycleController cycle = new GameObject("Cycle").AddComponent<CycleController>();
 		gm._CycleController = cycle;
-		Spline current = new Spline();
-		current.mLinearLength = 200;
+		Transform path = new GameObject("Path").transform;
+		new GameObject("Start").transform.parent = path;
+		GameObject end = new GameObject("End");
+		end.transform.position = new Vector3(0, 0, 200);
+		end.transform.parent = path;
+		Spline current = new Spline(path);
 		cycle.SetSpline(current);
 		cycle.CurrentPos = 180;
 
-		Assert.Equal(50f, gm.GetDistanceFromPlayer(new Spline(), 30));
+		Assert.Equal(50f, gm.GetDistanceFromPlayer(new Spline(path), 30));
 		Assert.Equal(10f, gm.GetDistanceFromPlayer(current, 190));
 		PlayerLoop.Reset();
 	}

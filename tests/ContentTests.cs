@@ -22,7 +22,6 @@ public class ContentTests
 		}
 		Application.dataPath = Path.Combine(dir, "Data");
 		Application.persistentDataPath = Directory.CreateTempSubdirectory().FullName;
-		CmLessonData.pLessonTable = null;
 		UtTable lessons = CmLessonData.pLessonTable;
 		CmLessonData.pContentLevel = inRow;
 		CmLessonData.pContentFile = lessons.GetValue<string>(lessons.GetFieldIndex("tfContentFile"), inRow);
@@ -84,11 +83,11 @@ public class ContentTests
 		Assert.Equal(10, cm.GetMinQuestionsPerRound());
 		CmMCQuestion[] questions = GetContent(cm, 30).pQuestionList;
 		Assert.Equal(30, questions.Length);
-		List<int> rows = new List<int>();
+		List<string> asked = new List<string>();
 		for (int i = 0; i < 24; i++)
 		{
-			Assert.DoesNotContain(questions[i].pAnswerList[0].pRK.pRow, rows);
-			rows.Add(questions[i].pAnswerList[0].pRK.pRow);
+			Assert.DoesNotContain(questions[i].pDisplayArea.pText[0], asked);
+			asked.Add(questions[i].pDisplayArea.pText[0]);
 		}
 
 		cm.BeginRound();

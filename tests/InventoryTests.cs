@@ -96,9 +96,9 @@ public class InventoryTests
 		TestGame.Run(host, "click BtnOK");
 
 		Transform cycle = CycleGameManager.pInstance._CycleController.transform;
-		float turn = cycle.eulerAngles.y;
+		Quaternion turn = cycle.rotation;
 		TestGame.Run(host, "click BtnCmCycleScrollLt");
-		Assert.NotEqual(turn, cycle.eulerAngles.y);
+		Assert.NotEqual(turn, cycle.rotation);
 
 		TestGame.Run(host, "click Lava");
 		Assert.Contains("LastTheme=2003", PlayerPrefs.GetString(UserInfo.pPrefsPrefix + "PAIR_12345"));

@@ -59,7 +59,6 @@ public class CmInterface
 			int row = order[q % numRows];
 			string answer = mContentTable.GetValue<string>(answerIdx, row);
 			CmRK rk = new CmRK();
-			rk.pRow = row;
 
 			CmDisplayArea area = new CmDisplayArea();
 			area.pText = new List<string>();

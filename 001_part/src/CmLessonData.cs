@@ -93,6 +93,5 @@ public static class CmLessonData
 			}
 			return mLessonTable;
 		}
-		set { mLessonTable = value; }
 	}
 }

@@ -5,11 +5,6 @@ public static class Money
 {
 	private static int mGameCurrency;
 
-	public static int pGameCurrency
-	{
-		get { return mGameCurrency; }
-	}
-
 	// The balance before any account has answered: none.
 	public static void InitDefault()
 	{

@@ -12,11 +12,6 @@ public class Spline
 	private Quaternion[]	mRotations;
 	private float[]			mDists;
 
-	// A spline with no control points yet (length 0).
-	public Spline()
-	{
-	}
-
 	/// <summary>
 	/// The children of inPath, in order, are the control points (world positions; their up is the
 	/// path's up there).

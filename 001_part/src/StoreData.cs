@@ -1,12 +1,11 @@
 using System;
 
 /// <summary>
-/// One store: its id and its items.
+/// One store: its items.
 /// </summary>
 [Serializable]
 public class StoreData
 {
-	public int StoreID;
 	public ItemData[] Items;
 
 	public ItemData FindItem(int inItemID)

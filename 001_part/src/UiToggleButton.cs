@@ -11,10 +11,6 @@ public class UiToggleButton : UiButton
 	{
 	}
 
-	public UiToggleButton( Texture t, float px, float py, int priority) : base( t, px, py, priority)
-	{
-	}
-
 	public bool IsUp()
 	{
 		return mIsUp;

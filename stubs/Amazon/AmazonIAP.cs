@@ -3,9 +3,6 @@
 // purchase fails.
 public static class AmazonIAP
 {
-	// Only a test sets this: purchases are then paid and succeed.
-	public static bool pTestPurchasesPaid;
-
 	public static void initiateItemDataRequest(string[] inSkus)
 	{
 		Send("OnProductListRequestFailed", "no item data");
@@ -13,16 +10,7 @@ public static class AmazonIAP
 
 	public static void initiatePurchaseRequest(string inSku)
 	{
-		if (pTestPurchasesPaid)
-		{
-			AmazonReceipt receipt = new AmazonReceipt();
-			receipt.sku = inSku;
-			Send("OnAmazonPurchaseSuccessful", receipt);
-		}
-		else
-		{
-			Send("OnAmazonPurchaseFailed", null);
-		}
+		Send("OnAmazonPurchaseFailed", null);
 	}
 
 	// The plugin's event, on a later frame, to the listener if there is one.

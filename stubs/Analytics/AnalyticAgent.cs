@@ -5,11 +5,6 @@ public static class AnalyticAgent
 {
 	private static List<string> mEvents = new List<string>();
 
-	public static List<string> pEvents
-	{
-		get { return mEvents; }
-	}
-
 	public static void StartSession(string inApiKey)
 	{
 		mEvents.Add("StartSession");

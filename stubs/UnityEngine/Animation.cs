@@ -11,20 +11,6 @@ namespace UnityEngine
 
 		public AnimationClip clip;
 		public bool playAutomatically = true;
-		WrapMode mWrapMode = WrapMode.Default;
-
-		public WrapMode wrapMode
-		{
-			get { return mWrapMode; }
-			set
-			{
-				mWrapMode = value;
-				foreach (AnimationState s in mStates)
-				{
-					s.wrapMode = value;
-				}
-			}
-		}
 
 		public AnimationState this[string name]
 		{
@@ -64,7 +50,7 @@ namespace UnityEngine
 				return;
 			}
 			RemoveClip(newName);
-			mStates.Add(new AnimationState(this, clip, newName));
+			mStates.Add(new AnimationState(clip, newName));
 		}
 
 		public void RemoveClip(string clipName)
@@ -110,11 +96,6 @@ namespace UnityEngine
 			return Play(s.name, mode);
 		}
 
-		public bool Play(string animation)
-		{
-			return Play(animation, PlayMode.StopSameLayer);
-		}
-
 		// A state that is already playing goes on without rewinding, as in the engine.
 		public bool Play(string animation, PlayMode mode)
 		{
@@ -140,11 +121,6 @@ namespace UnityEngine
 			return true;
 		}
 
-		public void CrossFade(string animation)
-		{
-			CrossFade(animation, 0.3f, PlayMode.StopSameLayer);
-		}
-
 		public void CrossFade(string animation, float fadeLength)
 		{
 			CrossFade(animation, fadeLength, PlayMode.StopSameLayer);
@@ -158,16 +134,6 @@ namespace UnityEngine
 		public void Stop()
 		{
 			foreach (AnimationState s in mStates)
-			{
-				s.enabled = false;
-				s.time = 0f;
-			}
-		}
-
-		public void Stop(string name)
-		{
-			AnimationState s = this[name];
-			if (s != null)
 			{
 				s.enabled = false;
 				s.time = 0f;
@@ -199,7 +165,7 @@ namespace UnityEngine
 			mStates = new List<AnimationState>();
 			foreach (AnimationState s in from.mStates)
 			{
-				mStates.Add(s.CloneFor(this));
+				mStates.Add(s.Clone());
 			}
 		}
 

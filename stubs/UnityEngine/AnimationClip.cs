@@ -7,10 +7,6 @@ namespace UnityEngine
 
 		public WrapMode wrapMode = WrapMode.Default;
 
-		public AnimationClip()
-		{
-		}
-
 		// Stand-in only: a clip made by the host.
 		public AnimationClip(string name, float length)
 		{

@@ -4,7 +4,6 @@ namespace UnityEngine
 {
 	public sealed class AnimationState : TrackedReference
 	{
-		internal Animation mAnimation;
 		internal AnimationClip mClip;
 		internal string mName;
 
@@ -15,9 +14,8 @@ namespace UnityEngine
 		public int layer;
 		public WrapMode wrapMode = WrapMode.Default;
 
-		internal AnimationState(Animation animation, AnimationClip clip, string name)
+		internal AnimationState(AnimationClip clip, string name)
 		{
-			mAnimation = animation;
 			mClip = clip;
 			mName = name;
 			if (clip != null)
@@ -35,12 +33,11 @@ namespace UnityEngine
 		public float normalizedTime
 		{
 			get { return length > 0f ? time / length : 0f; }
-			set { time = value * length; }
 		}
 
-		internal AnimationState CloneFor(Animation animation)
+		internal AnimationState Clone()
 		{
-			AnimationState s = new AnimationState(animation, mClip, mName);
+			AnimationState s = new AnimationState(mClip, mName);
 			s.enabled = enabled;
 			s.time = time;
 			s.speed = speed;
@@ -59,12 +56,7 @@ namespace UnityEngine
 				return;
 			}
 			time += deltaTime * speed;
-			WrapMode mode = wrapMode;
-			if (mode == WrapMode.Default)
-			{
-				mode = mAnimation != null ? mAnimation.wrapMode : WrapMode.Once;
-			}
-			if ((mode == WrapMode.Default || mode == WrapMode.Once) && time >= length)
+			if ((wrapMode == WrapMode.Default || wrapMode == WrapMode.Once) && time >= length)
 			{
 				enabled = false;
 				time = 0f;

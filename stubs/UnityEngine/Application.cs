@@ -7,7 +7,6 @@ namespace UnityEngine
 {
 	public sealed class Application
 	{
-		static RuntimePlatform sPlatform = RuntimePlatform.Android;
 		static NetworkReachability sReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 		static string sDataPath;
 		static string sPersistentDataPath;
@@ -15,8 +14,7 @@ namespace UnityEngine
 
 		public static RuntimePlatform platform
 		{
-			get { return sPlatform; }
-			set { sPlatform = value; }
+			get { return RuntimePlatform.Android; }
 		}
 
 		public static bool isEditor { get { return false; } }
@@ -83,7 +81,6 @@ namespace UnityEngine
 
 		internal static void Reset()
 		{
-			sPlatform = RuntimePlatform.Android;
 			sReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 			sDataPath = null;
 			sPersistentDataPath = null;

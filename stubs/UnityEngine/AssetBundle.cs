@@ -15,7 +15,6 @@ namespace UnityEngine
 		List<string> mAssetNames = new List<string>();
 		Dictionary<string, Func<Object>> mBuilders = new Dictionary<string, Func<Object>>();
 		internal Dictionary<string, Object> mAssets = new Dictionary<string, Object>();
-		string mMainAssetName;
 
 		// Stand-in only: a bundle made by the host.
 		public AssetBundle(string name)
@@ -31,26 +30,12 @@ namespace UnityEngine
 				mAssetNames.Add(name);
 			}
 			mBuilders[name] = builder;
-			if (mMainAssetName == null)
-			{
-				mMainAssetName = name;
-			}
 		}
 
 		// Stand-in only: an asset of the bundle that already exists.
 		public void AddAsset(string name, Object asset)
 		{
 			AddAsset(name, delegate { return asset; });
-		}
-
-		public Object mainAsset
-		{
-			get { return mMainAssetName != null ? Load(mMainAssetName) : null; }
-		}
-
-		public bool Contains(string name)
-		{
-			return FindName(name) != null;
 		}
 
 		public Object Load(string name)
@@ -82,25 +67,6 @@ namespace UnityEngine
 				mAssets[key] = asset;
 			}
 			return type.IsInstanceOfType(asset) ? asset : null;
-		}
-
-		public Object[] LoadAll()
-		{
-			return LoadAll(typeof(Object));
-		}
-
-		public Object[] LoadAll(Type type)
-		{
-			List<Object> list = new List<Object>();
-			foreach (string n in mAssetNames)
-			{
-				Object o = Load(n, type);
-				if (o != null)
-				{
-					list.Add(o);
-				}
-			}
-			return GameObject.ToTypedArray<Object>(list, type);
 		}
 
 		// With true, the assets loaded from the bundle are destroyed too.
@@ -153,11 +119,6 @@ namespace UnityEngine
 		public static void Register(string url, Func<AssetBundle> builder)
 		{
 			sRegistry[url] = builder;
-		}
-
-		public static bool IsRegistered(string url)
-		{
-			return sRegistry.ContainsKey(url);
 		}
 
 		// Opens the bundle registered under this path (or URL); null when none is, or when it is

@@ -10,7 +10,6 @@ namespace UnityEngine
 		public float volume = 1f;
 		public float pitch = 1f;
 		public bool playOnAwake = true;
-		public bool ignoreListenerVolume;
 
 		internal bool mPlaying;
 		internal float mTime;
@@ -30,22 +29,11 @@ namespace UnityEngine
 			}
 		}
 
-		public float time
-		{
-			get { return mTime; }
-			set { mTime = value; }
-		}
-
 		public void Play()
 		{
 			mPlaying = true;
 			mTime = 0f;
 			Debug.Log("audio: play " + ClipName(clip) + " on " + name + Flags());
-		}
-
-		public void Play(ulong delay)
-		{
-			Play();
 		}
 
 		public void Stop()
@@ -56,25 +44,6 @@ namespace UnityEngine
 			}
 			mPlaying = false;
 			mTime = 0f;
-		}
-
-		public void Pause()
-		{
-			if (mPlaying)
-			{
-				Debug.Log("audio: pause " + ClipName(clip) + " on " + name);
-			}
-			mPlaying = false;
-		}
-
-		public void PlayOneShot(AudioClip clip)
-		{
-			PlayOneShot(clip, 1f);
-		}
-
-		public void PlayOneShot(AudioClip clip, float volumeScale)
-		{
-			Debug.Log("audio: play one-shot " + ClipName(clip) + " on " + name + Flags());
 		}
 
 		string Flags()

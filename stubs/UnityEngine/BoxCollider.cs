@@ -39,33 +39,12 @@ namespace UnityEngine
 			}
 		}
 
-		internal override bool IntersectRay(Ray ray, out float distance, out Vector3 normal)
+		internal override bool IntersectRay(Ray ray, out float distance)
 		{
 			Quaternion inv = Quaternion.Inverse(WorldRotation);
-			Vector3 h = WorldHalfExtents;
 			Ray local = new Ray(inv * (ray.origin - WorldCenter), inv * ray.direction);
-			Bounds b = new Bounds(Vector3.zero, h * 2f);
-			normal = Vector3.zero;
-			if (!b.IntersectRay(local, out distance))
-			{
-				return false;
-			}
-			Vector3 p = local.GetPoint(distance);
-			int axis = 0;
-			float best = -1f;
-			for (int i = 0; i < 3; i++)
-			{
-				float f = h[i] > 0f ? Math.Abs(p[i]) / h[i] : 0f;
-				if (f > best)
-				{
-					best = f;
-					axis = i;
-				}
-			}
-			Vector3 n = Vector3.zero;
-			n[axis] = p[axis] >= 0f ? 1f : -1f;
-			normal = WorldRotation * n;
-			return true;
+			Bounds b = new Bounds(Vector3.zero, WorldHalfExtents * 2f);
+			return b.IntersectRay(local, out distance);
 		}
 
 		internal override Vector3 ClosestPoint(Vector3 point)

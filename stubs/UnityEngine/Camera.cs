@@ -9,10 +9,6 @@ namespace UnityEngine
 	{
 		public float fieldOfView = 60f;
 		public float nearClipPlane = 0.3f;
-		public float farClipPlane = 1000f;
-		public float depth;
-		public int cullingMask = -1;
-		public Color backgroundColor = new Color(0.192f, 0.302f, 0.475f, 0.02f);
 		public Rect rect = new Rect(0f, 0f, 1f, 1f);
 
 		// The enabled camera tagged "MainCamera" on an active scene object, else the first enabled one.
@@ -89,24 +85,10 @@ namespace UnityEngine
 			return new Vector3((nx + 1f) * 0.5f, (ny + 1f) * 0.5f, local.z);
 		}
 
-		public Vector3 ViewportToScreenPoint(Vector3 position)
-		{
-			Rect pr = pixelRect;
-			return new Vector3(pr.x + position.x * pr.width, pr.y + position.y * pr.height, position.z);
-		}
-
 		public Vector3 ScreenToViewportPoint(Vector3 position)
 		{
 			Rect pr = pixelRect;
 			return new Vector3((position.x - pr.x) / pr.width, (position.y - pr.y) / pr.height, position.z);
-		}
-
-		// The point at the screen position, position.z in front of the camera.
-		public Vector3 ScreenToWorldPoint(Vector3 position)
-		{
-			Vector3 dir = ViewDirection(position);
-			Transform t = transform;
-			return t.position + t.rotation * (dir * position.z);
 		}
 
 		// A ray from the near plane through the screen position.

@@ -6,17 +6,7 @@ namespace UnityEngine
 {
 	public class Collider : Component
 	{
-		internal bool mEnabled = true;
-
 		public bool isTrigger;
-
-		public bool enabled
-		{
-			get { return mEnabled; }
-			set { mEnabled = value; }
-		}
-
-		public Rigidbody attachedRigidbody { get { return GetComponent<Rigidbody>(); } }
 
 		// The world-space box around the shape.
 		public virtual Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
@@ -25,13 +15,10 @@ namespace UnityEngine
 		{
 			hitInfo = new RaycastHit();
 			float d;
-			Vector3 normal;
-			if (IntersectRay(ray, out d, out normal) && d <= distance)
+			if (IntersectRay(ray, out d) && d <= distance)
 			{
 				hitInfo.mCollider = this;
 				hitInfo.mDistance = d;
-				hitInfo.mPoint = ray.GetPoint(d);
-				hitInfo.mNormal = normal;
 				return true;
 			}
 			return false;
@@ -40,13 +27,12 @@ namespace UnityEngine
 		// Whether the collider takes part in raycasts and triggers now.
 		internal bool IsLive()
 		{
-			return mEnabled && !mDestroyed && mGameObject != null && mGameObject.mActive && !mGameObject.mIsAsset;
+			return !mDestroyed && mGameObject != null && mGameObject.mActive && !mGameObject.mIsAsset;
 		}
 
-		internal virtual bool IntersectRay(Ray ray, out float distance, out Vector3 normal)
+		internal virtual bool IntersectRay(Ray ray, out float distance)
 		{
 			distance = 0f;
-			normal = Vector3.zero;
 			return false;
 		}
 

@@ -1,6 +1,4 @@
 // Stand-in for the engine's Component: something attached to a GameObject.
-using System;
-
 namespace UnityEngine
 {
 	public class Component : Object
@@ -11,18 +9,9 @@ namespace UnityEngine
 
 		public Transform transform { get { return mGameObject != null ? mGameObject.transform : null; } }
 
-		public string tag
-		{
-			get { return mGameObject != null ? mGameObject.tag : null; }
-			set { if (mGameObject != null) mGameObject.tag = value; }
-		}
-
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public Animation animation { get { return GetComponent<Animation>(); } }
 		public Camera camera { get { return GetComponent<Camera>(); } }
-		public Collider collider { get { return GetComponent<Collider>(); } }
-		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
-		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
 
 		internal override string GetName()
 		{
@@ -51,39 +40,9 @@ namespace UnityEngine
 			return mGameObject != null && mGameObject.CompareTag(tag);
 		}
 
-		public Component GetComponent(Type type)
-		{
-			return mGameObject != null ? mGameObject.GetComponent(type) : null;
-		}
-
 		public T GetComponent<T>() where T : Component
 		{
 			return mGameObject != null ? mGameObject.GetComponent<T>() : null;
-		}
-
-		public Component GetComponent(string type)
-		{
-			return mGameObject != null ? mGameObject.GetComponent(type) : null;
-		}
-
-		public Component[] GetComponents(Type type)
-		{
-			return mGameObject != null ? mGameObject.GetComponents(type) : new Component[0];
-		}
-
-		public T[] GetComponents<T>() where T : Component
-		{
-			return mGameObject != null ? mGameObject.GetComponents<T>() : new T[0];
-		}
-
-		public Component[] GetComponentsInChildren(Type type)
-		{
-			return GetComponentsInChildren(type, false);
-		}
-
-		public Component[] GetComponentsInChildren(Type type, bool includeInactive)
-		{
-			return mGameObject != null ? mGameObject.GetComponentsInChildren(type, includeInactive) : new Component[0];
 		}
 
 		public T[] GetComponentsInChildren<T>() where T : Component
@@ -94,11 +53,6 @@ namespace UnityEngine
 		public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component
 		{
 			return mGameObject != null ? mGameObject.GetComponentsInChildren<T>(includeInactive) : new T[0];
-		}
-
-		public void SendMessage(string methodName)
-		{
-			SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
 		}
 
 		public void SendMessage(string methodName, object value)

@@ -7,18 +7,16 @@ namespace UnityEngine
 	{
 		internal MonoBehaviour mOwner;
 		internal IEnumerator mRoutine;
-		internal string mMethodName;
 		internal bool mFinished;
 		// Resume once frameCount passes mWaitFrame and time reaches mWaitUntil, or once mWaitFor ends.
 		internal int mWaitFrame;
 		internal float mWaitUntil;
 		internal Coroutine mWaitFor;
 
-		internal Coroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
+		internal Coroutine(MonoBehaviour owner, IEnumerator routine)
 		{
 			mOwner = owner;
 			mRoutine = routine;
-			mMethodName = methodName;
 		}
 	}
 }

@@ -17,19 +17,9 @@ namespace UnityEngine
 			Append(message == null ? "Null" : message.ToString());
 		}
 
-		public static void Log(object message, Object context)
-		{
-			Log(message);
-		}
-
 		public static void LogWarning(object message)
 		{
 			Append("Warning: " + (message == null ? "Null" : message.ToString()));
-		}
-
-		public static void LogWarning(object message, Object context)
-		{
-			LogWarning(message);
 		}
 
 		public static void LogError(object message)
@@ -37,19 +27,9 @@ namespace UnityEngine
 			Append("Error: " + (message == null ? "Null" : message.ToString()));
 		}
 
-		public static void LogError(object message, Object context)
-		{
-			LogError(message);
-		}
-
 		public static void LogException(Exception exception)
 		{
 			Append("Error: " + exception);
-		}
-
-		public static void LogException(Exception exception, Object context)
-		{
-			LogException(exception);
 		}
 
 		// Stand-in only: the lines logged since the last call, then cleared.
@@ -60,15 +40,6 @@ namespace UnityEngine
 				List<string> lines = new List<string>(sLog);
 				sLog.Clear();
 				return lines;
-			}
-		}
-
-		// Stand-in only: the lines logged since the last TakeLog, not cleared.
-		public static List<string> PeekLog()
-		{
-			lock (sLog)
-			{
-				return new List<string>(sLog);
 			}
 		}
 

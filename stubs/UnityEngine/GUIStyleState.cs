@@ -1,4 +1,4 @@
-// Stand-in for the engine's GUIStyleState: the background and text colour of one state of a style.
+// Stand-in for the engine's GUIStyleState: the background of one state of a style.
 using System;
 
 namespace UnityEngine
@@ -7,14 +7,5 @@ namespace UnityEngine
 	public sealed class GUIStyleState
 	{
 		public Texture2D background;
-		public Color textColor = Color.black;
-
-		internal GUIStyleState Copy()
-		{
-			GUIStyleState s = new GUIStyleState();
-			s.background = background;
-			s.textColor = textColor;
-			return s;
-		}
 	}
 }

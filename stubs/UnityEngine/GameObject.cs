@@ -15,11 +15,6 @@ namespace UnityEngine
 
 		public int layer;
 
-		public GameObject()
-			: this("New Game Object")
-		{
-		}
-
 		public GameObject(string name)
 		{
 			mName = name;
@@ -27,18 +22,7 @@ namespace UnityEngine
 			AttachComponent(mTransform);
 		}
 
-		public GameObject(string name, params Type[] components)
-			: this(name)
-		{
-			foreach (Type t in components)
-			{
-				AddComponent(t);
-			}
-		}
-
 		public Transform transform { get { return mTransform; } }
-
-		public GameObject gameObject { get { return this; } }
 
 		public string tag
 		{
@@ -67,8 +51,6 @@ namespace UnityEngine
 			}
 		}
 
-		public bool activeSelf { get { return mActive; } }
-
 		public void SetActiveRecursively(bool state)
 		{
 			List<GameObject> all = new List<GameObject>();
@@ -84,10 +66,6 @@ namespace UnityEngine
 
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public Animation animation { get { return GetComponent<Animation>(); } }
-		public Camera camera { get { return GetComponent<Camera>(); } }
-		public Collider collider { get { return GetComponent<Collider>(); } }
-		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
-		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
 
 		internal void AttachComponent(Component c)
 		{
@@ -122,41 +100,6 @@ namespace UnityEngine
 			return (T)AddComponent(typeof(T));
 		}
 
-		public Component AddComponent(string className)
-		{
-			Type t = FindComponentType(className);
-			if (t == null)
-			{
-				Debug.LogError("AddComponent asking for \"" + className + "\" which is not a Unity engine type.");
-				return null;
-			}
-			return AddComponent(t);
-		}
-
-		static Type FindComponentType(string className)
-		{
-			foreach (System.Reflection.Assembly a in AppDomain.CurrentDomain.GetAssemblies())
-			{
-				Type[] types;
-				try
-				{
-					types = a.GetTypes();
-				}
-				catch (System.Reflection.ReflectionTypeLoadException e)
-				{
-					types = e.Types;
-				}
-				foreach (Type t in types)
-				{
-					if (t != null && t.Name == className && typeof(Component).IsAssignableFrom(t))
-					{
-						return t;
-					}
-				}
-			}
-			return null;
-		}
-
 		public Component GetComponent(Type type)
 		{
 			foreach (Component c in mComponents)
@@ -187,19 +130,6 @@ namespace UnityEngine
 			return null;
 		}
 
-		public Component[] GetComponents(Type type)
-		{
-			List<Component> list = new List<Component>();
-			foreach (Component c in mComponents)
-			{
-				if (!c.mDestroyed && type.IsInstanceOfType(c))
-				{
-					list.Add(c);
-				}
-			}
-			return ToTypedArray<Component>(list, type);
-		}
-
 		public T[] GetComponents<T>() where T : Component
 		{
 			List<T> list = new List<T>();
@@ -212,23 +142,6 @@ namespace UnityEngine
 				}
 			}
 			return list.ToArray();
-		}
-
-		public Component[] GetComponentsInChildren(Type type)
-		{
-			return GetComponentsInChildren(type, false);
-		}
-
-		public Component[] GetComponentsInChildren(Type type, bool includeInactive)
-		{
-			List<Component> list = new List<Component>();
-			CollectInChildren(type, includeInactive, list);
-			return ToTypedArray<Component>(list, type);
-		}
-
-		public T[] GetComponentsInChildren<T>() where T : Component
-		{
-			return GetComponentsInChildren<T>(false);
 		}
 
 		public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component
@@ -362,31 +275,6 @@ namespace UnityEngine
 				}
 			}
 			return null;
-		}
-
-		public static GameObject FindWithTag(string tag)
-		{
-			GameObject[] all = FindGameObjectsWithTag(tag);
-			return all.Length > 0 ? all[0] : null;
-		}
-
-		public static GameObject FindGameObjectWithTag(string tag)
-		{
-			return FindWithTag(tag);
-		}
-
-		public static GameObject[] FindGameObjectsWithTag(string tag)
-		{
-			List<GameObject> list = new List<GameObject>();
-			foreach (Object o in sLiveObjects)
-			{
-				GameObject go = o as GameObject;
-				if (go != null && !go.mDestroyed && !go.mIsAsset && go.mActive && go.mTag == tag)
-				{
-					list.Add(go);
-				}
-			}
-			return list.ToArray();
 		}
 
 		// Stand-in only: a GameObject that is an asset (a prefab), not in the scene. It never gets

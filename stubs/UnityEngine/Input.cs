@@ -14,12 +14,8 @@ namespace UnityEngine
 		static bool[] sPendingDown = new bool[3];
 		static bool[] sPendingUp = new bool[3];
 		static bool[] sAutoRelease = new bool[3];
-		static HashSet<KeyCode> sKeys = new HashSet<KeyCode>();
 		static HashSet<KeyCode> sKeysDown = new HashSet<KeyCode>();
-		static HashSet<KeyCode> sKeysUp = new HashSet<KeyCode>();
 		static HashSet<KeyCode> sPendingKeysDown = new HashSet<KeyCode>();
-		static HashSet<KeyCode> sPendingKeysUp = new HashSet<KeyCode>();
-		static HashSet<KeyCode> sAutoReleaseKeys = new HashSet<KeyCode>();
 		static string sInputString = "";
 		static string sPendingInputString = "";
 		static Vector3 sAcceleration = new Vector3(0f, 0f, -1f);
@@ -47,19 +43,9 @@ namespace UnityEngine
 			return !sReset && button >= 0 && button < 3 && sUp[button];
 		}
 
-		public static bool GetKey(KeyCode key)
-		{
-			return !sReset && sKeys.Contains(key);
-		}
-
 		public static bool GetKeyDown(KeyCode key)
 		{
 			return !sReset && sKeysDown.Contains(key);
-		}
-
-		public static bool GetKeyUp(KeyCode key)
-		{
-			return !sReset && sKeysUp.Contains(key);
 		}
 
 		// Every button and key reads as released for the rest of this frame.
@@ -74,19 +60,6 @@ namespace UnityEngine
 			sMousePosition = new Vector3(position.x, position.y, 0f);
 		}
 
-		// Stand-in only (host): press or release a mouse button before the next frame.
-		public static void SetMouseButton(int button, bool down)
-		{
-			if (down)
-			{
-				sPendingDown[button] = true;
-			}
-			else
-			{
-				sPendingUp[button] = true;
-			}
-		}
-
 		// Stand-in only (host): press button 0 at a position for the next frame, released on the frame after.
 		public static void Click(Vector2 position)
 		{
@@ -95,24 +68,10 @@ namespace UnityEngine
 			sAutoRelease[0] = true;
 		}
 
-		// Stand-in only (host): press or release a key before the next frame.
-		public static void SetKey(KeyCode key, bool down)
-		{
-			if (down)
-			{
-				sPendingKeysDown.Add(key);
-			}
-			else
-			{
-				sPendingKeysUp.Add(key);
-			}
-		}
-
-		// Stand-in only (host): press a key for the next frame, released on the frame after.
+		// Stand-in only (host): press a key for the next frame.
 		public static void PressKey(KeyCode key)
 		{
 			sPendingKeysDown.Add(key);
-			sAutoReleaseKeys.Add(key);
 		}
 
 		// Stand-in only (host): text typed before the next frame.
@@ -146,17 +105,7 @@ namespace UnityEngine
 				sPendingUp[i] = false;
 			}
 			sKeysDown = sPendingKeysDown;
-			sKeysUp = sPendingKeysUp;
 			sPendingKeysDown = new HashSet<KeyCode>();
-			sPendingKeysUp = new HashSet<KeyCode>();
-			foreach (KeyCode k in sKeysDown)
-			{
-				sKeys.Add(k);
-			}
-			foreach (KeyCode k in sKeysUp)
-			{
-				sKeys.Remove(k);
-			}
 			sInputString = sPendingInputString;
 			sPendingInputString = "";
 		}
@@ -169,13 +118,6 @@ namespace UnityEngine
 				{
 					sPendingUp[i] = true;
 					sAutoRelease[i] = false;
-				}
-			}
-			foreach (KeyCode k in sKeysDown)
-			{
-				if (sAutoReleaseKeys.Remove(k))
-				{
-					sPendingKeysUp.Add(k);
 				}
 			}
 			sReset = false;
@@ -193,12 +135,8 @@ namespace UnityEngine
 				sPendingUp[i] = false;
 				sAutoRelease[i] = false;
 			}
-			sKeys.Clear();
 			sKeysDown = new HashSet<KeyCode>();
-			sKeysUp = new HashSet<KeyCode>();
 			sPendingKeysDown = new HashSet<KeyCode>();
-			sPendingKeysUp = new HashSet<KeyCode>();
-			sAutoReleaseKeys.Clear();
 			sInputString = "";
 			sPendingInputString = "";
 			sAcceleration = new Vector3(0f, 0f, -1f);

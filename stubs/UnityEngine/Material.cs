@@ -7,23 +7,6 @@ namespace UnityEngine
 		public Shader shader;
 		public Color color = Color.white;
 
-		public Material(Shader shader)
-		{
-			this.shader = shader;
-			if (shader != null)
-			{
-				mName = shader.name;
-			}
-		}
-
-		public Material(Material source)
-		{
-			mName = source.mName;
-			shader = source.shader;
-			mainTexture = source.mainTexture;
-			color = source.color;
-		}
-
 		// Stand-in only: a material made by the host.
 		public Material()
 		{

@@ -40,11 +40,6 @@ namespace UnityEngine
 			mName = value;
 		}
 
-		public int GetInstanceID()
-		{
-			return mInstanceID;
-		}
-
 		public override string ToString()
 		{
 			return name + " (" + GetType().FullName + ")";
@@ -174,13 +169,6 @@ namespace UnityEngine
 				target = c.mGameObject.mTransform.root.mGameObject;
 			}
 			target.mDontDestroyOnLoad = true;
-		}
-
-		// The first live scene object of the type on an active GameObject (assets are not found).
-		public static Object FindObjectOfType(Type type)
-		{
-			Object[] all = FindObjectsOfType(type);
-			return all.Length > 0 ? all[0] : null;
 		}
 
 		// An array whose element type is the asked type, as in the engine.

@@ -7,11 +7,6 @@ namespace UnityEngine
 {
 	public sealed class Physics
 	{
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo)
-		{
-			return Raycast(ray, out hitInfo, Mathf.Infinity);
-		}
-
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance)
 		{
 			return Raycast(ray, out hitInfo, distance, -1);
@@ -36,29 +31,6 @@ namespace UnityEngine
 				}
 			}
 			return found;
-		}
-
-		public static bool Raycast(Ray ray)
-		{
-			RaycastHit h;
-			return Raycast(ray, out h, Mathf.Infinity);
-		}
-
-		public static bool Raycast(Ray ray, float distance)
-		{
-			RaycastHit h;
-			return Raycast(ray, out h, distance);
-		}
-
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance)
-		{
-			return Raycast(new Ray(origin, direction), out hitInfo, distance);
-		}
-
-		public static bool Raycast(Vector3 origin, Vector3 direction, float distance)
-		{
-			RaycastHit h;
-			return Raycast(new Ray(origin, direction), out h, distance);
 		}
 
 		internal static List<Collider> LiveColliders()

@@ -34,8 +34,6 @@ namespace UnityEngine
 			set { Time.sFrameTime = value; }
 		}
 
-		public static bool isLoading { get { return sLoading; } }
-
 		public static void BeginLoad()
 		{
 			sLoading = true;
@@ -143,7 +141,6 @@ namespace UnityEngine
 			sQuitSent = false;
 			Time.Reset();
 			Input.Reset();
-			Screen.Reset();
 			Application.Reset();
 			PlayerPrefs.Reset();
 			Debug.Reset();
@@ -258,7 +255,7 @@ namespace UnityEngine
 					Refresh(b);
 					if (!go.mActive)
 					{
-						StopCoroutines(b, null);
+						StopCoroutines(b);
 					}
 				}
 			}
@@ -442,9 +439,9 @@ namespace UnityEngine
 
 		// ---- coroutines
 
-		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
+		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
 		{
-			Coroutine co = new Coroutine(owner, routine, methodName);
+			Coroutine co = new Coroutine(owner, routine);
 			if (owner.mGameObject == null || owner.mDestroyed || owner.mGameObject.mIsAsset || !owner.mGameObject.mActive)
 			{
 				Debug.LogError("Coroutine couldn't be started because the game object '" + owner.name + "' is inactive!");
@@ -469,11 +466,11 @@ namespace UnityEngine
 			return list;
 		}
 
-		internal static void StopCoroutines(Behaviour owner, string methodName)
+		internal static void StopCoroutines(Behaviour owner)
 		{
 			foreach (Coroutine co in sCoroutines)
 			{
-				if (co.mOwner == owner && (methodName == null || co.mMethodName == methodName))
+				if (co.mOwner == owner)
 				{
 					co.mFinished = true;
 				}
@@ -695,7 +692,7 @@ namespace UnityEngine
 						Behaviour b = c as Behaviour;
 						if (b != null)
 						{
-							StopCoroutines(b, null);
+							StopCoroutines(b);
 						}
 						c.mDestroyed = true;
 					}
@@ -721,7 +718,7 @@ namespace UnityEngine
 					{
 						SafeCall(b, 3);
 					}
-					StopCoroutines(b, null);
+					StopCoroutines(b);
 				}
 				if (comp.mGameObject != null)
 				{

@@ -1,5 +1,5 @@
 // Stand-in for the engine's PlayerPrefs: typed key/value preferences kept in the file
-// PlayerPrefs.txt under Application.persistentDataPath, written on every change and on Save.
+// PlayerPrefs.txt under Application.persistentDataPath, written on every change.
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
@@ -30,17 +30,6 @@ namespace UnityEngine
 			return e != null ? int.Parse(e.mValue, CultureInfo.InvariantCulture) : defaultValue;
 		}
 
-		public static float GetFloat(string key)
-		{
-			return GetFloat(key, 0f);
-		}
-
-		public static float GetFloat(string key, float defaultValue)
-		{
-			Entry e = Find(key, 'f');
-			return e != null ? float.Parse(e.mValue, CultureInfo.InvariantCulture) : defaultValue;
-		}
-
 		public static string GetString(string key)
 		{
 			return GetString(key, "");
@@ -55,11 +44,6 @@ namespace UnityEngine
 		public static void SetInt(string key, int value)
 		{
 			Set(key, 'i', value.ToString(CultureInfo.InvariantCulture));
-		}
-
-		public static void SetFloat(string key, float value)
-		{
-			Set(key, 'f', value.ToString("R", CultureInfo.InvariantCulture));
 		}
 
 		public static void SetString(string key, string value)
@@ -81,20 +65,6 @@ namespace UnityEngine
 				sOrder.Remove(key);
 				Write();
 			}
-		}
-
-		public static void DeleteAll()
-		{
-			Load();
-			sEntries.Clear();
-			sOrder.Clear();
-			Write();
-		}
-
-		public static void Save()
-		{
-			Load();
-			Write();
 		}
 
 		static Entry Find(string key, char type)

@@ -23,12 +23,6 @@ namespace UnityEngine
 
 		public static Quaternion identity { get { return new Quaternion(0f, 0f, 0f, 1f); } }
 
-		public Vector3 eulerAngles
-		{
-			get { return ToEuler(this); }
-			set { this = Euler(value); }
-		}
-
 		public static Quaternion Euler(float x, float y, float z)
 		{
 			Quaternion qx = AngleAxis(x, Vector3.right);
@@ -52,11 +46,6 @@ namespace UnityEngine
 			double half = angle * Mathf.Deg2Rad * 0.5;
 			float s = (float)Math.Sin(half);
 			return new Quaternion(n.x * s, n.y * s, n.z * s, (float)Math.Cos(half));
-		}
-
-		public static Quaternion LookRotation(Vector3 forward)
-		{
-			return LookRotation(forward, Vector3.up);
 		}
 
 		public static Quaternion LookRotation(Vector3 forward, Vector3 upwards)
@@ -89,12 +78,6 @@ namespace UnityEngine
 		public static float Dot(Quaternion a, Quaternion b)
 		{
 			return a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
-		}
-
-		public static float Angle(Quaternion a, Quaternion b)
-		{
-			float d = Math.Min(Math.Abs(Dot(a, b)), 1f);
-			return (float)Math.Acos(d) * 2f * Mathf.Rad2Deg;
 		}
 
 		public static Quaternion Lerp(Quaternion from, Quaternion to, float t)
@@ -228,46 +211,6 @@ namespace UnityEngine
 				q = new Quaternion((m02 + m20) / s, (m12 + m21) / s, 0.25f * s, (m10 - m01) / s);
 			}
 			return Normalized(q);
-		}
-
-		static Vector3 ToEuler(Quaternion q)
-		{
-			q = Normalized(q);
-			float m00 = 1f - 2f * (q.y * q.y + q.z * q.z);
-			float m02 = 2f * (q.x * q.z + q.w * q.y);
-			float m10 = 2f * (q.x * q.y + q.w * q.z);
-			float m11 = 1f - 2f * (q.x * q.x + q.z * q.z);
-			float m12 = 2f * (q.y * q.z - q.w * q.x);
-			float m20 = 2f * (q.x * q.z - q.w * q.y);
-			float m22 = 1f - 2f * (q.x * q.x + q.y * q.y);
-			float ex, ey, ez;
-			if (m12 < 0.99999f && m12 > -0.99999f)
-			{
-				ex = (float)Math.Asin(-m12);
-				ey = (float)Math.Atan2(m02, m22);
-				ez = (float)Math.Atan2(m10, m11);
-			}
-			else
-			{
-				ex = m12 <= -0.99999f ? (float)(Math.PI / 2) : (float)(-Math.PI / 2);
-				ey = (float)Math.Atan2(-m20, m00);
-				ez = 0f;
-			}
-			return new Vector3(WrapAngle(ex * Mathf.Rad2Deg), WrapAngle(ey * Mathf.Rad2Deg), WrapAngle(ez * Mathf.Rad2Deg));
-		}
-
-		static float WrapAngle(float a)
-		{
-			a = a % 360f;
-			if (a < 0f)
-			{
-				a += 360f;
-			}
-			if (a >= 360f)
-			{
-				a -= 360f;
-			}
-			return a == 0f ? 0f : a;
 		}
 	}
 }

@@ -16,11 +16,6 @@ namespace UnityEngine
 			}
 		}
 
-		public static float value
-		{
-			get { return (float)sRandom.NextDouble(); }
-		}
-
 		// Integer range: min inclusive, max exclusive (min when max <= min).
 		public static int Range(int min, int max)
 		{

@@ -19,79 +19,37 @@ namespace UnityEngine
 			m_Height = height;
 		}
 
-		public Rect(Rect source)
-		{
-			m_XMin = source.m_XMin;
-			m_YMin = source.m_YMin;
-			m_Width = source.m_Width;
-			m_Height = source.m_Height;
-		}
-
-		public static Rect MinMaxRect(float left, float top, float right, float bottom)
-		{
-			return new Rect(left, top, right - left, bottom - top);
-		}
-
 		public float x { get { return m_XMin; } set { m_XMin = value; } }
 		public float y { get { return m_YMin; } set { m_YMin = value; } }
 		public float width { get { return m_Width; } set { m_Width = value; } }
 		public float height { get { return m_Height; } set { m_Height = value; } }
 
-		public float left { get { return m_XMin; } }
-		public float right { get { return m_XMin + m_Width; } }
-		public float top { get { return m_YMin; } }
-		public float bottom { get { return m_YMin + m_Height; } }
-
 		public Vector2 center
 		{
 			get { return new Vector2(x + m_Width / 2f, y + m_Height / 2f); }
-			set
-			{
-				m_XMin = value.x - m_Width / 2f;
-				m_YMin = value.y - m_Height / 2f;
-			}
 		}
 
 		public float xMin
 		{
 			get { return m_XMin; }
-			set
-			{
-				float oldxmax = xMax;
-				m_XMin = value;
-				m_Width = oldxmax - m_XMin;
-			}
 		}
 
 		public float yMin
 		{
 			get { return m_YMin; }
-			set
-			{
-				float oldymax = yMax;
-				m_YMin = value;
-				m_Height = oldymax - m_YMin;
-			}
 		}
 
 		public float xMax
 		{
 			get { return m_Width + m_XMin; }
-			set { m_Width = value - m_XMin; }
 		}
 
 		public float yMax
 		{
 			get { return m_Height + m_YMin; }
-			set { m_Height = value - m_YMin; }
 		}
 
 		public bool Contains(Vector2 point)
-		{
-			return point.x >= xMin && point.x < xMax && point.y >= yMin && point.y < yMax;
-		}
-
-		public bool Contains(Vector3 point)
 		{
 			return point.x >= xMin && point.x < xMax && point.y >= yMin && point.y < yMax;
 		}

@@ -4,25 +4,12 @@ namespace UnityEngine
 	public class Renderer : Component
 	{
 		internal bool mEnabled = true;
-		internal Material mSharedMaterial;
 		internal Material mInstanceMaterial;
 
 		public bool enabled
 		{
 			get { return mEnabled; }
 			set { mEnabled = value; }
-		}
-
-		public bool isVisible { get { return mEnabled && mGameObject != null && mGameObject.mActive; } }
-
-		public Material sharedMaterial
-		{
-			get { return mInstanceMaterial != null ? mInstanceMaterial : mSharedMaterial; }
-			set
-			{
-				mSharedMaterial = value;
-				mInstanceMaterial = null;
-			}
 		}
 
 		// The renderer's own copy of its material, made on first use, as in the engine.
@@ -32,22 +19,10 @@ namespace UnityEngine
 			{
 				if (mInstanceMaterial == null)
 				{
-					if (mSharedMaterial != null)
-					{
-						mInstanceMaterial = new Material(mSharedMaterial);
-						mInstanceMaterial.mName = mSharedMaterial.mName + " (Instance)";
-					}
-					else
-					{
-						mInstanceMaterial = new Material();
-						mInstanceMaterial.mName = "Default-Diffuse (Instance)";
-					}
+					mInstanceMaterial = new Material();
+					mInstanceMaterial.mName = "Default-Diffuse (Instance)";
 				}
 				return mInstanceMaterial;
-			}
-			set
-			{
-				mInstanceMaterial = value;
 			}
 		}
 	}

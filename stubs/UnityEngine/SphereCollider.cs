@@ -29,7 +29,7 @@ namespace UnityEngine
 			}
 		}
 
-		internal override bool IntersectRay(Ray ray, out float distance, out Vector3 normal)
+		internal override bool IntersectRay(Ray ray, out float distance)
 		{
 			Vector3 c = WorldCenter;
 			float r = WorldRadius;
@@ -37,7 +37,6 @@ namespace UnityEngine
 			float b = Vector3.Dot(oc, ray.direction);
 			float cc = Vector3.Dot(oc, oc) - r * r;
 			distance = 0f;
-			normal = Vector3.zero;
 			if (cc > 0f && b > 0f)
 			{
 				return false;
@@ -52,7 +51,6 @@ namespace UnityEngine
 			{
 				distance = 0f;
 			}
-			normal = (ray.GetPoint(distance) - c).normalized;
 			return true;
 		}
 

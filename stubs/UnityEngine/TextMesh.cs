@@ -4,11 +4,6 @@ namespace UnityEngine
 	public sealed class TextMesh : Component
 	{
 		public string text = "";
-		public int fontSize;
-		public float characterSize = 1f;
-		public TextAnchor anchor = TextAnchor.UpperLeft;
-		public Font font;
-		public Color color = Color.white;
 
 		// Stand-in only: whether the text would be drawn.
 		public bool visible

@@ -15,9 +15,5 @@ namespace UnityEngine
 		{
 			mName = name;
 		}
-
-		public void Apply()
-		{
-		}
 	}
 }

@@ -8,20 +8,11 @@ namespace UnityEngine
 		internal static float sTime;
 		internal static float sRealtime;
 		internal static int sFrameCount;
-		internal static float sTimeScale = 1f;
-		internal static float sLevelLoadTime;
 
-		public static float deltaTime { get { return sFrameTime * sTimeScale; } }
+		public static float deltaTime { get { return sFrameTime; } }
 		public static float time { get { return sTime; } }
-		public static float timeSinceLevelLoad { get { return sTime - sLevelLoadTime; } }
 		public static float realtimeSinceStartup { get { return sRealtime; } }
 		public static int frameCount { get { return sFrameCount; } }
-
-		public static float timeScale
-		{
-			get { return sTimeScale; }
-			set { sTimeScale = value < 0f ? 0f : value; }
-		}
 
 		internal static void Reset()
 		{
@@ -30,8 +21,6 @@ namespace UnityEngine
 			sRealtime = 0f;
 			// frameCount goes on rising: the game's static frame marks (UiInterface) must not meet a
 			// frame number of an earlier run in the same process.
-			sTimeScale = 1f;
-			sLevelLoadTime = 0f;
 		}
 	}
 }

@@ -5,7 +5,5 @@ namespace UnityEngine
 	public sealed class TouchScreenKeyboard
 	{
 		public static bool visible { get { return false; } }
-
-		public static bool hideInput;
 	}
 }
