@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -15,15 +16,19 @@ public class BigBossTests
 		return screen;
 	}
 
-	// The rest of the fight (its two later maths rounds) and the result dialog; returns the screen
-	// of the dialog that follows it.
+	// The rest of the fight (its two later maths rounds) and the result dialog, whose bonus points
+	// are added to the score; returns the screen of the dialog that follows it.
 	static string EndFight(GameHost host)
 	{
 		for (int i = 0; i < 2; i++)
 		{
 			AnswerAll(host, MonsterTests.RideToMonster(host));
 		}
-		Assert.Contains("TxtTitle \"Level Up!\"", TestGame.Run(host, "wait 5"));
+		UiCycleHUD hud = CycleGameManager.pInstance._HUDObject.GetComponent<UiCycleHUD>();
+		int score = hud.GetScore();
+		string screen = TestGame.Run(host, "wait 5");
+		Assert.Contains("TxtTitle \"Level Up!\"", screen);
+		Assert.Equal(score + int.Parse(Regex.Match(screen, "TxtBonusPoints \"(\\d+)\"").Groups[1].Value), hud.GetScore());
 		return TestGame.Run(host, "wait 3");
 	}
 

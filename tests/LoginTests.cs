@@ -54,12 +54,17 @@ public class LoginTests
 	}
 
 	[Fact]
-	public void WrongPasswordAndInvalidEmailShowTheirDialogs()
+	public void WrongPasswordInvalidEmailAndOtherFailuresShowTheirDialogs()
 	{
 		string dir = TestGame.NewDataDir();
 		Start(dir);
 		Assert.Contains("\"Please enter a valid email address.\"", LogIn("ann", "secre"));
 		Assert.Contains("\"Login failed: the email or the password is wrong.\"", Run("click BtnOK", "click TxtLoginEmail", "type @example.com", "click BtnLogin", "wait 0.2"));
+
+		// An account in a state with no dialog of its own fails as a wrong password does.
+		string file = Path.Combine(dir, "WebServices.xml");
+		File.WriteAllText(file, File.ReadAllText(file).Replace("Password=\"secret\"", "Password=\"secret\" Status=\"Unknown\""));
+		Assert.Contains("\"Login failed: the email or the password is wrong.\"", Run("click BtnOK", "click TxtLoginPassword", "type t", "click BtnLogin", "wait 0.2"));
 		TestGame.End(dir);
 	}
 
@@ -111,7 +116,7 @@ public class LoginTests
 	}
 
 	[Fact]
-	public void ReLoginLogsInAgainWhenTheTokenIsNoLongerActive()
+	public void ReLoginLogsInAgainWhenTheTokenIsNoLongerActiveAndFailsOffline()
 	{
 		string dir = TestGame.NewDataDir();
 		Start(dir);
@@ -126,6 +131,11 @@ public class LoginTests
 		doc.Save(file);
 
 		ReLoginWaiter waiter = new GameObject("Waiter").AddComponent<ReLoginWaiter>();
+		// Offline the token cannot be checked: the waiter hears false.
+		sHost.Run("net off");
+		CycleGameManager.pInstance.CheckMultiLogin(waiter.gameObject);
+		Run("wait 0.5", "net on");
+		Assert.Equal("False", waiter.mStatus);
 		CycleGameManager.pInstance.CheckMultiLogin(waiter.gameObject);
 		Run("wait 0.5");
 		Assert.Equal("True", waiter.mStatus);

@@ -1,9 +1,10 @@
+using System.IO;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
 // The monster: beating one, and the branches of its round (a wrong answer, the time running out
-// with too few right answers, a whole round of right answers).
+// with too few right answers, a whole round of right answers); a theme without its settings.
 public class MonsterTests
 {
 	// Rides at the top of the track (clear of the obstacles) until the monster asks its question;
@@ -118,6 +119,25 @@ public class MonsterTests
 		Assert.Contains("TxtTitle \"Brilliant!\"", screen);
 		Assert.Contains("TxtBlasts \"2\"", screen);
 		Assert.Equal("1:101", PlayerPrefs.GetString("MasteredLessons"));
+		TestGame.End(dir);
+	}
+
+	// A theme with no mini monster settings skips its monster when one is due; the race rides on.
+	[Fact]
+	public void AThemeWithoutMonsterSettingsSkipsItsMonster()
+	{
+		string dir = TestGame.NewDataDir();
+		string content = TestGame.CopyContent(dir);
+		string settings = Path.Combine(content, "Settings", "CycleMonsterSettings.xml");
+		File.WriteAllText(settings, Regex.Replace(File.ReadAllText(settings), "<CycleMonsterSettings><Theme>SPACE</Theme><DifficultyMode>\\w+</DifficultyMode><BossType>MINI_BOSS</BossType>.*?</CycleMonsterSettings>", "", RegexOptions.Singleline));
+		GameHost host = RaceTests.StartRace(dir, content);
+		host.Run("log");
+		string screen = TestGame.Run(host, "tilt 1", "frames 30", "tilt 0", "wait 30");
+		string log = host.Run("log");
+		Assert.Contains("In LoadMonsterDynamic(), mCurrMonsterSettings:", log);
+		Assert.DoesNotContain("Exception", log);
+		Assert.DoesNotContain("TxtQuestion", screen);
+		Assert.Equal(CycleGameState.NORMAL, CycleGameManager.pInstance.CurrentState);
 		TestGame.End(dir);
 	}
 }

@@ -29,13 +29,7 @@ public class PromotionsTests
 		Assert.Equal(1, shown);
 
 		// A type 1 message from a copy of the data: OK opens its address.
-		string content = Path.Combine(dir, "content");
-		foreach (string file in Directory.GetFiles(Application.dataPath, "*", SearchOption.AllDirectories))
-		{
-			string to = Path.Combine(content, Path.GetRelativePath(Application.dataPath, file));
-			Directory.CreateDirectory(Path.GetDirectoryName(to));
-			File.Copy(file, to);
-		}
+		string content = TestGame.CopyContent(dir);
 		string monetization = Path.Combine(content, "Store", "Monetization.xml");
 		File.WriteAllText(monetization, File.ReadAllText(monetization).Replace("<actionType>2</actionType><action />", "<actionType>1</actionType><action>http://offers.example/page</action>"));
 		host = TestGame.Start(dir, content);

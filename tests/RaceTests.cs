@@ -7,11 +7,11 @@ using Xunit;
 public class RaceTests
 {
 	// Starts the game with the tutorial done and a race of the first lesson, past its count-down.
-	internal static GameHost StartRace(string dir)
+	internal static GameHost StartRace(string dir, string content = null)
 	{
 		Application.persistentDataPath = dir;
 		PlayerPrefs.SetString("TUTORIALS", "BlasterCycle");
-		GameHost host = TestGame.Start(dir);
+		GameHost host = TestGame.Start(dir, content);
 		TestGame.Run(host, "wait 3", "click BtnClose", "click BtnPlay", "click Multiply by 2 to 5", "wait 6");
 		return host;
 	}

@@ -87,6 +87,26 @@ public static class TestGame
 		return Directory.CreateTempSubdirectory("game-test-").FullName;
 	}
 
+	// A copy of the shipped data (the Data folder beside Game.csproj) in the data folder, for a test
+	// to change; returns its path.
+	public static string CopyContent(string dataDir)
+	{
+		string shipped = AppContext.BaseDirectory;
+		while (!File.Exists(Path.Combine(shipped, "Game.csproj")))
+		{
+			shipped = Path.GetDirectoryName(shipped);
+		}
+		shipped = Path.Combine(shipped, "Data");
+		string content = Path.Combine(dataDir, "content");
+		foreach (string file in Directory.GetFiles(shipped, "*", SearchOption.AllDirectories))
+		{
+			string to = Path.Combine(content, Path.GetRelativePath(shipped, file));
+			Directory.CreateDirectory(Path.GetDirectoryName(to));
+			File.Copy(file, to);
+		}
+		return content;
+	}
+
 	// Starts the game on that data folder (and content folder, null for the shipped Data).
 	public static GameHost Start(string dataDir, string contentDir = null)
 	{

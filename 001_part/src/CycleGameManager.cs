@@ -1352,13 +1352,13 @@ public class CycleGameManager : GmGameManager, ITouchCallback
             UtWWWAsync.KillAsyncLoads();
         }
 
-        // ResetGame clears _TutorialMode, so it is read first. An exited tutorial still needs a
-        // theme piece after the start piece.
+        // ResetGame clears _TutorialMode, so it is read first. ResetGame also unloads the theme, so
+        // an exited tutorial gets its theme piece when it starts again, as StartTutorialStage loads it.
         bool isTutorial = _TutorialMode;
 
         ResetGame();
 
-        if (isTutorial)
+        if (isTutorial && mCurrTrackData != null)
         {
             SetUpFirstTrack(mCurrTrackData);
         }
@@ -3010,6 +3010,7 @@ public class CycleGameManager : GmGameManager, ITouchCallback
                 remark = StringTable.GetStringData(curReward._TitleID, curReward._Title);
                 effBlastEarn = curReward._BlastsEarned;
                 effBonusGive = curReward._BonusPoints;
+                mCycleHUD.AddScore(effBonusGive);
                 break;
             }
         }
@@ -3576,9 +3577,9 @@ public class CycleGameManager : GmGameManager, ITouchCallback
 
     public void LoadMonsterDynamic(CycleMonsterType inBossType)
     {
-        // With caching, the prefab copied here was created earlier by CacheMonsterObjects. If that
-        // load has not finished, the cached object is still null.
-        if (_CacheMonsterInstances == true)
+        // With caching, the prefab copied here was created earlier by CacheMonsterObjects. While
+        // that copy is missing (its load not finished, or no settings), it goes as without caching.
+        if (_CacheMonsterInstances == true && (inBossType == CycleMonsterType.BIG_BOSS ? mCachedBigBoss : mCachedMonster) != null)
         {
             mCurrMonsterSettings = GetCurrMonsterSettings(inBossType);
             if (inBossType == CycleMonsterType.BIG_BOSS)
@@ -3609,7 +3610,8 @@ public class CycleGameManager : GmGameManager, ITouchCallback
             else
             {
                 // Without settings for this theme and difficulty, the monster is skipped and play
-                // continues at full speed.
+                // continues at full speed, the sets counted again towards the next one.
+                mObstacleSets = 0;
                 ProcessLevelUp();
                 UnityEngine.Debug.LogError("In LoadMonsterDynamic(), mCurrMonsterSettings:" + mCurrMonsterSettings);
             }
@@ -3872,6 +3874,8 @@ public class CycleGameManager : GmGameManager, ITouchCallback
                 case WsServiceEvent.ERROR:
                     {
                         UtDebug.LogError("WEB SERVICE CALL IsValidApiToken_V2 FAILED!!!");
+                        if (mCheckValidTokenMsgObject != null)
+                            mCheckValidTokenMsgObject.SendMessage("ReLoginStatus", false, UnityEngine.SendMessageOptions.DontRequireReceiver);
                         break;
                     }
             }
@@ -3886,12 +3890,16 @@ public class CycleGameManager : GmGameManager, ITouchCallback
                         if (UiLogIn.pParentInfo != null)
                         {
                             UiLogIn.pParentAPIKey = UiLogIn.pParentInfo.ApiToken;
-                            // A parent whose membership is not active ends the chain without
-                            // sending any ReLoginStatus.
+                            // A parent whose membership is not active ends the chain with
+                            // ReLoginStatus false.
                             if (UiLogIn.pParentInfo.Status == MembershipUserStatus.MEMSTATUS_ACTIVE)
                             {
                                 UtDebug.Log("*********   PARETNT LOGIN : successful");
                                 WsWebService.LoginChild(UiLogIn.pParentInfo.ApiToken, UiLogIn.pCurrentChildData._Info.UserID, UiLogIn.pLocale, InvalidTokenEventHandler, null);
+                            }
+                            else if (mCheckValidTokenMsgObject != null)
+                            {
+                                mCheckValidTokenMsgObject.SendMessage("ReLoginStatus", false, UnityEngine.SendMessageOptions.DontRequireReceiver);
                             }
                         }
                         else

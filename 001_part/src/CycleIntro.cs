@@ -65,9 +65,8 @@ public class CycleIntro : MonoBehaviour
             }
         }
         
-        // Runs each frame while the end flag stays set, so the tween start is re-captured until
-        // the component is disabled.
-        if (mIntroSpline.mEndReached)
+        // The end flag stays set, so the tween start is captured only when the tween begins.
+        if (mIntroSpline.mEndReached && !mTweenCamera)
         {
             _Camera.parent = CycleGameManager.pInstance._CycleController.transform;
             CycleGameManager.pInstance._CycleController._Camera = _Camera;

@@ -610,7 +610,7 @@ public class CycleMonster : SplineControl
             }
         }
 
-        UtUtilities.Shuffle<CmAnswerItem>(localList.ToArray());
+        UtUtilities.Shuffle<CmAnswerItem>(localList);
 
         // Randomly choose one of the monster's arm to display the correct answer.
         int armIndex = -1;
@@ -729,9 +729,9 @@ public class CycleMonster : SplineControl
                     }
                     else
                     {
+                        UnityEngine.Object.Instantiate(_IncorrectExplosionParticle, transform.position, Quaternion.identity);
                         if (_IncorrectSound != null)
                         {
-                            UnityEngine.Object.Instantiate(_IncorrectExplosionParticle, transform.position, Quaternion.identity);
                             SnChannel.Play(_IncorrectSound, "SFX_Pool", true);
                         }
                     }

@@ -153,8 +153,8 @@ public class CycleMonsterArm
         _AnswerText.text = answer;
         _AnswerText.renderer.enabled = true;
 
-        // With no image, the texture is cleared, which is what MakeAnswerTextDisabled checks
-        // before showing the image.
+        // With no image, the texture is cleared and the image hidden; MakeAnswerTextDisabled
+        // checks the texture before showing the image.
         if (_AnswerImage != null && image != null)
         {
             _AnswerImage.renderer.material.mainTexture = image;
@@ -164,6 +164,7 @@ public class CycleMonsterArm
         else
         {
             _AnswerImage.renderer.material.mainTexture = null;
+            _AnswerImage.renderer.enabled = false;
         }
     }
     public void MakeAnswerTextDisabled(bool isDisabled)

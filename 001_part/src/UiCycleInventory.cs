@@ -366,15 +366,14 @@ public class UiCycleInventory : UiInterface
         if (inEvent == RsResourceLoadEvent.COMPLETE)
         {
             Debug.Log("Rider asset loaded is = " + inURL);
-            // The path uses the current selection, not inURL. Any rider whose prefabName appears
-            // inside inURL gets that asset, so one name containing another will match both.
-            string path = "RS_DATA/" + _RiderDataList[mSelectedRide].prefabName + ".unity3d/" + _RiderDataList[mSelectedRide].prefabName;
+            // Each rider whose prefabName appears inside inURL gets its own asset from the loaded
+            // bundle, so one name containing another will match both.
             for (int i = 0; i < _RiderDataList.Length; i++)
             {
                 String currentname = _RiderDataList[i].prefabName;
                 if (inURL.Contains(currentname))
                 {
-
+                    string path = "RS_DATA/" + currentname + ".unity3d/" + currentname;
 
                     if (mRiderObjects[i] == null)
                     {
@@ -404,15 +403,14 @@ public class UiCycleInventory : UiInterface
         if (inEvent == RsResourceLoadEvent.COMPLETE)
         {
             Debug.Log("Char asset loaded is = " + inURL);
-            // Same matching rules as RiderObjectLoaded: the path comes from mSelectedChar, and
-            // names are matched by substring.
-            string path = "RS_DATA/" + _CharacterDataList[mSelectedChar].prefabName + ".unity3d/" + _CharacterDataList[mSelectedChar].prefabName;
+            // Same matching rules as RiderObjectLoaded: each match gets its own asset, and names
+            // are matched by substring.
             for (int i = 0; i < _CharacterDataList.Length; i++)
             {
                 String currentname = _CharacterDataList[i].prefabName;
                 if (inURL.Contains(currentname))
                 {
-
+                    string path = "RS_DATA/" + currentname + ".unity3d/" + currentname;
 
                     if (mCharacterObjects[i] == null)
                     {
@@ -501,15 +499,18 @@ public class UiCycleInventory : UiInterface
     }
 
     /// <summary>
-    /// Throws if mCurrentRider is null, for example while a ride prefab is still loading after a
-    /// switch.
+    /// While a ride prefab is still loading after a switch (mCurrentRider is null), the load's
+    /// SetCharacterPosition makes the new rider the game's controller.
     /// </summary>
     public void CloseInventory()
     {
-        CycleController cycleController = mCurrentRider.GetComponent<CycleController>();
-        CycleGameManager.pInstance._CycleController = cycleController;
-        CycleGameManager.pInstance._CycleController.UpdateWeapons();
-        CycleGameManager.pInstance.ResetCycleController();
+        if (mCurrentRider != null)
+        {
+            CycleController cycleController = mCurrentRider.GetComponent<CycleController>();
+            CycleGameManager.pInstance._CycleController = cycleController;
+            CycleGameManager.pInstance._CycleController.UpdateWeapons();
+            CycleGameManager.pInstance.ResetCycleController();
+        }
         SetVisibility(false);
         if (_MessageObject != null)
         {

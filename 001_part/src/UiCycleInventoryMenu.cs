@@ -244,6 +244,9 @@ public class UiCycleInventoryMenu : UiScrollMenu
                     //Move to available
                     if (aLock != null)
                         aLock.SetVisibility(false);
+                    UiItem btnBuy = mItems[i].FindChildItem("BtnBuy");
+                    if (btnBuy != null)
+                        btnBuy.SetVisibility(false);
                 }
                 else
                 {

@@ -165,8 +165,10 @@ public class UiCycleOptions : UiInterface
 	
 	public void CloseBtnPressed()
 	{
-		UiInterface.SetExclusive(null, null);
-		// Close goes through ProcessClicked, so it is still ignored while a web call is pending.
+		// Close goes through ProcessClicked, so it is still ignored (and the screen kept
+		// exclusive) while a web call is pending.
+		if(mWebServiceCompleted)
+			UiInterface.SetExclusive(null, null);
 		ProcessClicked(mBtnClose);
 	}
 

@@ -273,12 +273,14 @@ public class UiLogIn : UiInterface
 					}
 					else
 					{
+						UiCursorManager.SetDefaultCursor();
 						switch (UiLogIn.mParentInfo.Status)
 						{
 						case MembershipUserStatus.WrongPassword:
 							UiLogIn.ShowDB(UiLogIn.GetStrings()._ParentLoginFailed.GetLocalizedString(), base.gameObject);
 							break;
 						case MembershipUserStatus.Locked:
+						default:
 							UiLogIn.ShowDB(UiLogIn.GetStrings()._ParentLoginFailed.GetLocalizedString(), base.gameObject);
 							break;
 						}

@@ -70,6 +70,14 @@ public class UiPasswordRecover : UiInterface
 						UiLogIn.ShowDB(UiLogIn.GetStrings()._PasswodRecoverFailed.GetLocalizedString(), base.gameObject);
 					}
 				}
+				else
+				{
+					base.SetDisabled(false);
+				}
+			}
+			else
+			{
+				base.SetDisabled(false);
 			}
 		}
 	}

@@ -69,18 +69,21 @@ public class UiThemesInventoryMenu: UiSelectMenu
 	public void PairDataLoaded(PairData pData, object inUserData)
 	{
 		mLastSelectedPairData = pData;
+		// -1 means no theme has been saved yet.
 		if(pData == null)
 			UtDebug.LogError("Pairdata is null");
-		
-		// -1 means no theme has been saved yet.
-		mLastSelectedId = mLastSelectedPairData.GetIntValue(_LastSelectedItemDataPairKey, -1);
+		else
+			mLastSelectedId = mLastSelectedPairData.GetIntValue(_LastSelectedItemDataPairKey, -1);
 	}
 	
 	private void SaveLastSelectedItemData()
 	{
-		// This uses the PairData from the load callback, so saving before the load completes
-		// fails.
-		mLastSelectedPairData.SetValue(_LastSelectedItemDataPairKey, mLastSelectedId.ToString());
-		PairData.Save(_PairDataID);
+		// This uses the PairData from the load callback, so nothing is saved before the load
+		// completes.
+		if(mLastSelectedPairData != null)
+		{
+			mLastSelectedPairData.SetValue(_LastSelectedItemDataPairKey, mLastSelectedId.ToString());
+			PairData.Save(_PairDataID);
+		}
 	}
 }

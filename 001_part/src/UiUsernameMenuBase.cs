@@ -149,7 +149,7 @@ public class UiUsernameMenuBase : UiScrollMenu
             return;
         }
 
-        ((UiItemInfoC)mParentInterface._ItemInfo[idx])._TextRect = new Rect(_ItemRect.yMin, _ItemRect.xMin, _ItemRect.width, _ItemRect.height);
+        ((UiItemInfoC)mParentInterface._ItemInfo[idx])._TextRect = new Rect(_ItemRect.xMin, _ItemRect.yMin, _ItemRect.width, _ItemRect.height);
     }
 
     public override void ProcessSelected(UiItem item, int index)

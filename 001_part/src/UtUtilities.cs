@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using UnityEngine;
 
@@ -50,14 +51,14 @@ public static class UtUtilities
 		return mEmailRegex.IsMatch(inEmail);
 	}
 
-	public static void Shuffle<T>(T[] inArray)
+	public static void Shuffle<T>(IList<T> inList)
 	{
-		for (int i = inArray.Length - 1; i > 0; i--)
+		for (int i = inList.Count - 1; i > 0; i--)
 		{
 			int j = Random.Range(0, i + 1);
-			T temp = inArray[i];
-			inArray[i] = inArray[j];
-			inArray[j] = temp;
+			T temp = inList[i];
+			inList[i] = inList[j];
+			inList[j] = temp;
 		}
 	}
 

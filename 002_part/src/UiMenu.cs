@@ -418,13 +418,15 @@ public class UiMenu : UiInterface,  ITouchCallback
 		{
 			numRowOrColToShow = Mathf.RoundToInt( _MenuRect.width / _ItemRect.width);	
 			// Inverse of UpdateSliderVal: the scroll offset divided by the maximum scrollable
-			// offset. When every row or column fits, the divisor is zero or negative.
-			val = mScrollPos.x / ( ( totalRowOrCol - numRowOrColToShow) * _ItemRect.width);
+			// offset. When every row or column fits, nothing scrolls and the slider stays at 0.
+			if ( totalRowOrCol > numRowOrColToShow)
+				val = mScrollPos.x / ( ( totalRowOrCol - numRowOrColToShow) * _ItemRect.width);
 		}
 		else
 		{
 			numRowOrColToShow = Mathf.RoundToInt( _MenuRect.height / _ItemRect.height);
-			val = mScrollPos.y / ( ( totalRowOrCol - numRowOrColToShow) * _ItemRect.height);
+			if ( totalRowOrCol > numRowOrColToShow)
+				val = mScrollPos.y / ( ( totalRowOrCol - numRowOrColToShow) * _ItemRect.height);
 		}
 		
 		mSliderItem.SetSliderPosition( val);
@@ -1035,8 +1037,8 @@ public class UiMenu : UiInterface,  ITouchCallback
 				oldWidth = oldPos.x;
 				oldHeight = oldPos.y;
 				
-				float px = itemrect.x + itemrect.width * 0.5f + oldPos.x + mRect.x;
-				float py = itemrect.y + itemrect.height * 0.5f + oldPos.y + mRect.y;
+				float px = itemrect.x + itemrect.width * 0.5f + oldPos.x + mRect.x + _Pos.x;
+				float py = itemrect.y + itemrect.height * 0.5f + oldPos.y + mRect.y + _Pos.y;
 				item.SetPosition( (int)px, (int)py);
 
 				item.OnGUI();
@@ -1210,11 +1212,11 @@ public class UiMenu : UiInterface,  ITouchCallback
 			}
 		}
 		// Flick strength sets both the per-frame scroll step and how long it lasts. Magnitude 150
-		// with _ScrollLimitMag 100 gives 1.5, clamped to 0.5, so the step is 0.5 * mScrollDir.
+		// with _ScrollLimitMag 100 gives 1.5, clamped to _ScrollMax 0.5, so the step is 0.5 * mScrollDir.
 		// Magnitude 150 with _TimeLimitMag 500 gives 0.3 seconds, which lies inside [_MinTime,
 		// _MaxTime]. mScrollDir keeps its value from the previous flick when the direction matches
 		// no case.
-		mScrollSpeed = Mathf.Clamp( inMagnitude / _ScrollLimitMag, 0.2f, 0.5f) * mScrollDir;
+		mScrollSpeed = Mathf.Clamp( inMagnitude / _ScrollLimitMag, _ScrollMin, _ScrollMax) * mScrollDir;
 		mTimeInterval = Mathf.Clamp( inMagnitude / _TimeLimitMag, _MinTime, _MaxTime);
 	}
 	
