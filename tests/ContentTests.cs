@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
@@ -15,12 +14,7 @@ public class ContentTests
 	static CmInterface StartLesson(int inRow, out ContentReceiver outReceiver)
 	{
 		PlayerLoop.Reset();
-		string dir = AppContext.BaseDirectory;
-		while (!File.Exists(Path.Combine(dir, "Game.csproj")))
-		{
-			dir = Path.GetDirectoryName(dir);
-		}
-		Application.dataPath = Path.Combine(dir, "Data");
+		Application.dataPath = TestGame.ShippedData();
 		Application.persistentDataPath = Directory.CreateTempSubdirectory().FullName;
 		UtTable lessons = CmLessonData.pLessonTable;
 		CmLessonData.pContentLevel = inRow;

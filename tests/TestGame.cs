@@ -87,16 +87,21 @@ public static class TestGame
 		return Directory.CreateTempSubdirectory("game-test-").FullName;
 	}
 
-	// A copy of the shipped data (the Data folder beside Game.csproj) in the data folder, for a test
-	// to change; returns its path.
+	// The shipped data: the Data folder beside Game.csproj.
+	public static string ShippedData()
+	{
+		string dir = AppContext.BaseDirectory;
+		while (!File.Exists(Path.Combine(dir, "Game.csproj")))
+		{
+			dir = Path.GetDirectoryName(dir);
+		}
+		return Path.Combine(dir, "Data");
+	}
+
+	// A copy of the shipped data in the data folder, for a test to change; returns its path.
 	public static string CopyContent(string dataDir)
 	{
-		string shipped = AppContext.BaseDirectory;
-		while (!File.Exists(Path.Combine(shipped, "Game.csproj")))
-		{
-			shipped = Path.GetDirectoryName(shipped);
-		}
-		shipped = Path.Combine(shipped, "Data");
+		string shipped = ShippedData();
 		string content = Path.Combine(dataDir, "content");
 		foreach (string file in Directory.GetFiles(shipped, "*", SearchOption.AllDirectories))
 		{
