@@ -254,89 +254,89 @@ public class IAPManager : MonoBehaviour {
     }
 
     /// <summary>
-    /// Get Price of item from mIAPList hashtable
+    /// Get Price of item from the slide store content data list
     /// </summary>
     /// <param name="invID">product inventory ID</param>
     /// <returns>Price of the product</returns>
     public float GetContentPrice(string invID)
     {
-        float priceList = 0;
+        float price = 0;
         for (int i = 0; i < PSSlideStoreData.pSlideStoreSettings.contentDataList.Length; i++)
         {
             if (PSSlideStoreData.pSlideStoreSettings.contentDataList[i].itemId == invID)
             {
-                priceList = PSSlideStoreData.pSlideStoreSettings.contentDataList[i].price;
+                price = PSSlideStoreData.pSlideStoreSettings.contentDataList[i].price;
             }
         }
 
-        return priceList;
+        return price;
     }
 
     public float GetThemePrice(string invID)
     {
-        float priceList = 0;
+        float price = 0;
         for (int i = 0; i < PSSlideStoreData.pSlideStoreSettings.themeDataList.Length; i++)
         {
             if (PSSlideStoreData.pSlideStoreSettings.themeDataList[i].itemId == invID)
             {
-                priceList = PSSlideStoreData.pSlideStoreSettings.themeDataList[i].price;
+                price = PSSlideStoreData.pSlideStoreSettings.themeDataList[i].price;
             }
         }
 
-        return priceList;
+        return price;
     }
 
     public float GetItemPrice(string invID)
     {
-        float priceList = -1;
+        float price = -1;
         for (int i = 0; i < PSSlideStoreData.pSlideStoreSettings.themeDataList.Length; i++)
         {
             if (PSSlideStoreData.pSlideStoreSettings.themeDataList[i].itemId == invID)
             {
-                priceList = PSSlideStoreData.pSlideStoreSettings.themeDataList[i].price;
+                price = PSSlideStoreData.pSlideStoreSettings.themeDataList[i].price;
             }
         }
 
-        if (priceList == -1)
+        if (price == -1)
         {
             for (int i = 0; i < PSSlideStoreData.pSlideStoreSettings.contentDataList.Length; i++)
             {
                 if (PSSlideStoreData.pSlideStoreSettings.contentDataList[i].itemId == invID)
                 {
-                    priceList = PSSlideStoreData.pSlideStoreSettings.contentDataList[i].price;
+                    price = PSSlideStoreData.pSlideStoreSettings.contentDataList[i].price;
                     break;
                 }
             }
         }
 
-        if (priceList == -1)
+        if (price == -1)
         {
             for (int i = 0; i < PSSlideStoreData.pSlideStoreSettings.riderDataList.Length; i++)
             {
                 if (PSSlideStoreData.pSlideStoreSettings.riderDataList[i].itemId == invID)
                 {
-                    priceList = PSSlideStoreData.pSlideStoreSettings.riderDataList[i].price;
+                    price = PSSlideStoreData.pSlideStoreSettings.riderDataList[i].price;
                     break;
                 }
             }
         }
 
-        if (priceList == -1)
+        if (price == -1)
         {
             for (int i = 0; i < PSSlideStoreData.pSlideStoreSettings.characterDataList.Length; i++)
             {
                 if (PSSlideStoreData.pSlideStoreSettings.characterDataList[i].itemId == invID)
                 {
-                    priceList = PSSlideStoreData.pSlideStoreSettings.characterDataList[i].price;
+                    price = PSSlideStoreData.pSlideStoreSettings.characterDataList[i].price;
                     break;
                 }
             }
         }
 
-        if (priceList == -1)
-            priceList = 0;
+        if (price == -1)
+            price = 0;
 
-        return priceList;
+        return price;
     }
 
     public Texture GetInventoryIcon(string invID, RsResourceEventHandler inCallback)

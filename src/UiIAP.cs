@@ -209,8 +209,8 @@ public class UiIAP : UiInterface
 			else
 			{
 				//rides is default tab for offline
-				ProcessClicked(mOrderedTabs[2]);
-				ProcessHoverExit(mOrderedTabs[2]);
+				ProcessClicked(mOrderedTabs[(int)Tabs.RIDES]);
+				ProcessHoverExit(mOrderedTabs[(int)Tabs.RIDES]);
 			}
 			
 			mDefaultTabSelected = true;			
@@ -650,8 +650,8 @@ public class UiIAP : UiInterface
 			return;
 		
 		item.FindChildItem("AniIconGems").SetVisibility(false);
-		string purchase = StringTable.GetStringData(_TxtPurchased._ID, _TxtPurchased._Text);
-		item.FindChildItem("TxtCost").SetText(purchase);
+		string purchasedText = StringTable.GetStringData(_TxtPurchased._ID, _TxtPurchased._Text);
+		item.FindChildItem("TxtCost").SetText(purchasedText);
 	}
 	
 	void AddRideItems()
@@ -1214,8 +1214,8 @@ public class UiIAP : UiInterface
 
         if (mSelectedTab == Tabs.GEMS)
         {
-            ProcessClicked(mOrderedTabs[2]);
-            ProcessHoverExit(mOrderedTabs[2]);
+            ProcessClicked(mOrderedTabs[(int)Tabs.RIDES]);
+            ProcessHoverExit(mOrderedTabs[(int)Tabs.RIDES]);
         }
     }
     
