@@ -132,8 +132,7 @@ public class UiLogIn : UiInterface
 
 	private string GetUniqueId()
 	{
-		string result = TripleDES.EncryptUnicode(ProductConfig.pApiKey + UtUtilities.GetUniqueID(), ProductConfig.pSecret);
-		return result;
+		return TripleDES.EncryptUnicode(ProductConfig.pApiKey + UtUtilities.GetUniqueID(), ProductConfig.pSecret);
 	}
 
 	private IEnumerator WaitForProductConfigFinish()
@@ -156,14 +155,14 @@ public class UiLogIn : UiInterface
 			}
 		}
 		yield return new WaitForSeconds(0.2f);
-		bool logout = false;
+		bool loggingIn = false;
 		if (PlayerPrefs.HasKey("REM_USER_NAME") && UiLogIn.mUserName != string.Empty && UiLogIn.mParentInfo != null)
 		{
 			if (UiLogIn.mParentInfo.childList.Length > 0)
 			{
 				base.SetDisabled(true);
 				UiCursorManager.SetCursor("Loading", true);
-				logout = true;
+				loggingIn = true;
 				WsWebService.LoginParent(UiLogIn.mUserName, UiLogIn.mPassword, string.Empty, UiLogIn.mLocale, new WsServiceEventHandler(this.ServiceLoginEventHandler), null);
 			}
 			else
@@ -174,7 +173,7 @@ public class UiLogIn : UiInterface
 		}
 		this.mTxtEmail.SetText(UiLogIn.mUserName);
 		this.mTxtPassword.SetText(UiLogIn.mPassword);
-		if (!logout)
+		if (!loggingIn)
 		{
 			base.SetDisabled(false);
 		}
@@ -182,10 +181,10 @@ public class UiLogIn : UiInterface
 
 	public override void ProcessClicked(UiItem item)
 	{
-		string a = item.GetName();
-		if (a != null)
+		string itemName = item.GetName();
+		if (itemName != null)
 		{
-			if (a == "BtnLogin")
+			if (itemName == "BtnLogin")
 			{
 				if (Application.internetReachability != NetworkReachability.NotReachable)
 				{
@@ -218,26 +217,26 @@ public class UiLogIn : UiInterface
 					UtUtilities.Alert(this._Strings._NoNetworkTitleMsg.GetLocalizedString(), this._Strings._NoNetworkMsg.GetLocalizedString());
 				}
 			}
-			else if (a == "TxtRememberMe")
+			else if (itemName == "TxtRememberMe")
 			{
 				this.mBtnRememberMe.SetStateUp(!this.mBtnRememberMe.IsUp());
 			}
-			else if (a == "BtnRegister")
+			else if (itemName == "BtnRegister")
 			{
 				base.enabled = false;
 				this.ShowRegisterUI(true);
 			}
-			else if (a == "BtnGuest")
+			else if (itemName == "BtnGuest")
 			{
 				this.SetVisibility(false);
 				this._MainMenu.Show(true);
 			}
-			else if (a == "TxtForgotPassword")
+			else if (itemName == "TxtForgotPassword")
 			{
 				this.ShowPasswordRecoverUI(true);
 				base.enabled = false;
 			}
-			else if (a == "BtnBack")
+			else if (itemName == "BtnBack")
 			{
 				this.SetVisibility(false);
 				this._MainMenu.Show(true);
@@ -331,12 +330,12 @@ public class UiLogIn : UiInterface
 	{
 		UiLogIn.mGenericDB = (GameObject)UnityEngine.Object.Instantiate(RsResourceManager.LoadAssetFromResources("PfUiGenericDB"));
 		UiLogIn.mGenericDB.name = "RegistrationError";
-		UiGenericDB component = UiLogIn.mGenericDB.GetComponent<UiGenericDB>();
-		UiInterface.SetExclusive(component, CycleGameManager.pInstance._MaskTexture);
-		component.SetButtonVisibility(false, false, true, false);
-		component._MessageObject = inCallbackObj;
-		component._OKMessage = "OnDBClose";
-		component.SetText(inMessage, false);
+		UiGenericDB uiGenericDb = UiLogIn.mGenericDB.GetComponent<UiGenericDB>();
+		UiInterface.SetExclusive(uiGenericDb, CycleGameManager.pInstance._MaskTexture);
+		uiGenericDb.SetButtonVisibility(false, false, true, false);
+		uiGenericDb._MessageObject = inCallbackObj;
+		uiGenericDb._OKMessage = "OnDBClose";
+		uiGenericDb.SetText(inMessage, false);
 	}
 
 	public void OnDBClose()
@@ -357,10 +356,10 @@ public class UiLogIn : UiInterface
 		{
 			if (this._ChildLoginUI == null)
 			{
-				GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(RsResourceManager.LoadAssetFromResources("PfUiChildLogin"));
-				if (gameObject != null)
+				GameObject childLoginObject = (GameObject)UnityEngine.Object.Instantiate(RsResourceManager.LoadAssetFromResources("PfUiChildLogin"));
+				if (childLoginObject != null)
 				{
-					this._ChildLoginUI = gameObject.GetComponent<UiChildLogIn>();
+					this._ChildLoginUI = childLoginObject.GetComponent<UiChildLogIn>();
 					this._ChildLoginUI.OnParentLogin(UiLogIn.mParentInfo);
 				}
 			}
@@ -378,10 +377,10 @@ public class UiLogIn : UiInterface
 		{
 			if (this._Authorize == null)
 			{
-				GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(RsResourceManager.LoadAssetFromResources("PfUiAuthorize"));
-				if (gameObject != null)
+				GameObject authorizeObject = (GameObject)UnityEngine.Object.Instantiate(RsResourceManager.LoadAssetFromResources("PfUiAuthorize"));
+				if (authorizeObject != null)
 				{
-					this._Authorize = gameObject.GetComponent<UiAuthorize>();
+					this._Authorize = authorizeObject.GetComponent<UiAuthorize>();
 					this._Authorize.enabled = true;
 					UiInterface.SetExclusive(UiLogIn.pInstance._Authorize, CycleGameManager.pInstance._MaskTexture);
 				}
@@ -400,10 +399,10 @@ public class UiLogIn : UiInterface
 		{
 			if (this._RegisterUI == null)
 			{
-				GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(RsResourceManager.LoadAssetFromResources("PfUiRegister"));
-				if (gameObject != null)
+				GameObject registerObject = (GameObject)UnityEngine.Object.Instantiate(RsResourceManager.LoadAssetFromResources("PfUiRegister"));
+				if (registerObject != null)
 				{
-					this._RegisterUI = gameObject.GetComponent<UiRegister>();
+					this._RegisterUI = registerObject.GetComponent<UiRegister>();
 					this._RegisterUI.enabled = true;
 					this._RegisterUI.SetVisibility(true);
 				}
@@ -422,10 +421,10 @@ public class UiLogIn : UiInterface
 		{
 			if (this._AddChildUi == null)
 			{
-				GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(RsResourceManager.LoadAssetFromResources("PfUiAddChild"));
-				if (gameObject != null)
+				GameObject addChildObject = (GameObject)UnityEngine.Object.Instantiate(RsResourceManager.LoadAssetFromResources("PfUiAddChild"));
+				if (addChildObject != null)
 				{
-					this._AddChildUi = gameObject.GetComponent<UiAddChild>();
+					this._AddChildUi = addChildObject.GetComponent<UiAddChild>();
 					this._AddChildUi.SetMasterDB(master);
 				}
 			}
@@ -443,10 +442,10 @@ public class UiLogIn : UiInterface
 		{
 			if (this._PasswordRecoverUi == null)
 			{
-				GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(RsResourceManager.LoadAssetFromResources("PfUiPasswordRecover"));
-				if (gameObject != null)
+				GameObject passwordRecoverObject = (GameObject)UnityEngine.Object.Instantiate(RsResourceManager.LoadAssetFromResources("PfUiPasswordRecover"));
+				if (passwordRecoverObject != null)
 				{
-					this._PasswordRecoverUi = gameObject.GetComponent<UiPasswordRecover>();
+					this._PasswordRecoverUi = passwordRecoverObject.GetComponent<UiPasswordRecover>();
 					this._PasswordRecoverUi.enabled = true;
 				}
 			}

@@ -206,7 +206,7 @@ public class UiMenu : UiInterface,  ITouchCallback
 		mTabBtn = tabItem;
 		mRect = menuRect;
 		// mRect is kept in screen space by adding _Pos. Per-item rectangles from GetItemRect stay
-		// menu-relative, and _Pos is added again only when drawing.
+		// menu-relative, and _Pos is added again where an item's screen position is worked out.
 		mRect.x += _Pos.x;	mRect.y += _Pos.y;
 		mBkRect.x += _Pos.x; mBkRect.y += _Pos.y;
 		_ItemRect = itemRect;
@@ -504,9 +504,7 @@ public class UiMenu : UiInterface,  ITouchCallback
 			
 		// Ceiling division, for example 9 items at 4 per page gives 3 pages. Zero items gives 1,
 		// and a page size of 0 throws.
-		int numPage = ( numItems - 1) / numPerPage + 1;
-		
-		return numPage;
+		return ( numItems - 1) / numPerPage + 1;
 	}
 	
 	public int GetNumItemsPerPage()
@@ -778,7 +776,7 @@ public class UiMenu : UiInterface,  ITouchCallback
 		mMouseOverItem = null;
 		Rect itemrect = new Rect(0,0,0,0);
 		
-		float oldWidth, oldHeight;
+		float oldX, oldY;
 		Vector2 oldPos = new Vector2(0,0);
 		int clickedIdx = -1;
 		int k = -1;
@@ -808,8 +806,8 @@ public class UiMenu : UiInterface,  ITouchCallback
 				
 				oldPos = item.GetPosition();
 				
-				oldWidth = oldPos.x;
-				oldHeight = oldPos.y;
+				oldX = oldPos.x;
+				oldY = oldPos.y;
 				
 				// The item is moved to absolute screen coordinates (cell centre plus its own
 				// offset) only for the duration of Update. Its stored offset is restored
@@ -821,15 +819,15 @@ public class UiMenu : UiInterface,  ITouchCallback
 				if (_ClickSkin != null)
 				{
 					Rect clickRect = zeroedItemRect;
-					clickRect.x -= oldWidth;
-					clickRect.y -= oldHeight;
+					clickRect.x -= oldX;
+					clickRect.y -= oldY;
 					item.SetClickRect( true, clickRect);
 				}
 				
 				item.Update();
 				// The relative offset must be restored here. Otherwise the next frame would add
 				// the menu origin a second time.
-				item.SetPosition( oldWidth, oldHeight);
+				item.SetPosition( oldX, oldY);
 				
 				// A click on the row or on one of its children selects the row's index; the
 				// clicked item itself goes on to ProcessSelected.
@@ -1016,7 +1014,7 @@ public class UiMenu : UiInterface,  ITouchCallback
 		
 		Rect itemrect = new Rect(0,0,0,0);
 		
-		float oldWidth, oldHeight;
+		float oldX, oldY;
 		Vector2 oldPos = new Vector2(0,0);
 
 		Rect highlightSelectedRect = new Rect(0,0,0,0);
@@ -1034,15 +1032,15 @@ public class UiMenu : UiInterface,  ITouchCallback
 				}
 				oldPos = item.GetPosition();
 				
-				oldWidth = oldPos.x;
-				oldHeight = oldPos.y;
+				oldX = oldPos.x;
+				oldY = oldPos.y;
 				
 				float px = itemrect.x + itemrect.width * 0.5f + oldPos.x + mRect.x + _Pos.x;
 				float py = itemrect.y + itemrect.height * 0.5f + oldPos.y + mRect.y + _Pos.y;
 				item.SetPosition( (int)px, (int)py);
 
 				item.OnGUI();
-				item.SetPosition( oldWidth, oldHeight);
+				item.SetPosition( oldX, oldY);
 
 				if ( !_ClickSkinAsBkg)
 				{
@@ -1089,15 +1087,15 @@ public class UiMenu : UiInterface,  ITouchCallback
 	public virtual void LoadItemsInView()
 	{
 		int viewBegin = GetTopItemIdx();
-		int num = GetNumItemsPerPage();
+		int numPerPage = GetNumItemsPerPage();
 		// The view end is clamped to the last item. When the menu is empty, viewEnd becomes -1 and
 		// no item is loaded.
-		int viewEnd = viewBegin + num - 1;
+		int viewEnd = viewBegin + numPerPage - 1;
 		if ( viewEnd >= GetNumItems()) viewEnd = GetNumItems()-1;
 		
 		for ( int i=viewBegin; i <= viewEnd; ++i)
 		{
-			UiItem item = ( UiItem)FindItemAt( i);
+			UiItem item = FindItemAt( i);
 			LoadItem( item);
 		}
 		pViewChanged = false;
@@ -1132,12 +1130,12 @@ public class UiMenu : UiInterface,  ITouchCallback
 	{
 		if ( !enabled  || !_Visible || mFingerId != inFingerID) return;
 	
-		float movedDistance = inOldPosition.x - inNewPosition.x;
+		float movedDistanceX = inOldPosition.x - inNewPosition.x;
 		float movedDistanceY = inOldPosition.y - inNewPosition.y;
 		float moveDir = 0;
 		if ( _IsRow)
 		{
-			moveDir = movedDistance;
+			moveDir = movedDistanceX;
 		}
 		else
 		{
@@ -1155,8 +1153,8 @@ public class UiMenu : UiInterface,  ITouchCallback
 	{
 		if ( mFingerId != -1)
 		{
-        	// The finger is released after a short delay so that a flick arriving right after the
-        	// drag ends is not blocked as a second drag.
+        	// The finger is released after a short delay, so a new drag does not start right after
+        	// this one ends.
         	StartCoroutine( ResetDrag());
 		}
 	}

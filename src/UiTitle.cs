@@ -68,7 +68,7 @@ public class UiTitle : UiInterface
 	// mathblater page
 	private UiItem mBkgMathBlasterPage;
 
-	private bool mShowRateThisApp = false;
+	private bool mRateThisAppAsked = false;
 	private bool mIsUserLoggedIn = false;
 	private bool mIsHighScoresVisible = false;
 
@@ -123,19 +123,16 @@ public class UiTitle : UiInterface
 	
 	public override void Update()
 	{
-		// t is a constant true used for every visibility and state flag in this method.
-		bool t = true;
-
 		// Setup runs once, on the first frame when product config, locale data, the texture
 		// swapper and the game manager are all ready.
 		if (!_Ready && ProductConfig.pIsReady && LocaleData.pIsReady && LoTextureSwapper.pInstance != null && LoTextureSwapper.pInstance.pIsReady && CycleGameManager.pInstance.pCycleReady)
 		{
-			_Ready = t;
-			ShowButtons(t);
+			_Ready = true;
+			ShowButtons(true);
 
 			// Change texture based on locale
 			mHyperBlasterTitle.mItemInfo._Bitmap = (Texture2D)LoTextureSwapper.GetLocalizedTexture(mHyperBlasterTitle.mItemInfo._Bitmap);
-			mHyperBlasterTitle.SetVisibility(t);
+			mHyperBlasterTitle.SetVisibility(true);
 
 			mBkgMathBlasterPage.mItemInfo._Bitmap = (Texture2D)LoTextureSwapper.GetLocalizedTexture(mBkgMathBlasterPage.mItemInfo._Bitmap);
 
@@ -149,11 +146,11 @@ public class UiTitle : UiInterface
 		{
 			string rateBuildPackageName = _RatePackageNameAndroidLite;
 		
-			// mShowRateThisApp makes askForReview run once per title screen instance; the plugin
+			// mRateThisAppAsked makes askForReview run once per title screen instance; the plugin
 			// gets the count and hour thresholds.
-			if (!mShowRateThisApp && _Ready)
+			if (!mRateThisAppAsked && _Ready)
 			{
-				mShowRateThisApp = true;
+				mRateThisAppAsked = true;
 				
 				EtceteraAndroid.askForReview(_RateCount, _StartRateHours, _RateHours, StringTable.GetStringData(_RateTitleID, _RateTitle), StringTable.GetStringData(_RateMsgID, _RateMsg), rateBuildPackageName);
 			}
@@ -166,8 +163,8 @@ public class UiTitle : UiInterface
 			bool ShouldNotShowMsg = (_UiCycleOptions != null && _UiCycleOptions.enabled) ||
 									(_UiLogin != null && _UiLogin.IsVisible()) ||
 									(_UiLogin != null && _UiLogin._RegisterUI != null && _UiLogin._RegisterUI.IsVisible()) ||
-									mIsHighScoresVisible == t ||
-									mBkgMathBlasterPage.IsVisible() == t ||
+									mIsHighScoresVisible ||
+									mBkgMathBlasterPage.IsVisible() ||
 									UiExitGameDB._IsExitDBOpen
 									;
 		
@@ -404,8 +401,8 @@ public class UiTitle : UiInterface
     {
 		_GameManager._IsStoreVisible = true;
 
-        GameObject StorePrefab = (GameObject)Instantiate(RsResourceManager.LoadAssetFromResources("PfUiIAP") as GameObject);
-        UiIAP IAPInt = StorePrefab.GetComponent<UiIAP>();
+        GameObject storeObject = (GameObject)Instantiate(RsResourceManager.LoadAssetFromResources("PfUiIAP") as GameObject);
+        UiIAP IAPInt = storeObject.GetComponent<UiIAP>();
         IAPInt._MessageObject = msgObject;
         
         return IAPInt;
