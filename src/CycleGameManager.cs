@@ -1258,7 +1258,7 @@ public class CycleGameManager : GmGameManager, ITouchCallback
 
         _CycleController.Setup();
 
-        _HUDObject.SendMessage("SetBlasts", (int)_InitBlasts);
+        _HUDObject.SendMessage("SetBlasts", _InitBlasts);
         _CycleController._NumBlasts = _InitBlasts;
 
         mNumAttempts = 0;
@@ -1403,9 +1403,9 @@ public class CycleGameManager : GmGameManager, ITouchCallback
         HighScoreList.AddScore(mCycleHUD.GetScore());
     }
 
-    public UiIAP PopUpStore(UnityEngine.GameObject gameObject)
+    public UiIAP PopUpStore(UnityEngine.GameObject msgObject)
     {
-        return _UiTitle.EnableStore(gameObject);
+        return _UiTitle.EnableStore(msgObject);
     }
 
     public void PushToStoreFromInventory()
@@ -1599,10 +1599,10 @@ public class CycleGameManager : GmGameManager, ITouchCallback
                             // crossed the trigger point. The divisor is the distance covered while
                             // braking linearly from game speed to content speed: v*T - 0.5*T*T*((v
                             // - vc)/T), which equals T*(v + vc)/2. With v = 20, vc = 10 and T = 2
-                            // that is 40 - 20 = 30. An overshoot of 3 gives 0.1, so the speed
+                            // that is 40 - 10 = 30. An overshoot of 3 gives 0.1, so the speed
                             // starts at Lerp(20, 10, 0.1) = 19 instead of jumping back to 20.
-                            float curTweenTime = (_TotalDistance - mNextObstacleDistance[0]) / (mCurrentSettings._CycleSpeed * _ContentSettings._CycleBrakeTime - .5f * _ContentSettings._CycleBrakeTime * _ContentSettings._CycleBrakeTime * ((mCurrentSettings._CycleSpeed - _ContentSettings._CycleSpeed) / _ContentSettings._CycleBrakeTime));
-                            _CycleController.SetSpeed(UnityEngine.Mathf.Lerp(mCurrentSettings._CycleSpeed, _ContentSettings._CycleSpeed, curTweenTime));
+                            float overshootFraction = (_TotalDistance - mNextObstacleDistance[0]) / (mCurrentSettings._CycleSpeed * _ContentSettings._CycleBrakeTime - .5f * _ContentSettings._CycleBrakeTime * _ContentSettings._CycleBrakeTime * ((mCurrentSettings._CycleSpeed - _ContentSettings._CycleSpeed) / _ContentSettings._CycleBrakeTime));
+                            _CycleController.SetSpeed(UnityEngine.Mathf.Lerp(mCurrentSettings._CycleSpeed, _ContentSettings._CycleSpeed, overshootFraction));
                             _HUDObject.SendMessage("Slide", false);
                             _HUDObject.SendMessage("SlideContent", true);
 
@@ -1636,8 +1636,8 @@ public class CycleGameManager : GmGameManager, ITouchCallback
                         mTweenTime += UnityEngine.Time.deltaTime;
                         _CycleController._Camera.localPosition = UnityEngine.Vector3.Lerp(_CycleController._CameraOffset, _ContentSettings._CameraOffset, mTweenTime / _ContentSettings._CycleBrakeTime);
 
-                        // NOTE: Must always set mMonsterTargetSpeed to _ContentSettings._CycleSpeed instead
-                        // of  using _CycleController.mSpeed otherwise the monster
+                        // NOTE: Must always set the monster's target speed to _ContentSettings._CycleSpeed instead
+                        // of  using _CycleController.Speed otherwise the monster
                         // gets to the target faster than the player (probably due to overshoot)
                         if (_CycleController.Speed < _ContentSettings._CycleSpeed)
                         {
@@ -1883,7 +1883,7 @@ public class CycleGameManager : GmGameManager, ITouchCallback
                             mMonster = null;
 
                             _HUDObject.SendMessage("Slide", false);
-                            _HUDObject.SendMessage("SetLives", (int)_Lives);
+                            _HUDObject.SendMessage("SetLives", _Lives);
                             _HUDObject.SendMessage("ShowGameOver");
                             if (mIsContentDisplayed)
                             {
@@ -1917,7 +1917,7 @@ public class CycleGameManager : GmGameManager, ITouchCallback
                                 if (mIsContentDisplayed && mMonster != null)
                                 {
                                     _HUDObject.SendMessage("UpdateHealth", _InitHealthNum);
-                                    _HUDObject.SendMessage("SetLives", (int)_Lives);
+                                    _HUDObject.SendMessage("SetLives", _Lives);
                                     if (mTimeUpTotalHealthLoss)
                                     {
                                         ProcessGameOver(false);
@@ -1934,7 +1934,7 @@ public class CycleGameManager : GmGameManager, ITouchCallback
                                         if (mPlayMode == CycleGamePlayMode.BIGBOSS)
                                         {
                                             CycleMonsterActions currAction = mMonster.getCurrentAction();
-                                            CycleMonsterState getState = mMonster._State;
+                                            CycleMonsterState monsterState = mMonster._State;
 
                                             // A boss in rapid fire, or one still moving to its
                                             // target, goes back to BOSS_FIRING rather than to the
@@ -1943,7 +1943,7 @@ public class CycleGameManager : GmGameManager, ITouchCallback
                                             {
                                                 SetState(CycleGameState.BOSS_FIRING);
                                             }
-                                            else if (getState == CycleMonsterState.MOVE_TARGET)
+                                            else if (monsterState == CycleMonsterState.MOVE_TARGET)
                                             {
                                                 SetState(CycleGameState.BOSS_FIRING);
                                             }
@@ -1965,7 +1965,7 @@ public class CycleGameManager : GmGameManager, ITouchCallback
                                    
                                     _CycleController._AllowInput = true;
                                     _HUDObject.SendMessage("UpdateHealth", _InitHealthNum);
-                                    _HUDObject.SendMessage("SetLives", (int)_Lives);
+                                    _HUDObject.SendMessage("SetLives", _Lives);
                                 }
                             }
                         }
@@ -2299,10 +2299,10 @@ public class CycleGameManager : GmGameManager, ITouchCallback
         mLastObstacleDistance = obstacleDistance;
 
         int numObstacles = UnityEngine.Random.Range(mCurrentSettings._ObstacleCount._Min, mCurrentSettings._ObstacleCount._Max + 1);
-        float isShieldSet = UnityEngine.Random.Range(0, 100);
+        float shieldRoll = UnityEngine.Random.Range(0, 100);
 
         bool[] hasShield = new bool[numObstacles];
-        if (isShieldSet <= mCurrentSettings._ShieldChance)
+        if (shieldRoll <= mCurrentSettings._ShieldChance)
         {
             // The shield count is capped at the number of obstacles so hasShield is never overrun.
             // The flags are then shuffled so the shielded slots are random.
@@ -3288,7 +3288,7 @@ public class CycleGameManager : GmGameManager, ITouchCallback
             mRandIndex = 0;
         }
 
-        CycleThemeData red = _TrackPieceData[0];
+        CycleThemeData firstTheme = _TrackPieceData[0];
         CycleThemeData newestTheme = mUnlockedTrackList[mUnlockedTrackList.Count - 1];
 
         // Callers load the last element. With initial set, the first theme is moved to the end so
@@ -3297,7 +3297,7 @@ public class CycleGameManager : GmGameManager, ITouchCallback
         // others.
         if (initial)
         {
-            mUnlockedTrackList.Remove(red);
+            mUnlockedTrackList.Remove(firstTheme);
         }
         else
         {
@@ -3326,7 +3326,7 @@ public class CycleGameManager : GmGameManager, ITouchCallback
 
         if (initial)
         {
-            mUnlockedTrackList.Add(red);
+            mUnlockedTrackList.Add(firstTheme);
         }
 
         ++mRandIndex;
@@ -3584,11 +3584,11 @@ public class CycleGameManager : GmGameManager, ITouchCallback
             mCurrMonsterSettings = GetCurrMonsterSettings(inBossType);
             if (inBossType == CycleMonsterType.BIG_BOSS)
             {
-                mDynamicLoadedMonster = ((UnityEngine.GameObject)UnityEngine.Object.Instantiate((UnityEngine.GameObject)mCachedBigBoss));
+                mDynamicLoadedMonster = ((UnityEngine.GameObject)UnityEngine.Object.Instantiate(mCachedBigBoss));
             }
             else
             {
-                mDynamicLoadedMonster = ((UnityEngine.GameObject)UnityEngine.Object.Instantiate((UnityEngine.GameObject)mCachedMonster));
+                mDynamicLoadedMonster = ((UnityEngine.GameObject)UnityEngine.Object.Instantiate(mCachedMonster));
             }
             mDynamicLoadedMonster.SetActiveRecursively(false);
         }
@@ -3686,7 +3686,7 @@ public class CycleGameManager : GmGameManager, ITouchCallback
     public string GiveRegistrationBonus()
     {
         string regMsg = null;
-        bool flag = false;
+        bool rewardGiven = false;
         // The bonus flag is saved before the rewards are granted, so each user ID gets the bonus
         // at most once, even if granting fails halfway.
         if (UserInfo.pInstance != null && UnityEngine.PlayerPrefs.GetInt(UserInfo.pInstance.UserID + "REG_BONUS") != 1)
@@ -3713,7 +3713,7 @@ public class CycleGameManager : GmGameManager, ITouchCallback
 
 
                                 regMsg = regMsg + (_TxtCredits.GetLocalizedString() + regMonetizationMessage.rewardlist[i].amount + "\n");
-                                flag = true;
+                                rewardGiven = true;
                                 #endregion
                                 break;
                             }
@@ -3721,14 +3721,14 @@ public class CycleGameManager : GmGameManager, ITouchCallback
                             {
                                 #region shot bonus calculation
 
-                                // Shot modes already unlocked are skipped, and do not set the
-                                // flag.
+                                // Shot modes already unlocked are skipped, and do not set
+                                // rewardGiven.
                                 if (_CycleController.IsWeaponModeUnlocked(regMonetizationMessage.rewardlist[i].rewardItemId) == false)
                                 {
                                     CycleWeaponModeUnlockData weaponData = _CycleController.GetWeaponModeData(regMonetizationMessage.rewardlist[i].rewardItemId);
                                     _CycleController.UnlockWeaponMode(regMonetizationMessage.rewardlist[i].rewardItemId);
                                     regMsg = regMsg + StringTable.GetStringData(weaponData._ShotNameID, weaponData._ShotName) + "\n";
-                                    flag = true;
+                                    rewardGiven = true;
                                 }
                                 #endregion
                                 break;
@@ -3742,7 +3742,7 @@ public class CycleGameManager : GmGameManager, ITouchCallback
             }
         }
         // Returns null unless at least one credit or shot reward was applied.
-        if (flag)
+        if (rewardGiven)
         {
             return regMsg;
         }

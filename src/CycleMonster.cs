@@ -593,10 +593,10 @@ public class CycleMonster : SplineControl
     /// </summary>
     public void DisplayAnswers(List<CmAnswerItem> answers, float time, AssetBundle bundle)
     {
-        List<CmAnswerItem> localList = new List<CmAnswerItem>();
+        List<CmAnswerItem> wrongAnswers = new List<CmAnswerItem>();
         foreach (CmAnswerItem answer in answers)
         {
-            localList.Add(answer);
+            wrongAnswers.Add(answer);
         }
 
         int correctIndex = -1;
@@ -605,12 +605,12 @@ public class CycleMonster : SplineControl
             if (answers[i].pbCorrect)
             {
                 correctIndex = i;
-                localList.RemoveAt(i);
+                wrongAnswers.RemoveAt(i);
                 break;
             }
         }
 
-        UtUtilities.Shuffle<CmAnswerItem>(localList);
+        UtUtilities.Shuffle<CmAnswerItem>(wrongAnswers);
 
         // Randomly choose one of the monster's arm to display the correct answer.
         int armIndex = -1;
@@ -629,13 +629,13 @@ public class CycleMonster : SplineControl
                 continue;
             }
 
-            int rk = wrongIndex;
+            int wrongAnswerIndex = wrongIndex;
 
-            if (rk >= localList.Count())
+            if (wrongAnswerIndex >= wrongAnswers.Count())
             {
-                rk = UnityEngine.Random.Range(0, localList.Count());
+                wrongAnswerIndex = UnityEngine.Random.Range(0, wrongAnswers.Count());
             }
-            UpdateArm(ref localList, rk, i, bundle);
+            UpdateArm(ref wrongAnswers, wrongAnswerIndex, i, bundle);
             ++wrongIndex;
         }
 
@@ -752,17 +752,17 @@ public class CycleMonster : SplineControl
     /// Lesson points for the current content level times the multiplier go to the HUD, and a "+N"
     /// label spawns at the arm and is parented to the boss so it moves with it.
     /// </summary>
-    public void AwardCorrectAnswerPoints(CycleMonsterArm arm, int mPointMultiplier)
+    public void AwardCorrectAnswerPoints(CycleMonsterArm arm, int pointMultiplier)
     {
         int pointsAwarded = CmLessonData.pLessonTable.GetValue<int>(
             CmLessonData.pLessonTable.GetFieldIndex("tfPointsAwarded"),
             CmLessonData.pContentLevel);
-        CycleGameManager.pInstance._HUDObject.SendMessage("AddScore", pointsAwarded * mPointMultiplier);
+        CycleGameManager.pInstance._HUDObject.SendMessage("AddScore", pointsAwarded * pointMultiplier);
 
         if (_PointText != null)
         {
             GameObject pointText = (GameObject)UnityEngine.Object.Instantiate(_PointText, arm._AnswerText.transform.position, Quaternion.identity);
-            pointText.GetComponent<TextMesh>().text = "+" + pointsAwarded * mPointMultiplier;
+            pointText.GetComponent<TextMesh>().text = "+" + pointsAwarded * pointMultiplier;
             pointText.transform.parent = transform;
         }
     }
@@ -847,8 +847,7 @@ public class CycleMonster : SplineControl
         
         if (animation[strAnimName] != null && animation[strAnimName].normalizedTime > 1.0f)
         {
-            MonsterAnimType curAnimType = mCurAnimType;
-            switch (curAnimType)
+            switch (mCurAnimType)
             {
                 case MonsterAnimType.DEFEAT:
                     CycleGameManager.pInstance.ProcessGameOver(true);

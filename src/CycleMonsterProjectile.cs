@@ -20,16 +20,16 @@ public class CycleMonsterProjectile: CycleProjectile
         // itself the shot is destroyed.
         if (p <= 0)
         {
-            CycleTrack mPlayerControlledLevelTrack = CycleGameManager.
+            CycleTrack playerControlledLevelTrack = CycleGameManager.
                                         pInstance._TrackList[0].GetComponent<CycleTrack>();
-            if (mSpline == mPlayerControlledLevelTrack.mSpline )
+            if (mSpline == playerControlledLevelTrack.mSpline )
             {
                 DestroySelf(false);
                 return;
             }
             else
             {
-                SetSpline(mPlayerControlledLevelTrack.mSpline); 
+                SetSpline(playerControlledLevelTrack.mSpline); 
                 p += this.mSpline.mLinearLength;
             }
         }

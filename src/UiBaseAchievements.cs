@@ -24,7 +24,7 @@ public class UiLevelUpItemData : CoBundleItemData {
     public ItemData mItem;
     //prefab res. name
     public string _PrefResName = string.Empty;
-    //text res. name
+    //texture res. name
     public string _TextResName = string.Empty;
     //Item ID
     public int _ItemID = -1;
@@ -37,13 +37,13 @@ public class UiLevelUpItemData : CoBundleItemData {
     public UiLevelUpItemData(UiBaseAchievements menu, ItemData item)
     {
         mItem = item;
-        string textName = string.Empty;
+        string texResName = string.Empty;
         if(item.Texture != null && item.Texture.Length > 0)
-            textName = item.Texture[0].TextureName;
+            texResName = item.Texture[0].TextureName;
         _Menu = menu;
         _ItemTextureData.Init(item.IconName);
         _PrefResName = item.AssetName;
-        _TextResName = textName;
+        _TextResName = texResName;
         _ItemID = item.ItemID;
     }
 

@@ -143,11 +143,11 @@ public class UiBigBossEndDB : UiBaseAchievements
     }
 
     //---------------------------------------------------------------
-    private void SetAmmoData(bool isVisible, Texture2D iconText, string shotName, int shotNameId, string shotDescp, int shotDescpId)
+    private void SetAmmoData(bool isVisible, Texture2D iconTexture, string shotName, int shotNameId, string shotDescp, int shotDescpId)
     {
         if (mImgUnlockedAmmo != null)
         {
-            if (iconText != null) mImgUnlockedAmmo.SetTexture(iconText);
+            if (iconTexture != null) mImgUnlockedAmmo.SetTexture(iconTexture);
             mImgUnlockedAmmo.SetVisibility(isVisible);
         }
         if (mTxtUnlockedAmmo != null)
@@ -204,8 +204,8 @@ public class UiBigBossEndDB : UiBaseAchievements
             //hide this UI
             SetVisibility(false);
 
-            UiRegister UiRegister =(UiRegister)CycleGameManager.pInstance.PushToRegister(this);
-            UiInterface.SetExclusive(UiRegister, null);
+            UiRegister uiRegister =(UiRegister)CycleGameManager.pInstance.PushToRegister(this);
+            UiInterface.SetExclusive(uiRegister, null);
         }
     }
 }

@@ -19,8 +19,8 @@ public class UiHighScoresMenuOffline : UiMenu
 	{
 		ClearItems();
 
-		HighScoreList high = HighScoreList.GetHighScores();
-		int highScoreCount = high.HighScoreData.Length;
+		HighScoreList highScores = HighScoreList.GetHighScores();
+		int highScoreCount = highScores.HighScoreData.Length;
 		int j = 0;
 
 		for(j = 0; j < 10; j++)
@@ -32,15 +32,15 @@ public class UiHighScoresMenuOffline : UiMenu
 				UiItem hudPlayerScore = item.FindChildItem("TxtPlayerScore");
 				UiItem hudPlayerDate = item.FindChildItem("TxtPlayerDate");
 
-				if((j < highScoreCount) && (high.HighScoreData[j].HighScore > 0))
+				if((j < highScoreCount) && (highScores.HighScoreData[j].HighScore > 0))
 				{
 					int k = j + 1;
 					// Ranks 1 to 9 get a leading space so they line up with "10".
 					String rank = ((k == 10) ? "" + k : " " + k);
 					item.SetText(rank);
 					hudPlayerName.SetText(CycleGameManager.pInstance._GuestPlayerName.GetLocalizedString());
-					hudPlayerScore.SetText(high.HighScoreData[j].HighScore.ToString());	
-					hudPlayerDate.SetText(high.HighScoreData[j].Date);
+					hudPlayerScore.SetText(highScores.HighScoreData[j].HighScore.ToString());	
+					hudPlayerDate.SetText(highScores.HighScoreData[j].Date);
 				}
 				else
 				{

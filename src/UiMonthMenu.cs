@@ -4,8 +4,6 @@ public class UiMonthMenu : UiScrollMenu
 
 	public int GetCurrentMonth()
 	{
-		int num = base.GetSelectedItemIndex();
-		num = num % 12 + 1;
-		return num;
+		return base.GetSelectedItemIndex() % 12 + 1;
 	}
 }

@@ -20,8 +20,7 @@ public class UiPauseDB : UiInterface
 	}
 	
     /// <summary>
-    /// Returns true only when the back press was used to quit, so the caller can skip its own
-    /// handling otherwise.
+    /// Returns true only when the back press was used to quit.
     /// </summary>
     public bool OnBackButtonPressed()
     {
@@ -104,7 +103,7 @@ public class UiPauseDB : UiInterface
 	}
 
     /// <summary>
-    /// Called by the store when it closes, presumably by message since nothing here calls it.
+    /// Sent by the store (UiIAP) when it closes.
     /// </summary>
     private void OnIAPClosed()
     {

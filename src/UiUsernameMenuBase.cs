@@ -7,7 +7,7 @@ using UnityEngine;
 /// </summary>
 public class UiUsernameMenuBase : UiScrollMenu
 {
-    float mHoldStartTime = 0;
+    float mHoldTime = 0;
     float mPrevScrolledTime = 0.5f;
 
     UiItem mNamePart = null;
@@ -29,7 +29,7 @@ public class UiUsernameMenuBase : UiScrollMenu
     {
         // Hold-to-scroll only repeats after about 0.3 s of accumulated frame time; before that
         // each call just adds to the hold timer.
-        if (mHoldStartTime > 0.3f)
+        if (mHoldTime > 0.3f)
         {
             // Repeats are throttled by the parent's _ScrollUpdateTime, so the parent interface
             // must be a UiUsernameMain or this cast throws.
@@ -41,7 +41,7 @@ public class UiUsernameMenuBase : UiScrollMenu
         }
         else
         {
-            mHoldStartTime += Time.deltaTime;
+            mHoldTime += Time.deltaTime;
         }
     }
     public override void ProcessClicked(UiItem item)
@@ -52,7 +52,7 @@ public class UiUsernameMenuBase : UiScrollMenu
         {
             // A fresh click on a scroll item resets the hold timer so the repeat delay starts
             // again.
-            mHoldStartTime = 0.0f;
+            mHoldTime = 0.0f;
         }
     }
 
@@ -111,14 +111,12 @@ public class UiUsernameMenuBase : UiScrollMenu
             // Each call duplicates a new template item and keeps only the latest in mNamePart.
             mNamePart = mParentInterface.DuplicateItem("TxtNamePart");
 
-            UiItem textSource = mNamePart;
-
-            textSource.SetCenterReg(true);
-            textSource.SetVisibility(true);
-            textSource.SetPosition(0.0f, 0.0f);
-            textSource.SetText(name);
-            textSource.SetInteractive(true);
-            return textSource;
+            mNamePart.SetCenterReg(true);
+            mNamePart.SetVisibility(true);
+            mNamePart.SetPosition(0.0f, 0.0f);
+            mNamePart.SetText(name);
+            mNamePart.SetInteractive(true);
+            return mNamePart;
         }
 
         return null;
@@ -132,13 +130,11 @@ public class UiUsernameMenuBase : UiScrollMenu
     {
         mNamePart = mParentInterface.DuplicateItem("TxtNamePart");
 
-        UiItem textSource = mNamePart;
-
         int idx = 0;
 
         for (; idx < mParentInterface._ItemInfo.Length; idx++)
         {
-            if (((UiItemInfoC)mParentInterface._ItemInfo[idx])._Name == textSource.GetName())
+            if (mParentInterface._ItemInfo[idx]._Name == mNamePart.GetName())
             {
                 break;
             }
@@ -149,7 +145,7 @@ public class UiUsernameMenuBase : UiScrollMenu
             return;
         }
 
-        ((UiItemInfoC)mParentInterface._ItemInfo[idx])._TextRect = new Rect(_ItemRect.xMin, _ItemRect.yMin, _ItemRect.width, _ItemRect.height);
+        mParentInterface._ItemInfo[idx]._TextRect = new Rect(_ItemRect.xMin, _ItemRect.yMin, _ItemRect.width, _ItemRect.height);
     }
 
     public override void ProcessSelected(UiItem item, int index)
