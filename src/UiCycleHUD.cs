@@ -125,7 +125,7 @@ public class UiCycleHUD : UiGameHUD
 	UiCycleSlideItem mMultiplierMeterSlideItem;
 		
 	Vector3 mMultiplierBarScale;
-	int mTotalSections;
+	int mAnswersToFillBar;
 	int mNumOfAnsForSection;
 	int mCurrPointMultiplier;
 	
@@ -284,11 +284,11 @@ public class UiCycleHUD : UiGameHUD
 		UpdateTimer();
 				
 		// Check for Low Shield
-		float val = ((float)(mHealthCount) / ((float)(mMaxHealthCount)));
+		float shieldFraction = ((float)(mHealthCount) / ((float)(mMaxHealthCount)));
 		
 		// Flashing and the warning sound run only between 0 and 20% shield; at exactly 0 the group
 		// is shown steadily. For example 2 of 10 gives 0.2 and flashes, 0 of 10 does not.
-		if(val <= 0.2 && val > 0f)
+		if(shieldFraction <= 0.2 && shieldFraction > 0f)
 		{
 			// apply sound
 			CycleGameManager gameManager = CycleGameManager.pInstance;
@@ -347,8 +347,8 @@ public class UiCycleHUD : UiGameHUD
 		mHelpScreen.mItemInfo._Bitmap = (Texture2D) LoTextureSwapper.GetLocalizedTexture(mHelpScreen.mItemInfo._Bitmap);
 		
 		// Only the last frame of the countdown's first animation is localized.
-		Texture t = ((UiItem)mCountDown).mItemInfo._AnimInfo[0]._Bitmaps[((UiItem)mCountDown).mItemInfo._AnimInfo[0]._Bitmaps.Length - 1];
-		((UiItem)mCountDown).mItemInfo._AnimInfo[0]._Bitmaps[((UiItem)mCountDown).mItemInfo._AnimInfo[0]._Bitmaps.Length - 1] = (Texture2D) LoTextureSwapper.GetLocalizedTexture(t);
+		Texture t = mCountDown.mItemInfo._AnimInfo[0]._Bitmaps[mCountDown.mItemInfo._AnimInfo[0]._Bitmaps.Length - 1];
+		mCountDown.mItemInfo._AnimInfo[0]._Bitmaps[mCountDown.mItemInfo._AnimInfo[0]._Bitmaps.Length - 1] = (Texture2D) LoTextureSwapper.GetLocalizedTexture(t);
 						
 		mGameOver.mItemInfo._Bitmap = (Texture2D) LoTextureSwapper.GetLocalizedTexture(mGameOver.mItemInfo._Bitmap);
 		
@@ -356,12 +356,12 @@ public class UiCycleHUD : UiGameHUD
 		// afterwards so that they take up the new skin textures.
 		if(Application.isEditor == false)
 		{
-			mShootBtn.mItemInfo._Skin.button.normal.background = 	(Texture2D)LoTextureSwapper.GetLocalizedTexture((Texture)mShootBtn.mItemInfo._Skin.button.normal.background );
-			mShootBtn.mItemInfo._Skin.button.hover.background = 	(Texture2D)LoTextureSwapper.GetLocalizedTexture((Texture)mShootBtn.mItemInfo._Skin.button.hover.background );
-			mShootBtn.mItemInfo._Skin.button.active.background = 	(Texture2D)LoTextureSwapper.GetLocalizedTexture((Texture)mShootBtn.mItemInfo._Skin.button.active.background );
-			mBlastsBtn.mItemInfo._Skin.button.normal.background = 	(Texture2D)LoTextureSwapper.GetLocalizedTexture((Texture)mBlastsBtn.mItemInfo._Skin.button.normal.background );
-			mBlastsBtn.mItemInfo._Skin.button.hover.background = 	(Texture2D)LoTextureSwapper.GetLocalizedTexture((Texture)mBlastsBtn.mItemInfo._Skin.button.hover.background );
-			mBlastsBtn.mItemInfo._Skin.button.active.background = 	(Texture2D)LoTextureSwapper.GetLocalizedTexture((Texture)mBlastsBtn.mItemInfo._Skin.button.active.background );
+			mShootBtn.mItemInfo._Skin.button.normal.background = 	(Texture2D)LoTextureSwapper.GetLocalizedTexture(mShootBtn.mItemInfo._Skin.button.normal.background );
+			mShootBtn.mItemInfo._Skin.button.hover.background = 	(Texture2D)LoTextureSwapper.GetLocalizedTexture(mShootBtn.mItemInfo._Skin.button.hover.background );
+			mShootBtn.mItemInfo._Skin.button.active.background = 	(Texture2D)LoTextureSwapper.GetLocalizedTexture(mShootBtn.mItemInfo._Skin.button.active.background );
+			mBlastsBtn.mItemInfo._Skin.button.normal.background = 	(Texture2D)LoTextureSwapper.GetLocalizedTexture(mBlastsBtn.mItemInfo._Skin.button.normal.background );
+			mBlastsBtn.mItemInfo._Skin.button.hover.background = 	(Texture2D)LoTextureSwapper.GetLocalizedTexture(mBlastsBtn.mItemInfo._Skin.button.hover.background );
+			mBlastsBtn.mItemInfo._Skin.button.active.background = 	(Texture2D)LoTextureSwapper.GetLocalizedTexture(mBlastsBtn.mItemInfo._Skin.button.active.background );
 			mBlastsDisabled.mItemInfo._Bitmap = (Texture2D)LoTextureSwapper.GetLocalizedTexture(mBlastsDisabled.mItemInfo._Bitmap);
 
 			UiButton btn = (UiButton)mShootBtn;
@@ -743,7 +743,7 @@ public class UiCycleHUD : UiGameHUD
 		mCurrPointMultiplier = 1;
 		// The meter has _MaxNumMultiplierSections sections, each of mNumOfAnsForSection answers.
 		// For example 4 sections times 3 answers gives 12 answers to fill the bar.
-		mTotalSections = (_MaxNumMultiplierSections * mNumOfAnsForSection);
+		mAnswersToFillBar = (_MaxNumMultiplierSections * mNumOfAnsForSection);
 		
 		UpdateMultiplierBar(0);
 		mAniMultiplierBrain.Play("Still", -1, 1.0f);
@@ -760,23 +760,23 @@ public class UiCycleHUD : UiGameHUD
 		// The multiplier steps up when the answer count passes the next section boundary. For
 		// example with 3 answers per section, answer 4 gives 4/3 > 1, so the multiplier becomes 2.
 		// The second clause allows one more step, from 4 to 5, once the bar has overflowed.
-		if((answerNumber <= mTotalSections && ((float)answerNumber/mNumOfAnsForSection) > mCurrPointMultiplier) ||
-		   (answerNumber > mTotalSections && mCurrPointMultiplier == 4))
+		if((answerNumber <= mAnswersToFillBar && ((float)answerNumber/mNumOfAnsForSection) > mCurrPointMultiplier) ||
+		   (answerNumber > mAnswersToFillBar && mCurrPointMultiplier == 4))
 		{
 			mCurrPointMultiplier++;
 			ResetPointMultiplierAnim();
 			PlayPointMultiplierAnim(mCurrPointMultiplier);
 		}
 
-		if(answerNumber <= mTotalSections)
+		if(answerNumber <= mAnswersToFillBar)
 		{
 			// The bar is scaled relative to its authored scale. For example 6 of 12 answers gives
 			// half height.
-			float newScaleY = answerNumber / (float)mTotalSections;
+			float newScaleY = answerNumber / (float)mAnswersToFillBar;
 			float barHeight = 165f;
 			// Assumes a 165 px bar, so each answer is 165/12 ≈ 13.75 px when there are 12 in
 			// total. This is used to place the star burst at the current fill level.
-			float sectionHeight = barHeight / mTotalSections;
+			float answerHeight = barHeight / mAnswersToFillBar;
 			mAniMultiplierMeterBar.SetScale(mMultiplierBarScale.x, mMultiplierBarScale.y * newScaleY);
 		
 			if(answerNumber != 0)
@@ -790,7 +790,7 @@ public class UiCycleHUD : UiGameHUD
 
 				UiEmitter emitter = starBurstParticle.GetComponent<UiEmitter>();
 				if(emitter != null)
-					emitter._Emitter._Position = particlePos + _StarBurstOffset + new Vector2(0, -sectionHeight * answerNumber);
+					emitter._Emitter._Position = particlePos + _StarBurstOffset + new Vector2(0, -answerHeight * answerNumber);
 			}
 
 			UpdateBarColor(answerNumber);
@@ -828,7 +828,7 @@ public class UiCycleHUD : UiGameHUD
 		
 		if(mAniMultiplierBrain != null)
 		{
-			if(answerNumber <= mTotalSections)
+			if(answerNumber <= mAnswersToFillBar)
 			{
 				// Flashes faster as the multiplier grows. For example 0.3 × 3 gives a speed of
 				// 0.9.

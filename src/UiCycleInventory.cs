@@ -149,9 +149,9 @@ public class UiCycleInventory : UiInterface
     /// </summary>
     public void AddBuy(UiItem item)
     {
-        UiItem aLock = item.FindChildItem("BtnBuy");
-        aLock.SetVisibility(true);
-        aLock.SetInteractive(false);
+        UiItem btnBuy = item.FindChildItem("BtnBuy");
+        btnBuy.SetVisibility(true);
+        btnBuy.SetInteractive(false);
     }
 
     /// <summary>
@@ -288,8 +288,8 @@ public class UiCycleInventory : UiInterface
         SetDisabled(true);
 
         GameObject newObj = (GameObject)Instantiate((GameObject)RsResourceManager.LoadAssetFromResources("PfUiCycleInventoryPromptDB"));
-        UiCycleInventoryPrompt pInstance = (UiCycleInventoryPrompt)newObj.GetComponent("UiCycleInventoryPrompt");
-        pInstance.ShowDBItemBuy(invID, null, gameObject, itemType);
+        UiCycleInventoryPrompt prompt = (UiCycleInventoryPrompt)newObj.GetComponent("UiCycleInventoryPrompt");
+        prompt.ShowDBItemBuy(invID, null, gameObject, itemType);
     }
 
     /// <summary>
@@ -304,23 +304,23 @@ public class UiCycleInventory : UiInterface
             UiItem btnRider = mRideScroll.GetSelectedItem();
             btnRider.SetDisabled(false);
 
-            UiItem aLock = btnRider.FindChildItem("BtnBuy");
+            UiItem btnBuy = btnRider.FindChildItem("BtnBuy");
 
-            if (aLock != null)
-                aLock.SetVisibility(false);
+            if (btnBuy != null)
+                btnBuy.SetVisibility(false);
             SetDisabled(false);
         }
         else if (itemType == StoreItemType.CHAR)
         {
             mCharUnLocked[mCharScroll.GetSelectedItemIndex()] = true;
 
-            UiItem btnRider = mCharScroll.GetSelectedItem();
-            btnRider.SetDisabled(false);
+            UiItem btnChar = mCharScroll.GetSelectedItem();
+            btnChar.SetDisabled(false);
 
-            UiItem aLock = btnRider.FindChildItem("BtnBuy");
+            UiItem btnBuy = btnChar.FindChildItem("BtnBuy");
 
-            if (aLock != null)
-                aLock.SetVisibility(false);
+            if (btnBuy != null)
+                btnBuy.SetVisibility(false);
             SetDisabled(false);
         }
     }
@@ -459,12 +459,12 @@ public class UiCycleInventory : UiInterface
         mCharItems = new UiItem[_CharacterDataList.Length];
         for (int i = 0; i < count; i++)
         {
-            UiItem templateItem = this.DuplicateItem(mCharTemplate);
-            mCharItems[i] = templateItem;
-            templateItem.SetVisibility(true);
-            templateItem.SetName("Character_" + i);
-            templateItem.FindChildItem("AniWeapon").SetTexture(mCharIcons[i]);
-            mCharScroll.AddItem(templateItem);
+            UiItem newItem = this.DuplicateItem(mCharTemplate);
+            mCharItems[i] = newItem;
+            newItem.SetVisibility(true);
+            newItem.SetName("Character_" + i);
+            newItem.FindChildItem("AniWeapon").SetTexture(mCharIcons[i]);
+            mCharScroll.AddItem(newItem);
         }
     }
 
@@ -477,12 +477,12 @@ public class UiCycleInventory : UiInterface
 
         for (int i = 0; i < count; i++)
         {
-            UiItem templateItem = this.DuplicateItem(mRideTemplate);
-            mRiderItems[i] = templateItem;
-            templateItem.SetVisibility(true);
-            templateItem.SetName("Rider_" + i);
-            templateItem.FindChildItem("AniWeapon").SetTexture(mRiderIcons[i]);
-            mRideScroll.AddItem(templateItem);
+            UiItem newItem = this.DuplicateItem(mRideTemplate);
+            mRiderItems[i] = newItem;
+            newItem.SetVisibility(true);
+            newItem.SetName("Rider_" + i);
+            newItem.FindChildItem("AniWeapon").SetTexture(mRiderIcons[i]);
+            mRideScroll.AddItem(newItem);
         }
     }
 

@@ -90,18 +90,18 @@ public class UiCycleInventoryMenu : UiScrollMenu
 
     private void ShowMessageDB(int invID, bool isBuyed)
     {
-        String grayedMessage;
+        String message;
         if (isBuyed)
-            grayedMessage = CycleGameManager.pInstance._CycleController.GetWeaponGrayedOutClickMsg(invID);
+            message = CycleGameManager.pInstance._CycleController.GetWeaponGrayedOutClickMsg(invID);
         else
-            grayedMessage = CycleGameManager.pInstance._CycleController.GetBuyFromStoreMsg(invID);
+            message = CycleGameManager.pInstance._CycleController.GetBuyFromStoreMsg(invID);
         // Both this menu and the parent screen stay disabled until OnBackFromDialog.
         SetDisabled(true);
         mCycleInventory.SetDisabled(true);
 
         GameObject newObj = (GameObject)Instantiate((GameObject)RsResourceManager.LoadAssetFromResources("PfUiCycleInventoryPromptDB"));
         mUiCycleInventoryPrompt = (UiCycleInventoryPrompt)newObj.GetComponent("UiCycleInventoryPrompt");
-        mUiCycleInventoryPrompt.ShowDB(invID, grayedMessage, !isBuyed, gameObject, StoreItemType.WEAPON);
+        mUiCycleInventoryPrompt.ShowDB(invID, message, !isBuyed, gameObject, StoreItemType.WEAPON);
     }
 
     public void MarkItemBought(StoreItemType itemType)
@@ -110,13 +110,13 @@ public class UiCycleInventoryMenu : UiScrollMenu
         {
             // After a weapon purchase the buy badge is swapped for a lock icon, matching the
             // owned-theme state that SetVisibility uses.
-            UiItem lockIcon = GetSelectedItem().FindChildItem("BtnBuy");
-            if (lockIcon != null)
-                lockIcon.SetVisibility(false);
-            UiItem lock1 = GetSelectedItem().FindChildItem("AniLock");
-            if (lock1 != null)
+            UiItem btnBuy = GetSelectedItem().FindChildItem("BtnBuy");
+            if (btnBuy != null)
+                btnBuy.SetVisibility(false);
+            UiItem aLock = GetSelectedItem().FindChildItem("AniLock");
+            if (aLock != null)
             {
-                lock1.SetVisibility(true);
+                aLock.SetVisibility(true);
             }
             else
             {
@@ -170,9 +170,9 @@ public class UiCycleInventoryMenu : UiScrollMenu
 
     public void AddBuy(UiItem item)
     {
-        UiItem aLock = item.FindChildItem("BtnBuy");
-        aLock.SetVisibility(true);
-        aLock.SetInteractive(false);
+        UiItem btnBuy = item.FindChildItem("BtnBuy");
+        btnBuy.SetVisibility(true);
+        btnBuy.SetInteractive(false);
     }
 
     public void AddAllStoreItems()

@@ -51,7 +51,7 @@ public class UiCycleOptions : UiInterface
 	
 	public void OnEnable()
 	{
-		// set UI Buttons sizes to _CirculerButtonScale
+		// set UI Buttons sizes to _CircularButtonScale
 		mBtnSFX.SetScaleInPixels(_CircularButtonScale.x, _CircularButtonScale.y);
 		mBtnMusic.SetScaleInPixels(_CircularButtonScale.x, _CircularButtonScale.y);
 		mBtnSyncCredits.SetScaleInPixels(_CircularButtonScale.x, _CircularButtonScale.y);
